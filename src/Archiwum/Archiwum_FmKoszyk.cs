@@ -2,14 +2,12 @@ using System.Drawing.Text;
 using System.Windows.Forms;
 using System.Windows.Forms.VisualStyles;
 
-using SelroTro.Dostawy;
 using SelroTro.ModulBazowy;
 using SelroTro.Zwrotnica;
 using SelroTro.Kontrahenci;
 using SelroTro.Dokumenty;
 using SelroTro.Artykuly;
 
-using PBR.Integrations.BaseLinker.Common;
 
 namespace SelroTro.Sprzedaz
 {

@@ -8,14 +8,9 @@ using SelroTro.Zwrotnica;
 using SelroTro.Artykuly;
 using SelroTro.ModulBazowy;
 using SelroTro.Ogolne;
-using BaseLinker.Model.Service;
-using DalraRo.Dostawy.Model;
 using SelroTro.Komponenty;
-using PBR.Integrations.BaseLinker.Services;
-using SelroTro.Dostawy;
 using System.Linq.Expressions;
 using SelroTro.Sprzedaz.Services;
-using KsztaltowanieCeny.Repository;
 
 using System.Windows.Forms;
 using SelroTro.Ogolne;
@@ -26,8 +21,6 @@ using System.Collections.Generic;
 using SelroTro.Kontrahenci;
 using SelroTro.Artykuly;
 using System.Linq;
-using MotoCls;
-using MotoDB;
 using SelroTro.Sprzedaz.Services;
 
 namespace SelroTro.Sprzedaz

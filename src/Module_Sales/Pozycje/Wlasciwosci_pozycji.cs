@@ -6,7 +6,6 @@ using System.Data;
 using System.Globalization;
 using KsztaltowanieCeny.Repository.Models;
 using SelroTro.FormatkiOgolne;
-using SelroTro.MotoCls;
 using SelroTro.Ogolne;
 using SelroTro.ObiektyDanych;
 using SelroTro.ObiektyDanych.Zaliczka;

@@ -8,19 +8,12 @@ using SelroTro.ObiektyDanych;
 using SelroTro.Komponenty;
 using SelroTro.Ogolne;
 using SelroTro.Zwrotnica;
-using SelroTro.Ogolne.wEwidData;
 using SelroTro.ModulBazowy;
 using SelroTro.Dokumenty;
 using SelroTro.Artykuly;
-using MotoCls;
 using SelroTro.Komponenty.KoszykHelper;
-using SelroTro.Wewnetrzne.DcBazoweObj;
 using SelroTro.Komponenty.TreeList;
 using SelroTro.FormatkiOgolne;
-using KsztaltowanieCeny.Repository;
-using PBR.Integrations.BaseLinker.Common;
-using PBR.Integrations.BaseLinker.Common.Entities;
-using PBR.Integrations.BaseLinker.Services;
 using PBR.Integrations.BaseLinker.Services.DocumentGenerator.Model;
 
 namespace SelroTro.Sprzedaz

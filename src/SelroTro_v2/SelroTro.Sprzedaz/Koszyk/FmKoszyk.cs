@@ -8,18 +8,13 @@ using System.Windows.Forms;
 using SelroTro.Artykuly;
 using SelroTro.FormatkiOgolne;
 using SelroTro.Kontrahenci;
-using SelroTro.KsztaltowanieCeny.Repository;
-using SelroTro.KsztaltowanieCeny.Repository.Models;
 using SelroTro.Komponenty;
 using SelroTro.Komponenty.TreeList;
 using SelroTro.Ogolne;
 using SelroTro.ObiektyDanych;
 using SelroTro.ObiektyDanych.BraneMexCatalog;
 using SelroTro.Zwrotnica;
-using PBR.Dostawy;
-using PBR.Dostawy.Models;
 using PBR.Integrations.BaseLinker.Services.Service;
-using Krp = SelroTro.ObiektyDanych.Krp;
 using SelroTro.ModulBazowy;
 using OrdersService = PBR.Integrations.BaseLinker.Services.Service.OrdersService;
 
@@ -708,7 +703,7 @@ namespace SelroTro.Sprzedaz
                 ContainerListViewKoszyk.Items.Remove(item);
 
                 //dodanie aktualizowanej pozycji
-                DodajArtykulDoListy(artk, true, -1);
+                DodajArtykulDoListy(artk, true, -1, null);
             }
             //aktualizacja wartości
             PrzeliczKoszyk();

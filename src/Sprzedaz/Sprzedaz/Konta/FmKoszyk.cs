@@ -5,15 +5,12 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using SelroTro.ObiektyDanych;
-using MotoCls;
-using MotoDB;
 using SelroTro.Zwrotnica;
 using SelroTro.Ogolne;
 using SelroTro.Ogolne.Extensions;
 using SelroTro.Dokumenty;
 using SelroTro.ModulBazowy;
 using SelroTro.Komponenty.TreeList;
-using SelroTro.Dostawy;
 
 namespace SelroTro.Sprzedaz {
     public partial class FmKoszyk : FmModulBazowy, IKoszykView

@@ -1,0 +1,9 @@
+
+namespace SelroTro.Dokumenty
+{
+    public enum MagKoszykZnacznik
+    {
+        odbiorOsobisty = 1,
+        wSpecjalna = 2
+    }
+}

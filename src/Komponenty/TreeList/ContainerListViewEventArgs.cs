@@ -1,0 +1,9 @@
+using System;
+
+namespace SelroTro.Komponenty.TreeList
+{
+    public class ContainerListViewEventArgs : EventArgs
+    {
+
+    }
+}

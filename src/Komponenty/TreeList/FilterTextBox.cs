@@ -1,0 +1,17 @@
+using System;
+using System.Windows.Forms;
+
+namespace SelroTro.Komponenty.TreeList
+{
+    public class FilterTextBox : UserControl
+    {
+        public FilterTextBox()
+        {
+            throw new NotImplementedException();
+        }
+
+        public int SelectionStart { get; set; }
+
+        public string ToolTipEraseText { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+
+namespace SelroTro.Komponenty.TreeList
+{
+    public enum GridLines
+    {
+        Both
+    }
+}

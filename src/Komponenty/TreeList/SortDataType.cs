@@ -1,0 +1,12 @@
+using System;
+
+namespace SelroTro.Komponenty.TreeList
+{
+    public enum SortDataType
+    {
+        DateTime,
+        Float,
+        Integer,
+        Memory
+    }
+}

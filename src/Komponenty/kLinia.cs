@@ -1,0 +1,13 @@
+using System;
+using System.Windows.Forms;
+
+namespace SelroTro.Komponenty
+{
+    public class kLinia : Control
+    {
+        public kLinia()
+        {
+            throw new NotImplementedException();
+        }
+    }
+}

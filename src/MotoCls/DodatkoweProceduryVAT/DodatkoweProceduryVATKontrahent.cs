@@ -1,0 +1,8 @@
+
+namespace SelroTro.MotoCls.DodatkoweProceduryVAT
+{
+    public class DodatkoweProceduryVATKontrahent
+    {
+        public string EE { get; set; }
+    }
+}

@@ -1,0 +1,20 @@
+using System;
+
+namespace SelroTro.MotoDB.LogisticMinimum.Models
+{
+    public class MinLogicInput
+    {
+        public MinLogicInput()
+        {
+            throw new NotImplementedException();
+        }
+
+        public int ContractorId { get; set; }
+
+        public DateTime CurrentDate { get; set; }
+
+        public decimal CurrentDocumentValueForCheck { get; set; }
+
+        public string DocumentNumber { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+
+namespace SelroTro.MotoDB.LogisticMinimum.Models
+{
+    public enum MinLogicResponse
+    {
+        Failure
+    }
+}

@@ -1,0 +1,20 @@
+using System;
+
+namespace SelroTro.MotoDB.LogisticMinimum.Models
+{
+    public class ShipmentDateDetails
+    {
+        public ShipmentDateDetails()
+        {
+            throw new NotImplementedException();
+        }
+
+        public int DocumentId { get; set; }
+
+        public DateTime ExpectedDate { get; set; }
+
+        public int RouteId { get; set; }
+
+        public int ShipmentId { get; set; }
+    }
+}

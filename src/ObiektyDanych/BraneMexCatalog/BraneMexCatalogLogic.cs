@@ -1,0 +1,17 @@
+using System;
+
+namespace SelroTro.ObiektyDanych.BraneMexCatalog
+{
+    public class BraneMexCatalogLogic : IBraneMexCatalogLogic
+    {
+        public BraneMexCatalogLogic()
+        {
+            throw new NotImplementedException();
+        }
+
+        public void OpenArticleInOnlineCatalog(int artKatalogId, string prefiksIndeks)
+        {
+            throw new NotImplementedException();
+        }
+    }
+}

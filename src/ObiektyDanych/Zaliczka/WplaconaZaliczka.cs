@@ -1,0 +1,22 @@
+using System;
+
+namespace SelroTro.ObiektyDanych.Zaliczka
+{
+    public class WplaconaZaliczka
+    {
+        public WplaconaZaliczka()
+        {
+            throw new NotImplementedException();
+        }
+
+        public int ArtykulId { get; set; }
+
+        public int KontrahentId { get; set; }
+
+        public int PozycjaId { get; set; }
+
+        public int UzytkownikId { get; set; }
+
+        public decimal Wartosc { get; set; }
+    }
+}

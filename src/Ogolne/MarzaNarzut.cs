@@ -1,0 +1,9 @@
+
+namespace SelroTro.Ogolne
+{
+    public enum MarzaNarzut
+    {
+        Margines,
+        Narzut
+    }
+}

@@ -1,0 +1,8 @@
+
+namespace SelroTro.Ogolne
+{
+    public class Prefiks
+    {
+        public string KontrolaCeny { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+
+namespace SelroTro.Ogolne.Slowniki.Models.DiscoutGroupsUnit
+{
+    public class DiscoutGroupPosition
+    {
+
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+using SelroTro.Zwrotnica;
+
+namespace SelroTro.Sprzedaz
+{
+    public class DostawyKontrahentaService
+    {
+        public DostawyKontrahentaService(ZWTrasyDostawy zwTrasyDostawy)
+        {
+            throw new NotImplementedException();
+        }
+    }
+}

@@ -1,0 +1,8 @@
+
+namespace SelroTro.Sprzedaz
+{
+    public interface IKoszykView
+    {
+
+    }
+}

@@ -1,0 +1,8 @@
+
+namespace SelroTro.Sprzedaz.Properties
+{
+    public static class Resources
+    {
+        public static string Message_Error_FailedToAssociateItemIWithDelivery { get; set; }
+    }
+}

@@ -1,0 +1,17 @@
+using System;
+
+namespace SelroTro.Sprzedaz.Services
+{
+    public class BasketService
+    {
+        public BasketService()
+        {
+            throw new NotImplementedException();
+        }
+
+        public bool IsArticleBlockedByPartialInventory(int artId, int nrMagazynu)
+        {
+            throw new NotImplementedException();
+        }
+    }
+}

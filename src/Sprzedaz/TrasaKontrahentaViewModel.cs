@@ -1,0 +1,18 @@
+using System;
+
+namespace SelroTro.Sprzedaz
+{
+    public class TrasaKontrahentaViewModel
+    {
+        public TrasaKontrahentaViewModel()
+        {
+            throw new NotImplementedException();
+        }
+
+        public int DostawaId { get; set; }
+
+        public string Trasa { get; set; }
+
+        public int TrasaId { get; set; }
+    }
+}

@@ -1,0 +1,22 @@
+using System;
+
+namespace SelroTro.Utils
+{
+    public class MarginCalculator
+    {
+        public MarginCalculator()
+        {
+            throw new NotImplementedException();
+        }
+
+        public decimal? CalculateMargin(decimal costPrice, decimal price)
+        {
+            throw new NotImplementedException();
+        }
+
+        public decimal? CalculateMarkUp(decimal costPrice, decimal price)
+        {
+            throw new NotImplementedException();
+        }
+    }
+}

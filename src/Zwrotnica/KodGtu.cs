@@ -1,0 +1,8 @@
+
+namespace SelroTro.Zwrotnica
+{
+    public class KodGtu
+    {
+        public string kod;
+    }
+}

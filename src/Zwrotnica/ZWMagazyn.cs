@@ -1,0 +1,27 @@
+using System;
+
+namespace SelroTro.Zwrotnica
+{
+    public class ZWMagazyn
+    {
+        public ZWMagazyn()
+        {
+            throw new NotImplementedException();
+        }
+
+        public bool SprawdzCzyLadaDomyslna(int artId, int nrMagazynu)
+        {
+            throw new NotImplementedException();
+        }
+
+        public int ZwrocIleLokalizacji(int artId, int nrMagazynu)
+        {
+            throw new NotImplementedException();
+        }
+
+        public decimal ZwrocStanNaLadzie(int artId, int nrMagazynu)
+        {
+            throw new NotImplementedException();
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace SelroTro.Zwrotnica
+{
+    public class ZWTrasyDostawy
+    {
+        public ZWTrasyDostawy()
+        {
+            throw new NotImplementedException();
+        }
+    }
+}

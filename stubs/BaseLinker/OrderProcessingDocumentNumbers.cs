@@ -1,0 +1,22 @@
+using System;
+
+namespace PBR.Integrations.BaseLinker.Services.DocumentGenerator.Model
+{
+    public class OrderProcessingDocumentNumbers
+    {
+        public OrderProcessingDocumentNumbers()
+        {
+            throw new NotImplementedException();
+        }
+
+        public string ExternalId { get; set; }
+
+        public string RZNumber { get; set; }
+
+        public DateTime RZNumberCreationDate { get; set; }
+
+        public string WZNumber { get; set; }
+
+        public DateTime WZNumberCreationDate { get; set; }
+    }
+}

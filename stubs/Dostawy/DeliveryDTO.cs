@@ -1,0 +1,8 @@
+
+namespace ProfiBiznesRynkowy.Dostawy.DTO
+{
+    public class DeliveryDTO
+    {
+        public int DeliveryId { get; set; }
+    }
+}
