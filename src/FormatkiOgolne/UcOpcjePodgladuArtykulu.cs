@@ -6,11 +6,6 @@ namespace SelroTro.FormatkiOgolne
 {
     public class UcOpcjePodgladuArtykulu : ToolStrip
     {
-        public UcOpcjePodgladuArtykulu()
-        {
-            throw new NotImplementedException();
-        }
-
         public void UstawArtykulObslugiwany(CLArtykul artykul, object x = null)
         {
             throw new NotImplementedException();

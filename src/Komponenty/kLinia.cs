@@ -5,9 +5,5 @@ namespace SelroTro.Komponenty
 {
     public class kLinia : Control
     {
-        public kLinia()
-        {
-            throw new NotImplementedException();
-        }
     }
 }

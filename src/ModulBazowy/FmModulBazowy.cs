@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
@@ -6,9 +5,18 @@ using SelroTro.Ogolne;
 
 namespace SelroTro.ModulBazowy
 {
+    // Formatka bazowa modulow ERP: opis modulu, akcje, teksty, kontekst kontrahenta i parametr modulu
     public class FmModulBazowy : Form
     {
-        protected ListaAkcji ActionList { get; set; }
+        private object _parametrModulu;
+
+        public FmModulBazowy()
+        {
+            Teksty = new CLKomunikaty();
+            ActionList = new ListaAkcji();
+        }
+
+        protected ListaAkcji ActionList { get; }
 
         protected Image Ikona { get; set; }
 
@@ -16,11 +24,17 @@ namespace SelroTro.ModulBazowy
 
         protected string Kod { get; set; }
 
-        protected int KolumnaSort { get; set; }
+        // Kolumna sortowania listy modulu, pamietana w ustawieniach uzytkownika
+        protected int KolumnaSort
+        {
+            get { return CLConfig.OdczytajWartosc("KolumnaSort_" + Name).ToInt(); }
+            set { CLConfig.ZapiszKlucz("KolumnaSort_" + Name, value.ToString()); }
+        }
 
-        protected int KontrId { get; set; }
+        protected int KontrId { get; private set; }
 
-        protected Hashtable ListaIkon { get; set; }
+        // Ikony modulow ERP
+        protected Hashtable ListaIkon => CLModuly.ListaIkon;
 
         protected bool MultiStart { get; set; }
 
@@ -28,29 +42,39 @@ namespace SelroTro.ModulBazowy
 
         protected string Opis { get; set; }
 
-        public object ParametrModulu { get; set; }
+        // Parametr przekazany przez powloke ERP; jego ustawienie wywoluje UstawParametrModulu
+        public object ParametrModulu
+        {
+            get { return _parametrModulu; }
+            set
+            {
+                _parametrModulu = value;
+                UstawParametrModulu();
+            }
+        }
 
         protected Keys SkrotKlawiszowy { get; set; }
 
-        protected CLKomunikaty Teksty { get; set; }
+        protected CLKomunikaty Teksty { get; }
 
         protected string TypModulu { get; set; }
 
         public void UstawKontekstKontrahenta(int kontrId, string opisKontrahenta)
         {
-            throw new NotImplementedException();
+            KontrId = kontrId;
+            WypelnijListe();
         }
 
+        // Modul odczytuje ParametrModulu
         protected virtual void UstawParametrModulu()
         {
-            throw new NotImplementedException();
         }
 
         protected string Wersja { get; set; }
 
+        // Modul wypelnia swoja liste dla biezacego kontekstu
         protected virtual void WypelnijListe()
         {
-            throw new NotImplementedException();
         }
     }
 }

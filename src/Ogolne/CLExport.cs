@@ -4,11 +4,6 @@ namespace SelroTro.Ogolne
 {
     public class CLExport
     {
-        public CLExport()
-        {
-            throw new NotImplementedException();
-        }
-
         public string Export_SciezkaCSV(string nazwa, bool x)
         {
             throw new NotImplementedException();

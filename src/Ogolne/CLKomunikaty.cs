@@ -1,78 +1,90 @@
 using System;
+using System.Collections.Generic;
+using System.Data;
 using System.Windows.Forms;
+using SelroTro.Zwrotnica;
 
 namespace SelroTro.Ogolne
 {
+    // Teksty numerowane z tabeli komunikat i okna komunikatow
     public class CLKomunikaty
     {
+        private static Dictionary<int, string> _teksty;
+
         public CLKomunikaty()
         {
-            throw new NotImplementedException();
+            if (_teksty != null)
+                return;
+            _teksty = new Dictionary<int, string>();
+            foreach (DataRow dr in Baza.Tabela("SELECT nr, tekst FROM komunikat").Rows)
+                _teksty[Convert.ToInt32(dr["nr"])] = dr["tekst"].ToString();
         }
 
         public void Blad(int nrKomunikatu)
         {
-            throw new NotImplementedException();
+            Blad(ZwrocTekst(nrKomunikatu));
         }
 
         public void Blad(string tresc)
         {
-            throw new NotImplementedException();
+            MessageBox.Show(tresc, "Błąd", MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
 
         public void BrakUprawnien()
         {
-            throw new NotImplementedException();
+            Uwaga("Brak uprawnień.");
         }
 
         public void Info(string tresc)
         {
-            throw new NotImplementedException();
+            Informacja(tresc);
         }
 
         public void Informacja(int nrKomunikatu)
         {
-            throw new NotImplementedException();
+            Informacja(ZwrocTekst(nrKomunikatu));
         }
 
         public void Informacja(string tresc)
         {
-            throw new NotImplementedException();
+            MessageBox.Show(tresc, ProfiResource.Informacja, MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
 
         public DialogResult Pytanie(int nrKomunikatu)
         {
-            throw new NotImplementedException();
+            return Pytanie(ZwrocTekst(nrKomunikatu));
         }
 
         public DialogResult Pytanie(string tresc)
         {
-            throw new NotImplementedException();
+            return MessageBox.Show(tresc, "Pytanie", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
         }
 
+        // Pytanie z domyslna odpowiedzia "Nie"
         public DialogResult PytanieCDomNie(string tresc)
         {
-            throw new NotImplementedException();
+            return MessageBox.Show(tresc, "Pytanie", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
         }
 
         public DialogResult PytanieTakNieAnuluj(int nrKomunikatu)
         {
-            throw new NotImplementedException();
+            return MessageBox.Show(ZwrocTekst(nrKomunikatu), "Pytanie", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
         }
 
         public void Uwaga(int nrKomunikatu)
         {
-            throw new NotImplementedException();
+            Uwaga(ZwrocTekst(nrKomunikatu));
         }
 
         public void Uwaga(string tresc)
         {
-            throw new NotImplementedException();
+            MessageBox.Show(tresc, "Uwaga", MessageBoxButtons.OK, MessageBoxIcon.Warning);
         }
 
         public string ZwrocTekst(int nrTekstu)
         {
-            throw new NotImplementedException();
+            string tekst;
+            return _teksty.TryGetValue(nrTekstu, out tekst) ? tekst : "#" + nrTekstu;
         }
     }
 }

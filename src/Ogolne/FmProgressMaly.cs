@@ -1,22 +1,30 @@
-using System;
+using System.Drawing;
+using System.Windows.Forms;
 
 namespace SelroTro.Ogolne
 {
-    public class FmProgressMaly
+    // Male okno "Proszę czekać..." pokazywane podczas dluzszych operacji
+    public class FmProgressMaly : Form
     {
         public FmProgressMaly()
         {
-            throw new NotImplementedException();
+            FormBorderStyle = FormBorderStyle.FixedToolWindow;
+            StartPosition = FormStartPosition.CenterScreen;
+            ShowInTaskbar = false;
+            ControlBox = false;
+            Size = new Size(220, 70);
+            Controls.Add(new Label { Text = "Proszę czekać...", Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleCenter });
         }
 
         public void Pokaz()
         {
-            throw new NotImplementedException();
+            Show();
+            Refresh();
         }
 
         public void Zamknij()
         {
-            throw new NotImplementedException();
+            Hide();
         }
     }
 }

@@ -1,14 +1,13 @@
-using System;
-
 namespace SelroTro.Ogolne
 {
+    // Przelacza aktualna filie sesji
     public class KontekstFiliiManager
     {
-        public static KontekstFiliiManager Instance { get; set; }
+        public static KontekstFiliiManager Instance { get; } = new KontekstFiliiManager();
 
         public void PrzelaczFilie(int filiaId)
         {
-            throw new NotImplementedException();
+            CLOgolne.AktualnieWybranaFilia = filiaId;
         }
     }
 }

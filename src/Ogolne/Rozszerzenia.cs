@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace SelroTro.Ogolne
 {
@@ -6,17 +7,24 @@ namespace SelroTro.Ogolne
     {
         public static bool IsNotEmpty(this string s)
         {
-            throw new NotImplementedException();
+            return !string.IsNullOrEmpty(s);
         }
 
+        // Liczba z wartosci bazy lub tekstu (przecinek lub kropka dziesietna); pusta wartosc = 0
         public static decimal ToDecimal(this object o)
         {
-            throw new NotImplementedException();
+            if (o == null || o == DBNull.Value || o.ToString().Trim() == "")
+                return 0;
+            if (o is IConvertible && !(o is string))
+                return Convert.ToDecimal(o);
+            return decimal.Parse(o.ToString().Trim().Replace(',', '.'), NumberStyles.Number, CultureInfo.InvariantCulture);
         }
 
         public static int ToInt(this object o)
         {
-            throw new NotImplementedException();
+            if (o == null || o == DBNull.Value || o.ToString().Trim() == "")
+                return 0;
+            return Convert.ToInt32(o);
         }
     }
 }

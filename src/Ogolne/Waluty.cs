@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
+using SelroTro.Zwrotnica;
 
 namespace SelroTro.Ogolne
 {
@@ -7,7 +9,10 @@ namespace SelroTro.Ogolne
     {
         public static Dictionary<int, string> ZwrocNazwyWalut()
         {
-            throw new NotImplementedException();
+            Dictionary<int, string> waluty = new Dictionary<int, string>();
+            foreach (DataRow dr in Baza.Tabela("SELECT nr_waluty, nazwa FROM waluta").Rows)
+                waluty.Add(Convert.ToInt32(dr["nr_waluty"]), dr["nazwa"].ToString());
+            return waluty;
         }
     }
 }

@@ -5,9 +5,11 @@ namespace SelroTro.Sprzedaz
 {
     public class DostawyKontrahentaService
     {
+        private readonly ZWTrasyDostawy _zwTrasyDostawy;
+
         public DostawyKontrahentaService(ZWTrasyDostawy zwTrasyDostawy)
         {
-            throw new NotImplementedException();
+            _zwTrasyDostawy = zwTrasyDostawy;
         }
     }
 }

@@ -4,9 +4,13 @@ namespace SelroTro.Sprzedaz
 {
     public class KoszykPresenter
     {
+        private readonly IKoszykView _view;
+        private readonly DostawyKontrahentaService _dostawyKontrahentaService;
+
         public KoszykPresenter(IKoszykView view, DostawyKontrahentaService dostawyKontrahentaService)
         {
-            throw new NotImplementedException();
+            _view = view;
+            _dostawyKontrahentaService = dostawyKontrahentaService;
         }
 
         public void LadujTrasyKontrahenta()
@@ -19,9 +23,11 @@ namespace SelroTro.Sprzedaz
             throw new NotImplementedException();
         }
 
+        // Trase mozna wybrac tylko dla kontrahenta z trasami, gdy nie ma odbioru osobistego
         public void UstawWidocznoscTras()
         {
-            throw new NotImplementedException();
+            _view.CzyComboboxTraskontrahentaJestAktywny = _view.KontrahentIdAsReadonly != 0
+                && !_view.CzyJestUstawionyOdbiorOsobistyAsReadonly && _view.TrasyKontrahenta.Count > 0;
         }
     }
 }

@@ -4,11 +4,6 @@ namespace SelroTro.Sprzedaz
 {
     public class TrasaKontrahentaViewModel
     {
-        public TrasaKontrahentaViewModel()
-        {
-            throw new NotImplementedException();
-        }
-
         public int DostawaId { get; set; }
 
         public string Trasa { get; set; }

@@ -4,11 +4,6 @@ namespace SelroTro.Utils
 {
     public class MarginCalculator
     {
-        public MarginCalculator()
-        {
-            throw new NotImplementedException();
-        }
-
         public decimal? CalculateMargin(decimal costPrice, decimal price)
         {
             throw new NotImplementedException();

@@ -5,11 +5,6 @@ namespace SelroTro.Zwrotnica
 {
     public class ZWArtykul
     {
-        public ZWArtykul()
-        {
-            throw new NotImplementedException();
-        }
-
         public bool CzyArtykulMaZamiennikiPriorytetowe(int artId)
         {
             throw new NotImplementedException();

@@ -5,11 +5,6 @@ namespace SelroTro.Zwrotnica
 {
     public class ZWDokument
     {
-        public ZWDokument()
-        {
-            throw new NotImplementedException();
-        }
-
         public void AktualizujPrioryrtetIdWz(int dokId, int priorytetId)
         {
             throw new NotImplementedException();
@@ -60,9 +55,10 @@ namespace SelroTro.Zwrotnica
             throw new NotImplementedException();
         }
 
+        // Zwalnia blokade edycji dokumentu (dokument mogl juz zniknac po rozdzieleniu lub utworzeniu WZ)
         public void ZwolnijDokumentDoEdycji(int rezerwacjaId, string typ, bool x, int y)
         {
-            throw new NotImplementedException();
+            Baza.Polecenie("UPDATE dokument_mag SET edycja_uzyt_id = NULL WHERE dokmag_id = @p0 AND typ = @p1", rezerwacjaId, typ);
         }
     }
 }

@@ -6,11 +6,6 @@ namespace SelroTro.Zwrotnica
 {
     public class ZWDostawa
     {
-        public ZWDostawa()
-        {
-            throw new NotImplementedException();
-        }
-
         public MinLogicResponse CheckLogiticsMinimum(MinLogicInput input)
         {
             throw new NotImplementedException();

@@ -6,11 +6,6 @@ namespace SelroTro.Zwrotnica
 {
     public class ZWInne
     {
-        public ZWInne()
-        {
-            throw new NotImplementedException();
-        }
-
         public void CreateHTMLDocumentAndSaveToDB(int dokId, string rodzaj)
         {
             throw new NotImplementedException();
@@ -18,7 +13,7 @@ namespace SelroTro.Zwrotnica
 
         public bool CzyObslugaMagazynowa(int filiaId)
         {
-            throw new NotImplementedException();
+            return Convert.ToBoolean(Baza.Wartosc("SELECT obsluga_magazynowa FROM filia WHERE filia_id = @p0", filiaId));
         }
 
         public DiscountRange GetPositionDiscountRange(DiscoutGroupPosition discountGroup)

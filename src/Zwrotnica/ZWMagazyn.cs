@@ -4,11 +4,6 @@ namespace SelroTro.Zwrotnica
 {
     public class ZWMagazyn
     {
-        public ZWMagazyn()
-        {
-            throw new NotImplementedException();
-        }
-
         public bool SprawdzCzyLadaDomyslna(int artId, int nrMagazynu)
         {
             throw new NotImplementedException();

@@ -4,11 +4,6 @@ namespace SelroTro.Zwrotnica
 {
     public class ZWPozycje
     {
-        public ZWPozycje()
-        {
-            throw new NotImplementedException();
-        }
-
         public WynikOperacji AktualizujPowiazaniePozycjiZDostawaIAktualizujMarze(int pozId, int? pozIdPz, int uzytId)
         {
             throw new NotImplementedException();

@@ -1,15 +1,12 @@
 using System;
+using System.Data;
+using System.Linq;
 using SelroTro.MotoCls.DodatkoweProceduryVAT;
 
 namespace SelroTro.Zwrotnica
 {
     public class ZWSlowniki
     {
-        public ZWSlowniki()
-        {
-            throw new NotImplementedException();
-        }
-
         public bool CheckAtriclesAreEE(int[] artIds)
         {
             throw new NotImplementedException();
@@ -37,7 +34,8 @@ namespace SelroTro.Zwrotnica
 
         public string[] ZwrocProfileRabatoweDlaKoszyka()
         {
-            throw new NotImplementedException();
+            return Baza.Tabela("SELECT profil_id || '|' || nazwa FROM profil_rabatowy WHERE w_koszyku ORDER BY profil_id")
+                .Rows.Cast<DataRow>().Select(dr => dr[0].ToString()).ToArray();
         }
     }
 }

@@ -4,11 +4,6 @@ namespace SelroTro.Zwrotnica
 {
     public class ZWSprzedaz
     {
-        public ZWSprzedaz()
-        {
-            throw new NotImplementedException();
-        }
-
         public string[] AktualizujRezerwacjeArtykuluNaMagazynie(int artId, int pozId, int nrMagazynu, decimal iloscPoprzednia, decimal ilosc, int kontrId, decimal cena, decimal cenaPLN, string prefiks, int uzytId, int rezId, int nrWaluty, decimal rabat, char sztywnaCena, char docelowo, string zmienionaNazwa, string uwagi, bool zamowienieOczekujace, bool sprzedazUtracona, int filiaId, bool odblokowanyGotowka, bool x, bool lada)
         {
             throw new NotImplementedException();
@@ -61,6 +56,8 @@ namespace SelroTro.Zwrotnica
 
         public bool SkasujRezerwacje(int rezerwacjaId, int uzytId, int filiaId, bool x)
         {
+            if (rezerwacjaId == 0)
+                return true;
             throw new NotImplementedException();
         }
 

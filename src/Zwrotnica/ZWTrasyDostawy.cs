@@ -4,9 +4,5 @@ namespace SelroTro.Zwrotnica
 {
     public class ZWTrasyDostawy
     {
-        public ZWTrasyDostawy()
-        {
-            throw new NotImplementedException();
-        }
     }
 }

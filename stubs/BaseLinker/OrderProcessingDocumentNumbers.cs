@@ -4,11 +4,6 @@ namespace PBR.Integrations.BaseLinker.Services.DocumentGenerator.Model
 {
     public class OrderProcessingDocumentNumbers
     {
-        public OrderProcessingDocumentNumbers()
-        {
-            throw new NotImplementedException();
-        }
-
         public string ExternalId { get; set; }
 
         public string RZNumber { get; set; }

@@ -5,11 +5,6 @@ namespace PBR.Integrations.BaseLinker.Services.Service
 {
     public class OrdersService
     {
-        public OrdersService()
-        {
-            throw new NotImplementedException();
-        }
-
         public void GetDocumentSpAndUpdateBLInfoIfRequired(int id, OrderProcessingDocumentNumbers orderProcessingNumbers)
         {
             throw new NotImplementedException();

@@ -5,11 +5,6 @@ namespace SelroTro.Komponenty.KoszykHelper
 {
     public class ucPrintLZ : UserControl
     {
-        public ucPrintLZ()
-        {
-            throw new NotImplementedException();
-        }
-
         public bool ByContractor { get; set; }
 
         public bool ByLocal { get; set; }

@@ -6,11 +6,6 @@ namespace SelroTro.Komponenty.TreeList
 {
     public class ContainerListView : Control
     {
-        public ContainerListView()
-        {
-            throw new NotImplementedException();
-        }
-
         public bool AllowColumnReorder { get; set; }
 
         public bool AllowMultiSelect { get; set; }

@@ -5,11 +5,6 @@ namespace SelroTro.Komponenty.TreeList
 {
     public class FilterTextBox : UserControl
     {
-        public FilterTextBox()
-        {
-            throw new NotImplementedException();
-        }
-
         public int SelectionStart { get; set; }
 
         public string ToolTipEraseText { get; set; }

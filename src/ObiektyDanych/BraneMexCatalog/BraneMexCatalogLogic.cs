@@ -4,11 +4,6 @@ namespace SelroTro.ObiektyDanych.BraneMexCatalog
 {
     public class BraneMexCatalogLogic : IBraneMexCatalogLogic
     {
-        public BraneMexCatalogLogic()
-        {
-            throw new NotImplementedException();
-        }
-
         public void OpenArticleInOnlineCatalog(int artKatalogId, string prefiksIndeks)
         {
             throw new NotImplementedException();

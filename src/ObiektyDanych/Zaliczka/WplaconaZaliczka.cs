@@ -4,11 +4,6 @@ namespace SelroTro.ObiektyDanych.Zaliczka
 {
     public class WplaconaZaliczka
     {
-        public WplaconaZaliczka()
-        {
-            throw new NotImplementedException();
-        }
-
         public int ArtykulId { get; set; }
 
         public int KontrahentId { get; set; }

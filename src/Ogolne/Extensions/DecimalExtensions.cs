@@ -1,12 +1,11 @@
-using System;
-
 namespace SelroTro.Ogolne.Extensions
 {
     public static class DecimalExtensions
     {
+        // Format liczby w interfejsie: dwa miejsca po przecinku
         public static string ToDefaultUiFormat(this decimal d)
         {
-            throw new NotImplementedException();
+            return d.ToString("N2");
         }
     }
 }

@@ -5,11 +5,6 @@ namespace SelroTro.Ogolne.Sales
 {
     public class ZaliczkaService
     {
-        public ZaliczkaService()
-        {
-            throw new NotImplementedException();
-        }
-
         public void Add(WplaconaZaliczka zaliczka)
         {
             throw new NotImplementedException();

@@ -4,11 +4,6 @@ namespace SelroTro.Sprzedaz.Services
 {
     public class BasketService
     {
-        public BasketService()
-        {
-            throw new NotImplementedException();
-        }
-
         public bool IsArticleBlockedByPartialInventory(int artId, int nrMagazynu)
         {
             throw new NotImplementedException();

@@ -4,11 +4,6 @@ namespace SelroTro.MotoDB.LogisticMinimum.Models
 {
     public class MinLogicInput
     {
-        public MinLogicInput()
-        {
-            throw new NotImplementedException();
-        }
-
         public int ContractorId { get; set; }
 
         public DateTime CurrentDate { get; set; }

@@ -4,11 +4,6 @@ namespace SelroTro.MotoDB.LogisticMinimum.Models
 {
     public class ShipmentDateDetails
     {
-        public ShipmentDateDetails()
-        {
-            throw new NotImplementedException();
-        }
-
         public int DocumentId { get; set; }
 
         public DateTime ExpectedDate { get; set; }
