@@ -1,13 +1,13 @@
-using System;
 using System.Windows.Forms;
 
 namespace SelroTro.Komponenty
 {
+    /// <summary>pozioma linia oddzielająca: prostokąt wypełniony kolorem BackColor</summary>
     public class kLinia : Control
     {
         public kLinia()
         {
-            throw new NotImplementedException();
+            SetStyle(ControlStyles.Selectable, false);
         }
     }
 }

@@ -1,24 +1,40 @@
-using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
 
 namespace SelroTro.Komponenty.TreeList
 {
+    /// <summary>wiersze z zaznaczonym polem wyboru</summary>
     public class ContainerListViewCheckedItemCollection : IEnumerable<ContainerListViewItem>
     {
-        public void Clear()
+        private readonly ContainerListViewItemCollection _items;
+
+        internal ContainerListViewCheckedItemCollection(ContainerListViewItemCollection items)
         {
-            throw new NotImplementedException();
+            _items = items;
         }
 
-        public int Count { get; set; }
+        /// <summary>odznacza wszystkie wiersze</summary>
+        public void Clear()
+        {
+            foreach (ContainerListViewItem item in Wiersze())
+                item.CheckBoxState = CheckState.Unchecked;
+        }
+
+        public int Count => Wiersze().Count;
 
         public IEnumerator<ContainerListViewItem> GetEnumerator()
         {
-            throw new NotImplementedException();
+            return Wiersze().GetEnumerator();
         }
 
-        public ContainerListViewItem this[int index] { get { throw new NotImplementedException(); } }
+        public ContainerListViewItem this[int index] => Wiersze()[index];
+
+        private List<ContainerListViewItem> Wiersze()
+        {
+            return _items.Where(i => i.CheckBoxState == CheckState.Checked).ToList();
+        }
 
         IEnumerator IEnumerable.GetEnumerator()
         {

@@ -1,24 +1,38 @@
-using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace SelroTro.Komponenty.TreeList
 {
+    /// <summary>zaznaczone (wybrane) wiersze w kolejności pokazywania</summary>
     public class ContainerListViewSelectedItemCollection : IEnumerable<ContainerListViewItem>
     {
-        public void Clear()
+        private readonly ContainerListViewItemCollection _items;
+
+        internal ContainerListViewSelectedItemCollection(ContainerListViewItemCollection items)
         {
-            throw new NotImplementedException();
+            _items = items;
         }
 
-        public int Count { get; set; }
+        public void Clear()
+        {
+            foreach (ContainerListViewItem item in Wiersze())
+                item.Selected = false;
+        }
+
+        public int Count => Wiersze().Count;
 
         public IEnumerator<ContainerListViewItem> GetEnumerator()
         {
-            throw new NotImplementedException();
+            return Wiersze().GetEnumerator();
         }
 
-        public ContainerListViewItem this[int index] { get { throw new NotImplementedException(); } }
+        public ContainerListViewItem this[int index] => Wiersze()[index];
+
+        private List<ContainerListViewItem> Wiersze()
+        {
+            return _items.Where(i => i.Selected).ToList();
+        }
 
         IEnumerator IEnumerable.GetEnumerator()
         {

@@ -3,8 +3,25 @@ namespace SelroTro.Komponenty.TreeList
 {
     public class ContainerListViewSubItem
     {
-        public ContainerListViewItem Item { get; set; }
+        private readonly int _indeks;
+        private string _text = "";
 
-        public string Text { get; set; }
+        internal ContainerListViewSubItem(ContainerListViewItem item, int indeks)
+        {
+            Item = item;
+            _indeks = indeks;
+        }
+
+        public ContainerListViewItem Item { get; }
+
+        public string Text
+        {
+            get { return _text; }
+            set
+            {
+                _text = value ?? "";
+                Item.PokazTekst(_indeks, _text);
+            }
+        }
     }
 }

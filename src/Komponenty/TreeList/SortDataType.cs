@@ -1,4 +1,3 @@
-using System;
 
 namespace SelroTro.Komponenty.TreeList
 {
