@@ -1,9 +1,13 @@
-using System;
 using System.Windows.Forms;
 
 namespace SelroTro.Komponenty
 {
+    /// <summary>pozioma linia oddzielająca: prostokąt wypełniony kolorem BackColor</summary>
     public class kLinia : Control
     {
+        public kLinia()
+        {
+            SetStyle(ControlStyles.Selectable, false);
+        }
     }
 }
