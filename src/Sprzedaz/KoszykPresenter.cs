@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace SelroTro.Sprzedaz
 {
@@ -13,9 +14,24 @@ namespace SelroTro.Sprzedaz
             _dostawyKontrahentaService = dostawyKontrahentaService;
         }
 
+        // Trasy kontrahenta do comboboxa; brak tras dla sprzedazy detalicznej i odbioru osobistego
         public void LadujTrasyKontrahenta()
         {
-            throw new NotImplementedException();
+            int kontrId = _view.KontrahentIdAsReadonly;
+            List<TrasaKontrahentaViewModel> trasy = new List<TrasaKontrahentaViewModel>();
+            if (kontrId != 0 && !_view.CzyJestUstawionyOdbiorOsobistyAsReadonly)
+            {
+                try
+                {
+                    trasy = _dostawyKontrahentaService.ZwrocTrasyKontrahenta(kontrId);
+                }
+                catch (Exception ex)
+                {
+                    throw new BladPodczasLadowaniaTrasKontrahentaException(kontrId, ex);
+                }
+            }
+            _view.TrasyKontrahenta = trasy;
+            UstawWidocznoscTras();
         }
 
         public void StworzRezerwacje()

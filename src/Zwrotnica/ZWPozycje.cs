@@ -9,9 +9,16 @@ namespace SelroTro.Zwrotnica
             throw new NotImplementedException();
         }
 
+        // Zapisuje cene, rabat, docelowo, nazwe, sztywna cene i lade pozycji; cena PLN po kursie waluty dokumentu, marza od ceny zakupu
         public bool EdytujPozycjeRezerwacji(int pozId, decimal cena, decimal rabat, char docelowo, string zmienionaNazwa, char sztywnaCena, int uzytId, bool lada)
         {
-            throw new NotImplementedException();
+            return Baza.Polecenie(
+                "UPDATE pozycja p SET cena = @p1, rabat_procentowy = @p2, docelowo = @p3, zmieniona_nazwa = @p4, sztywna_cena = @p5, " +
+                "cena_pln = round(@p1 * COALESCE((SELECT ke.kurs FROM kurs_eksportowy ke JOIN kurs_tabela kt ON kt.tabela_id = ke.tabela_id AND kt.aktualna " +
+                "JOIN dokument_mag d ON d.nr_waluty = ke.nr_waluty WHERE d.dokmag_id = p.dokmag_id), 1), 4), " +
+                "marza_wz = CASE WHEN @p1 <> 0 AND p.cena_zakupu IS NOT NULL THEN round((@p1 - p.cena_zakupu) / @p1 * 100, 2) ELSE p.marza_wz END, " +
+                "znacznik = CASE WHEN @p6 THEN p.znacznik | 1 ELSE p.znacznik & ~1 END, data_modyfikacji = now() WHERE poz_id = @p0",
+                pozId, cena, rabat, docelowo.ToString(), zmienionaNazwa ?? "", sztywnaCena.ToString(), lada) == 1;
         }
 
         public bool EdytujPozycjeRezerwacjiMulti(string[] listaDane, char docelowo, char sztywnaCena, int uzytId)

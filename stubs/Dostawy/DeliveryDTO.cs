@@ -1,3 +1,4 @@
+// Zastepuje biblioteke dostaw producenta (ProfiBiznesRynkowy.Dostawy): tylko DeliveryId, ktorego uzywa DistinctDeliveryComparer
 
 namespace ProfiBiznesRynkowy.Dostawy.DTO
 {
