@@ -62,6 +62,8 @@ namespace SelroTro.ModulBazowy
         public void UstawKontekstKontrahenta(int kontrId, string opisKontrahenta)
         {
             KontrId = kontrId;
+            if (!string.IsNullOrEmpty(opisKontrahenta))
+                Text += " - " + opisKontrahenta;
             WypelnijListe();
         }
 

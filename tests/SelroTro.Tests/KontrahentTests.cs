@@ -1,0 +1,155 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using SelroTro.Kontrahenci;
+using SelroTro.ObiektyDanych;
+using SelroTro.Sprzedaz;
+using SelroTro.Zwrotnica;
+using Xunit;
+
+namespace SelroTro.Tests
+{
+    // Wybor kontrahenta w koszyku (F3): kontekst kontrahenta, blokady, trasy
+    public class KontrahentTests
+    {
+        [Fact]
+        public void WyborKontrahentaUstawiaKoszyk()
+        {
+            FmKoszyk koszyk = Program.UtworzKoszyk(new string[0]);
+
+            // kontrahent z uwagami i zadluzeniem: okno FmUwagiKontr
+            using (Pomocnik.Odpowiadaj(DialogResult.OK))
+                koszyk.UstawKontekstKontrahenta(5, "SERWIS-UWAGI (Serwis Uwagi s.c., Wieliczka)");
+            Assert.Contains("Uwagi kontrahenta", Pomocnik.Okna);
+            Assert.Equal(1, Kontrolka<ComboBox>(koszyk, "ComboboxPriorytetWz").SelectedValue);
+            Assert.Empty(koszyk.TrasyKontrahenta);
+
+            // kontrahent na dwoch trasach z ta sama dostawa: jedna trasa do wyboru
+            using (Pomocnik.Odpowiadaj(DialogResult.OK))
+                koszyk.UstawKontekstKontrahenta(7, "TRASA-KLIENT (Warsztat na trasie, Myślenice)");
+            Assert.EndsWith("- TRASA-KLIENT (Warsztat na trasie, Myślenice)", koszyk.Text);
+            Assert.Equal("PLN", Kontrolka<Label>(koszyk, "LabelWaluta").Text);
+            Assert.Equal(new[] { "Trasa Myślenice" }, koszyk.TrasyKontrahenta.Select(t => t.Trasa));
+            Assert.True(koszyk.CzyComboboxTraskontrahentaJestAktywny);
+
+            // odbior osobisty: bez tras
+            using (Pomocnik.Odpowiadaj(DialogResult.OK))
+                Kontrolka<CheckBox>(koszyk, "CheckboxOdbiorOsobisty").Checked = true;
+            Assert.Empty(koszyk.TrasyKontrahenta);
+
+            // kontrahent walutowy
+            using (Pomocnik.Odpowiadaj(DialogResult.OK))
+                koszyk.UstawKontekstKontrahenta(4, "EURO-PARTS (Euro-Parts GmbH, Berlin)");
+            Assert.Equal("EUR", Kontrolka<Label>(koszyk, "LabelWaluta").Text);
+            Assert.Equal(2, koszyk.WalutaKontrahentaIdAsReadonly);
+
+            // detal: bez kontrahenta i bez tras
+            using (Pomocnik.Odpowiadaj(DialogResult.OK))
+                koszyk.UstawKontekstKontrahenta(0, "");
+            Assert.Equal(0, koszyk.KontrahentIdAsReadonly);
+            Assert.Empty(koszyk.TrasyKontrahenta);
+        }
+
+        [Theory]
+        [InlineData("ZABLOKOWANY", "Wprowadzanie zleceń zablokowane.")]
+        [InlineData("TECHNICZNY", "Kontrahent techniczny nie może być wybrany dla sprzedaży.")]
+        public void KontrahentZablokowanyLubTechnicznyOdrzucony(string skrot, string komunikat)
+        {
+            CLUzytkownik.Zaloguj("bezpraw"); // bez prawa SZK
+            FmKoszyk koszyk = new FmKoszyk(null);
+            List<string> okna;
+            try
+            {
+                okna = WybierzKontrahenta(koszyk, skrot);
+            }
+            finally
+            {
+                CLUzytkownik.Zaloguj("sprzedawca");
+            }
+
+            Assert.Contains(komunikat, okna);
+            Assert.Equal(0, koszyk.KontrahentIdAsReadonly);
+        }
+
+        [Fact]
+        public void PustyKontrahentDlaIdZeroINieznanego()
+        {
+            foreach (int id in new[] { 0, 999999 })
+            {
+                CLKontrahent k = CLKontrahent.ZaladujKontrahenta(id);
+                Assert.True(k.NieIstnieje);
+                Assert.Equal(0, k.Kontr_id);
+                Assert.Equal("", k.Skrot);
+            }
+        }
+
+        [Fact]
+        public void TrasyKontrahentaBezPowtorzonychDostaw()
+        {
+            List<TrasaKontrahentaViewModel> trasy = new DostawyKontrahentaService(new ZWTrasyDostawy()).ZwrocTrasyKontrahenta(7);
+
+            Assert.Single(trasy);
+            Assert.Equal(1, trasy[0].DostawaId);
+            Assert.Equal(1, trasy[0].TrasaId);
+        }
+
+        [Fact]
+        public void BladLadowaniaTrasZglaszanyWyjatkiem()
+        {
+            FmKoszyk koszyk = Program.UtworzKoszyk(new string[0]);
+            using (Pomocnik.Odpowiadaj(DialogResult.OK))
+                koszyk.UstawKontekstKontrahenta(7, "");
+
+            KoszykPresenter presenter = new KoszykPresenter(koszyk, new DostawyKontrahentaService(null));
+
+            Assert.Throws<BladPodczasLadowaniaTrasKontrahentaException>(() => presenter.LadujTrasyKontrahenta());
+        }
+
+        [Fact]
+        public void ZmianaKontrahentaRezerwacjiZmieniaDocelowoIWalute()
+        {
+            int rez = Convert.ToInt32(Baza.Wartosc("INSERT INTO dokument_mag (typ, filia_id, nr_magazynu, kontr_id, nr_waluty) VALUES ('X', 1, 1, 1, 1) RETURNING dokmag_id"));
+            int pozF = Convert.ToInt32(Baza.Wartosc("INSERT INTO pozycja (dokmag_id, art_id, ilosc, docelowo) VALUES (@p0, 1, 1, 'F') RETURNING poz_id", rez));
+            int pozN = Convert.ToInt32(Baza.Wartosc("INSERT INTO pozycja (dokmag_id, art_id, ilosc, docelowo) VALUES (@p0, 1, 1, 'N') RETURNING poz_id", rez));
+            ZWDokument zw = new ZWDokument();
+
+            Assert.True(zw.ZmienKontrahentaDokumentu(rez, "X", false, 0, 1, 0));
+            Assert.Equal("G", Baza.Wartosc("SELECT docelowo FROM pozycja WHERE poz_id = @p0", pozF));
+
+            Assert.True(zw.ZmienKontrahentaDokumentu(rez, "X", false, 4, 1, 0)); // EURO-PARTS: tylko faktura, EUR
+            Assert.Equal("F", Baza.Wartosc("SELECT docelowo FROM pozycja WHERE poz_id = @p0", pozF));
+            Assert.Equal("N", Baza.Wartosc("SELECT docelowo FROM pozycja WHERE poz_id = @p0", pozN));
+            Assert.Equal(2, Baza.Wartosc("SELECT nr_waluty FROM dokument_mag WHERE dokmag_id = @p0", rez));
+            Assert.False(zw.ZmienKontrahentaDokumentu(-1, "X", false, 4, 1, 0));
+        }
+
+        private static T Kontrolka<T>(Form form, string nazwa) where T : Control
+        {
+            return (T)form.Controls.Find(nazwa, true).Single();
+        }
+
+        // Klika "Kontrahent" (F3): w oknie wyboru wpisuje filtr i wybiera, pozostale okna zamyka OK; zwraca ich teksty
+        private static List<string> WybierzKontrahenta(FmKoszyk koszyk, string filtr)
+        {
+            List<string> okna = new List<string>();
+            using (Timer timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    Form okno = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+                    if (okno == null)
+                        return;
+                    if (okno is FmWyborKontr)
+                        okno.Controls.Find("edFiltr", true)[0].Text = filtr;
+                    okna.Add(okno.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(okno) as string ?? okno.Text);
+                    okno.DialogResult = DialogResult.OK;
+                };
+                timer.Start();
+                typeof(FmKoszyk).GetMethod("OnButtonKontrahentClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(koszyk, new object[] { null, EventArgs.Empty });
+            }
+            return okna;
+        }
+    }
+}
