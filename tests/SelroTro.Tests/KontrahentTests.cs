@@ -19,37 +19,35 @@ namespace SelroTro.Tests
         {
             FmKoszyk koszyk = Program.UtworzKoszyk(new string[0]);
 
-            // kontrahent z uwagami i zadluzeniem: okno FmUwagiKontr
-            using (Pomocnik.Odpowiadaj(DialogResult.OK))
-                koszyk.UstawKontekstKontrahenta(5, "SERWIS-UWAGI (Serwis Uwagi s.c., Wieliczka)");
-            Assert.Contains("Uwagi kontrahenta", Pomocnik.Okna);
+            // kontrahent z uwagami i zadluzeniem: okno FmUwagiKontr, priorytet WZ z karty
+            Assert.Contains("Uwagi kontrahenta", WybierzKontrahenta(koszyk, "SERWIS-UWAGI"));
+            Assert.Equal(5, koszyk.KontrahentIdAsReadonly);
             Assert.Equal(1, Kontrolka<ComboBox>(koszyk, "ComboboxPriorytetWz").SelectedValue);
             Assert.Empty(koszyk.TrasyKontrahenta);
 
             // kontrahent na dwoch trasach z ta sama dostawa: jedna trasa do wyboru
-            using (Pomocnik.Odpowiadaj(DialogResult.OK))
-                koszyk.UstawKontekstKontrahenta(7, "TRASA-KLIENT (Warsztat na trasie, Myślenice)");
-            Assert.EndsWith("- TRASA-KLIENT (Warsztat na trasie, Myślenice)", koszyk.Text);
+            WybierzKontrahenta(koszyk, "TRASA-KLIENT");
+            Assert.Equal("Koszyk [CEN] - TRASA-KLIENT (Warsztat na trasie, Myślenice)", koszyk.Text);
             Assert.Equal("PLN", Kontrolka<Label>(koszyk, "LabelWaluta").Text);
             Assert.Equal(new[] { "Trasa Myślenice" }, koszyk.TrasyKontrahenta.Select(t => t.Trasa));
             Assert.True(koszyk.CzyComboboxTraskontrahentaJestAktywny);
+            Assert.False(Kontrolka<ComboBox>(koszyk, "ComboBoxProfilRabatowy").Enabled);
 
             // odbior osobisty: bez tras
-            using (Pomocnik.Odpowiadaj(DialogResult.OK))
-                Kontrolka<CheckBox>(koszyk, "CheckboxOdbiorOsobisty").Checked = true;
+            Kontrolka<CheckBox>(koszyk, "CheckboxOdbiorOsobisty").Checked = true;
             Assert.Empty(koszyk.TrasyKontrahenta);
 
             // kontrahent walutowy
-            using (Pomocnik.Odpowiadaj(DialogResult.OK))
-                koszyk.UstawKontekstKontrahenta(4, "EURO-PARTS (Euro-Parts GmbH, Berlin)");
+            WybierzKontrahenta(koszyk, "EURO-PARTS");
             Assert.Equal("EUR", Kontrolka<Label>(koszyk, "LabelWaluta").Text);
             Assert.Equal(2, koszyk.WalutaKontrahentaIdAsReadonly);
 
-            // detal: bez kontrahenta i bez tras
-            using (Pomocnik.Odpowiadaj(DialogResult.OK))
-                koszyk.UstawKontekstKontrahenta(0, "");
+            // detal: bez kontrahenta i tras, profile rabatowe odblokowane
+            WybierzKontrahenta(koszyk, null);
+            Assert.Equal("Koszyk [CEN]", koszyk.Text);
             Assert.Equal(0, koszyk.KontrahentIdAsReadonly);
             Assert.Empty(koszyk.TrasyKontrahenta);
+            Assert.True(Kontrolka<ComboBox>(koszyk, "ComboBoxProfilRabatowy").Enabled);
         }
 
         [Theory]
@@ -123,6 +121,15 @@ namespace SelroTro.Tests
             Assert.Equal("N", Baza.Wartosc("SELECT docelowo FROM pozycja WHERE poz_id = @p0", pozN));
             Assert.Equal(2, Baza.Wartosc("SELECT nr_waluty FROM dokument_mag WHERE dokmag_id = @p0", rez));
             Assert.False(zw.ZmienKontrahentaDokumentu(-1, "X", false, 4, 1, 0));
+
+            // przeliczenie ceny po zmianie (966): cena PLN po kursie EUR 4,30, znacznik lady
+            Assert.True(new ZWPozycje().EdytujPozycjeRezerwacji(pozF, 10m, 5m, 'F', "", 'N', 1, true));
+            Assert.Equal(43m, Baza.Wartosc("SELECT cena_pln FROM pozycja WHERE poz_id = @p0", pozF));
+            Assert.Equal(1, Baza.Wartosc("SELECT znacznik FROM pozycja WHERE poz_id = @p0", pozF));
+
+            // pozycja oczekujaca przechodzi do dokumentu oczekujacych nowego kontrahenta
+            Assert.True(zw.ZmienKontrahentaNaRZOczek(new[] { pozN }, 4, 2, 1, 1, 1, false));
+            Assert.Equal("O4", Baza.Wartosc("SELECT d.typ || d.kontr_id FROM pozycja p JOIN dokument_mag d USING (dokmag_id) WHERE poz_id = @p0", pozN));
         }
 
         private static T Kontrolka<T>(Form form, string nazwa) where T : Control
@@ -130,7 +137,7 @@ namespace SelroTro.Tests
             return (T)form.Controls.Find(nazwa, true).Single();
         }
 
-        // Klika "Kontrahent" (F3): w oknie wyboru wpisuje filtr i wybiera, pozostale okna zamyka OK; zwraca ich teksty
+        // Klika "Kontrahent" (F3): w oknie wyboru wpisuje filtr i wybiera (null = "Detal"), pozostale okna zamyka OK; zwraca ich teksty
         private static List<string> WybierzKontrahenta(FmKoszyk koszyk, string filtr)
         {
             List<string> okna = new List<string>();
@@ -141,6 +148,11 @@ namespace SelroTro.Tests
                     Form okno = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
                     if (okno == null)
                         return;
+                    if (okno is FmWyborKontr && filtr == null)
+                    {
+                        ((Button)okno.Controls.Find("btDetal", true)[0]).PerformClick();
+                        return;
+                    }
                     if (okno is FmWyborKontr)
                         okno.Controls.Find("edFiltr", true)[0].Text = filtr;
                     okna.Add(okno.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(okno) as string ?? okno.Text);
