@@ -46,6 +46,7 @@ namespace SelroTro.Tests
             WybierzKontrahenta(koszyk, null);
             Assert.Equal("Koszyk [CEN]", koszyk.Text);
             Assert.Equal(0, koszyk.KontrahentIdAsReadonly);
+            Assert.Equal("PLN", Kontrolka<Label>(koszyk, "LabelWaluta").Text);
             Assert.Empty(koszyk.TrasyKontrahenta);
             Assert.True(Kontrolka<ComboBox>(koszyk, "ComboBoxProfilRabatowy").Enabled);
         }

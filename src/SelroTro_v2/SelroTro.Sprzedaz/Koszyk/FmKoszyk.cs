@@ -50,6 +50,8 @@ namespace SelroTro.Sprzedaz
             if (_kontrahentCL == null)
             {
                 _kurs = 1;
+                _nrWaluty = CLOgolne.WalutaDomyslna;
+                _waluta = Waluty.ZwrocNazwyWalut()[_nrWaluty];
                 CheckboxDrukujSp.Enabled = false;
                 CheckboxWydrukPDF.Enabled = false;
             }
