@@ -46,9 +46,10 @@ namespace SelroTro.Zwrotnica
             throw new NotImplementedException();
         }
 
+        // Usuwa pozycje oczekujaca (z jej zaliczka i oczekujacym wkladem regeneracyjnym); pozycje oczekujace nie rezerwuja stanu
         public bool UsunPozycjeOczekujaca(int pozId, int uzytId, int filiaId)
         {
-            throw new NotImplementedException();
+            return Baza.Polecenie("DELETE FROM pozycja WHERE poz_id = @p0 OR poz_id = (SELECT reg_id FROM pozycja WHERE poz_id = @p0)", pozId) > 0;
         }
 
         public string ZwrocNumerDokumentuZrodlaSprzedazyPozycji(int pozId)
