@@ -14,6 +14,8 @@ sed -i "s/Database=[^;\"]*/Database=$BAZA/" "$WYNIK/SelroTro.Tests.dll.config"
 
 XUNIT="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 LOG="$(mktemp)"
+# ustawienia lokalne i wydruki testow w katalogu tymczasowym, nie u uzytkownika
+export XDG_CONFIG_HOME="$(mktemp -d)"
 KOD=0
 xvfb-run -a mono "$XUNIT" "$WYNIK/SelroTro.Tests.dll" -parallel none 2>&1 | tee "$LOG" || KOD=$?
 
