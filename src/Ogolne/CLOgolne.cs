@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using SelroTro.ObiektyDanych;
 using SelroTro.Zwrotnica;
@@ -85,9 +86,16 @@ namespace SelroTro.Ogolne
 
         public static int PrzeliczanieDokumentow => int.Parse(Parametr("PrzeliczanieDokumentow", "0"));
 
+        // Cyfra kontrolna kodu EAN-8 / EAN-13 (litery na poczatku, np. "MP", "PBR", sa pomijane)
         public static bool PrzeliczSumeKontrolna(string kodKreskowy)
         {
-            throw new NotImplementedException();
+            string kod = kodKreskowy.TrimStart("ABCDEFGHIJKLMNOPQRSTUVWXYZ".ToCharArray());
+            if ((kod.Length != 8 && kod.Length != 13) || !kod.All(c => c >= '0' && c <= '9'))
+                return false;
+            int suma = 0;
+            for (int i = 0; i < kod.Length - 1; i++)
+                suma += (kod[kod.Length - 2 - i] - '0') * (i % 2 == 0 ? 3 : 1);
+            return (10 - suma % 10) % 10 == kod[kod.Length - 1] - '0';
         }
 
         public static bool PytajRodzajLZDetal => Flaga("PytajRodzajLZDetal");

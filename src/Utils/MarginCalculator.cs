@@ -1,17 +1,20 @@
-using System;
-
 namespace SelroTro.Utils
 {
+    // Marza liczona od ceny sprzedazy, narzut od ceny zakupu (w procentach); null gdy dzielnik jest zerem
     public class MarginCalculator
     {
         public decimal? CalculateMargin(decimal costPrice, decimal price)
         {
-            throw new NotImplementedException();
+            if (price == 0)
+                return null;
+            return (price - costPrice) / price * 100;
         }
 
         public decimal? CalculateMarkUp(decimal costPrice, decimal price)
         {
-            throw new NotImplementedException();
+            if (costPrice == 0)
+                return null;
+            return (price - costPrice) / costPrice * 100;
         }
     }
 }

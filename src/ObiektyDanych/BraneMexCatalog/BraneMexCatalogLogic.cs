@@ -1,12 +1,24 @@
 using System;
+using System.Diagnostics;
+using SelroTro.Ogolne;
 
 namespace SelroTro.ObiektyDanych.BraneMexCatalog
 {
+    // Otwiera artykul w internetowym katalogu czesci; adres z parametru KatalogAdres ({0} = id w katalogu, {1} = prefiks i indeks)
     public class BraneMexCatalogLogic : IBraneMexCatalogLogic
     {
         public void OpenArticleInOnlineCatalog(int artKatalogId, string prefiksIndeks)
         {
-            throw new NotImplementedException();
+            string adres = string.Format(CLConfig.OdczytajWartoscGlobal("KatalogAdres"), artKatalogId, Uri.EscapeDataString(prefiksIndeks));
+            try
+            {
+                Process.Start(adres);
+            }
+            catch (Exception)
+            {
+                // Mono pod Linuksem: przegladarka przez xdg-open
+                Process.Start("xdg-open", "\"" + adres + "\"");
+            }
         }
     }
 }

@@ -1,7 +1,7 @@
-using System;
 
 namespace SelroTro.ObiektyDanych.Zaliczka
 {
+    // Zaliczka wplacona na pozycje koszyka
     public class WplaconaZaliczka
     {
         public int ArtykulId { get; set; }

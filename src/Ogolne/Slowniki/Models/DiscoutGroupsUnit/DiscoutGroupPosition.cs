@@ -1,8 +1,9 @@
 
 namespace SelroTro.Ogolne.Slowniki.Models.DiscoutGroupsUnit
 {
+    // Grupa rabatowa artykulu
     public class DiscoutGroupPosition
     {
-
+        public int GrupaId { get; set; }
     }
 }
