@@ -344,3 +344,9 @@ INSERT INTO komunikat (nr, tekst) VALUES
 -- ===== sekwencje po jawnych identyfikatorach =====
 SELECT setval('dokument_mag_dokmag_id_seq', (SELECT max(dokmag_id) FROM dokument_mag));
 SELECT setval('pozycja_poz_id_seq', (SELECT max(poz_id) FROM pozycja));
+
+-- ===== i4b: remanent czesciowy (swieca NGK w magazynie 2), lada domyslna swiecy w magazynie 1 =====
+INSERT INTO remanent_czesciowy (art_id, nr_magazynu, aktywny) VALUES (3, 2, true) ON CONFLICT DO NOTHING;
+INSERT INTO artykul_lokalizacja (art_id, nr_magazynu, lokalizacja, ilosc, lada, domyslna) VALUES
+    (3, 1, 'LADA', 50, true, true),
+    (3, 1, 'A-02-01', 150, false, false) ON CONFLICT DO NOTHING;

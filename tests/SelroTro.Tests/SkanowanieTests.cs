@@ -1,0 +1,91 @@
+using System.Reflection;
+using System.Windows.Forms;
+using SelroTro.Komponenty.TreeList;
+using SelroTro.ObiektyDanych;
+using SelroTro.Ogolne;
+using SelroTro.Sprzedaz;
+using SelroTro.Zwrotnica;
+using Xunit;
+
+namespace SelroTro.Tests
+{
+    // Skanowanie kodu kreskowego w koszyku
+    public class SkanowanieTests
+    {
+        private const string KodKlockow = "5901234123457"; // art 10, BOS 0986494034
+
+        [Fact]
+        public void ZeskanowanyKodDodajePozycjeZeZeskanowanaIloscia()
+        {
+            FmKoszyk koszyk = Program.UtworzKoszyk(new string[0]);
+            koszyk.Show();
+            Pole<ComboBox>(koszyk, "ComboboxMagazyn").SelectedValue = 1;
+            decimal rezerwacjaPrzed = StanRezerwacji();
+            Pole<TextBox>(koszyk, "TextboxKod").Text = KodKlockow;
+            Pole<NumericUpDown>(koszyk, "NumericUpDownIloscZeskanowana").Value = 2;
+
+            using (Pomocnik.Odpowiadaj(DialogResult.Cancel))
+                Wywolaj(koszyk, "OnTextboxKodKeyPress", null, new KeyPressEventArgs('\r'));
+
+            Assert.Empty(Pomocnik.Okna);
+            ContainerListView lista = Pole<ContainerListView>(koszyk, "ContainerListViewKoszyk");
+            Assert.Equal(1, lista.Items.Count);
+            CLArtykulWKoszyku pozycja = (CLArtykulWKoszyku)lista.Items[0].Tag;
+            Assert.Equal(10, pozycja.Artykul.Art_id);
+            Assert.Equal(2m, pozycja.Ilosc);
+            Assert.Equal(rezerwacjaPrzed + 2, StanRezerwacji());
+            Assert.Equal("", Pole<TextBox>(koszyk, "TextboxKod").Text);
+            koszyk.Dispose();
+        }
+
+        [Fact]
+        public void ZlaSumaKontrolnaINieznanyKodOstrzegaja()
+        {
+            FmKoszyk koszyk = Program.UtworzKoszyk(new string[0]);
+            koszyk.Show();
+            using (Pomocnik.Odpowiadaj(DialogResult.OK))
+            {
+                Pole<TextBox>(koszyk, "TextboxKod").Text = "5901234123458";
+                Wywolaj(koszyk, "OnButtonZatwierdzSkanClick", null, null);
+                Pole<TextBox>(koszyk, "TextboxKod").Text = "96385074";
+                Wywolaj(koszyk, "OnButtonZatwierdzSkanClick", null, null);
+            }
+            CLKomunikaty teksty = new CLKomunikaty();
+            Assert.Equal(new[] { teksty.ZwrocTekst(1456), teksty.ZwrocTekst(1457) }, Pomocnik.Okna);
+            koszyk.Dispose();
+        }
+
+        [Fact]
+        public void SumaKontrolnaEan()
+        {
+            Assert.True(CLOgolne.PrzeliczSumeKontrolna(KodKlockow));
+            Assert.True(CLOgolne.PrzeliczSumeKontrolna("MP" + KodKlockow));
+            Assert.True(CLOgolne.PrzeliczSumeKontrolna("96385074"));
+            Assert.False(CLOgolne.PrzeliczSumeKontrolna("5901234123458"));
+            Assert.False(CLOgolne.PrzeliczSumeKontrolna("96385075"));
+            Assert.False(CLOgolne.PrzeliczSumeKontrolna("12345"));
+        }
+
+        [Fact]
+        public void PrefiksIndeksPoKodzieKreskowym()
+        {
+            Assert.Equal("BOS|0986494034", new ZWArtykul().ZwrocPrefiksIndeksKodKreskowy(KodKlockow));
+            Assert.Equal("|", new ZWArtykul().ZwrocPrefiksIndeksKodKreskowy("96385074"));
+        }
+
+        private static decimal StanRezerwacji()
+        {
+            return (decimal)Baza.Wartosc("SELECT stan_rezerwacji FROM stan_magazynowy WHERE art_id = 10 AND nr_magazynu = 1");
+        }
+
+        private static T Pole<T>(FmKoszyk koszyk, string nazwa)
+        {
+            return (T)typeof(FmKoszyk).GetField(nazwa, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(koszyk);
+        }
+
+        private static void Wywolaj(FmKoszyk koszyk, string metoda, params object[] argumenty)
+        {
+            typeof(FmKoszyk).GetMethod(metoda, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(koszyk, argumenty);
+        }
+    }
+}
