@@ -138,6 +138,7 @@ namespace SelroTro.Sprzedaz
             {
                 if (progress.Anuluj) break;
                 progress.Krok();
+                if (itemsToRemove.Contains(item)) continue; // wklad regeneracyjny usuniety juz razem ze swoim artykulem
 
                 CLArtykulWKoszyku artKos = ((CLArtykulWKoszyku)item.Tag);
 

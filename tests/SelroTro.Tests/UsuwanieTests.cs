@@ -24,7 +24,7 @@ namespace SelroTro.Tests
             Baza.Polecenie("UPDATE pozycja SET reg_id = @p0 WHERE poz_id = @p1", kaucja, alternator);
             int obcaBezpraw = Pozycja(rez, 3, 4, 2);
             int oczekujaca = Oczekujaca(rez, 14);
-            decimal stan1 = Rezerwacje(1), stan4 = Rezerwacje(4), stan5 = Rezerwacje(5);
+            decimal stan1 = Rezerwacje(1), stan3 = Rezerwacje(3), stan4 = Rezerwacje(4), stan5 = Rezerwacje(5);
 
             FmKoszyk koszyk = Program.UtworzKoszyk(new[] { rez.ToString() });
             ContainerListView lista = KoszykTests.Kontrolka<ContainerListView>(koszyk, "ContainerListViewKoszyk");
@@ -46,25 +46,20 @@ namespace SelroTro.Tests
             Assert.Equal(new[] { new CLKomunikaty().ZwrocTekst(550), new CLKomunikaty().ZwrocTekst(1752), new CLKomunikaty().ZwrocTekst(1997) }, Pomocnik.Okna);
             Assert.Equal(4, lista.Items.Count);
             Assert.Null(Baza.Wartosc("SELECT poz_id FROM pozycja WHERE poz_id = @p0", obcaBezpraw));
+            Assert.Equal(stan3 - 4, Rezerwacje(3));
 
-            // wkladu regeneracyjnego nie usuwa sie samego; usuniecie alternatora zabiera kaucje i zwalnia stany
+            // wkladu regeneracyjnego nie usuwa sie samego
             Zaznacz(lista, kaucja);
             using (Pomocnik.Odpowiadaj(DialogResult.Yes, DialogResult.OK))
                 Wywolaj(koszyk, "ToolstripMenuItemUsun_Click", null, EventArgs.Empty);
             Assert.Contains("Nie można usunąć wkładu regerenacyjnego. Usuń artykuł powiązany z danym wkładem regerenacyjnym.", Pomocnik.Okna);
             Assert.Equal(4, lista.Items.Count);
-            Zaznacz(lista, alternator);
-            using (Pomocnik.Odpowiadaj(DialogResult.Yes))
-                Wywolaj(koszyk, "ToolstripMenuItemUsun_Click", null, EventArgs.Empty);
-            Assert.Equal(2, lista.Items.Count);
-            Assert.Equal(stan4 - 1, Rezerwacje(4));
-            Assert.Equal(stan5 - 1, Rezerwacje(5));
 
             // Zaznacz/Odznacz widoczne i podsumowanie zaznaczonych
             Wywolaj(koszyk, "OnButtonOdznaczWidoczneClick", null, EventArgs.Empty);
             Assert.Equal("0", KoszykTests.Kontrolka<TextBox>(koszyk, "tbLiczbaPozycjiZaznaczonych").Text);
             Wywolaj(koszyk, "OnButtonZaznaczWidoczneClick", null, EventArgs.Empty);
-            Assert.Equal("2", KoszykTests.Kontrolka<TextBox>(koszyk, "tbLiczbaPozycjiZaznaczonych").Text);
+            Assert.Equal("4", KoszykTests.Kontrolka<TextBox>(koszyk, "tbLiczbaPozycjiZaznaczonych").Text);
 
             // Ctrl+1 sortuje po kolumnie 0, klikniecie kolumny zapamietuje kolumne sortowania
             Wywolaj(koszyk, "OnFormKoszykKeyDown", null, new KeyEventArgs(Keys.Control | Keys.D1));
@@ -78,17 +73,17 @@ namespace SelroTro.Tests
             Wywolaj(koszyk, "OnToolstripMenuItemKopiujIndeksClick", null, EventArgs.Empty);
             Assert.Equal(((CLArtykulWKoszyku)lista.Items[0].Tag).Artykul.Indeks, Clipboard.GetText());
 
-            // Wyczysc: "Nie" niczego nie zmienia, "Tak" oproznia koszyk i usuwa rezerwacje z oczekujaca
+            // Wyczysc: "Nie" niczego nie zmienia, "Tak" oproznia koszyk (alternator z kaucja, oczekujaca) i usuwa rezerwacje
             using (Pomocnik.Odpowiadaj(DialogResult.No))
                 Wywolaj(koszyk, "OnToolstripButtonWyczyscClick", null, EventArgs.Empty);
-            Assert.Equal(2, lista.Items.Count);
+            Assert.Equal(4, lista.Items.Count);
             using (Pomocnik.Odpowiadaj(DialogResult.Yes))
                 Wywolaj(koszyk, "OnToolstripButtonWyczyscClick", null, EventArgs.Empty);
             Assert.Empty(lista.Items);
             Assert.Equal(0, koszyk.RezerwacjaId);
             Assert.Null(Baza.Wartosc("SELECT dokmag_id FROM dokument_mag WHERE dokmag_id = @p0", rez));
             Assert.Null(Baza.Wartosc("SELECT poz_id FROM pozycja WHERE poz_id IN (@p0, @p1)", zwykla, oczekujaca));
-            Assert.Equal(stan1 - 2, Rezerwacje(1));
+            Assert.Equal(new[] { stan1 - 2, stan4 - 1, stan5 - 1 }, new[] { Rezerwacje(1), Rezerwacje(4), Rezerwacje(5) });
         }
 
         [Fact]

@@ -136,6 +136,7 @@ namespace SelroTro.Sprzedaz {
                 }
 
                 fmProgress.Krok();
+                if (updatedItem.Contains(item)) continue; // wklad regeneracyjny usuniety juz razem ze swoim artykulem
                 CLArtykulWKoszyku artykulWKoszyku = (CLArtykulWKoszyku)item.Tag;
                 if (artykulWKoszyku.Artykul.Rodzaj != 'K' || wzrSprawdzPrawo)
                 {
