@@ -344,3 +344,9 @@ INSERT INTO komunikat (nr, tekst) VALUES
 -- ===== sekwencje po jawnych identyfikatorach =====
 SELECT setval('dokument_mag_dokmag_id_seq', (SELECT max(dokmag_id) FROM dokument_mag));
 SELECT setval('pozycja_poz_id_seq', (SELECT max(poz_id) FROM pozycja));
+
+-- ===== rodzaje wydruku WZ (FmWydrukWZ) =====
+INSERT INTO rodzaj_wydruku_wz (kod, nazwa) VALUES
+    ('R', 'Z cenami i wartościami'),
+    ('P', 'Bez cen')
+ON CONFLICT DO NOTHING;

@@ -427,3 +427,11 @@ CREATE TABLE numeracja (
     typ      varchar(4) PRIMARY KEY,
     ostatni  int NOT NULL DEFAULT 0
 );
+
+-- ===== dokumenty: wystawianie, fiskalizacja, rodzaje wydruku WZ (issue 10) =====
+ALTER TABLE dokument_sp ADD COLUMN IF NOT EXISTS do_zaplaty char(1) NOT NULL DEFAULT 'N';      -- 'T' = wystawiony "do zaplaty"
+ALTER TABLE dokument_sp ADD COLUMN IF NOT EXISTS fiskalizowany boolean NOT NULL DEFAULT false;
+CREATE TABLE IF NOT EXISTS rodzaj_wydruku_wz (
+    kod    varchar(2) PRIMARY KEY,                                  -- kontrahent.rodzaj_wydruku_wz, dokument_mag.rodzaj_wydruku_wz
+    nazwa  varchar(60) NOT NULL
+);

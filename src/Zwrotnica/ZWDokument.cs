@@ -1,5 +1,8 @@
 using System;
 using System.Data;
+using System.Text;
+using SelroTro.Drukarki;
+using SelroTro.Ogolne;
 
 namespace SelroTro.Zwrotnica
 {
@@ -7,7 +10,7 @@ namespace SelroTro.Zwrotnica
     {
         public void AktualizujPrioryrtetIdWz(int dokId, int priorytetId)
         {
-            throw new NotImplementedException();
+            Baza.Polecenie("UPDATE dokument_mag SET priorytet_id = @p0 WHERE dokmag_id = @p1", priorytetId, dokId);
         }
 
         public bool EdytujRezerwacjeWKoszyku(int rezerwacjaId, string uwagi, char drukujUwagi, int rsp_uzyt_id, string typ, bool rspSpecjalna, char wydanieMagazynowe, string uwagiDlaMagazynu, bool odbiorOsobisty, string wydrukTechnologiczny, int priorytetId, string liniaDostawy, int dostawaId, int trasaId)
@@ -15,9 +18,11 @@ namespace SelroTro.Zwrotnica
             throw new NotImplementedException();
         }
 
+        // [0] numer, [1] id zamowienia BaseLinker lub "", [2] data utworzenia (tekst dla DateTime.Parse)
         public string[] OdczytajNrDokIExternalIdZDokumentu(int dokId)
         {
-            throw new NotImplementedException();
+            DataRow dr = Baza.Tabela("SELECT numer, external_id, data_utworzenia FROM dokument_mag WHERE dokmag_id = @p0", dokId).Rows[0];
+            return new[] { dr["numer"].ToString(), dr["external_id"].ToString(), Convert.ToDateTime(dr["data_utworzenia"]).ToString() };
         }
 
         public void UstawRezerwacjaReklamowa(int rezerwacjaId, bool reklamowy)
@@ -25,9 +30,32 @@ namespace SelroTro.Zwrotnica
             throw new NotImplementedException();
         }
 
+        // Tworzy z rezerwacji (RZ) dokument WZ z wlasnym numerem: pozycje przechodza na WZ, ilosci ze stanu rezerwacji na stan WZ.
+        // Zwraca numer WZ ("" = blad: brak rezerwacji lub pozycji); naglowek RZ zostaje jako zrodlo WZ.
         public string WydrukujUtworzWZ(int dokmagId, int uzytId, string nazwaKomputera, string rodzajWydrukuWz, int filiaId, bool drukuj, out int dokwzId)
         {
-            throw new NotImplementedException();
+            string numer = "";
+            dokwzId = Baza.Transakcja(() =>
+            {
+                if (Convert.ToInt64(Baza.Wartosc("SELECT count(*) FROM pozycja p JOIN dokument_mag d ON d.dokmag_id = p.dokmag_id WHERE d.dokmag_id = @p0 AND d.typ = 'X'", dokmagId)) == 0)
+                    return 0;
+                numer = "WZ/" + Baza.Wartosc("UPDATE numeracja SET ostatni = ostatni + 1 WHERE typ = 'WZ' RETURNING ostatni") + "/" + DateTime.Now.Year;
+                int wzId = (int)Baza.Wartosc("INSERT INTO dokument_mag (typ, numer, filia_id, nr_magazynu, kontr_id, nr_waluty, kurs, tabela_kursu_id, uzyt_id, skonto, uwagi, " +
+                    "drukowanie_uwag, zbiorcze_wydanie, znacznik_mag, priorytet_id, linia_dostawy, dostawa_id, trasa_id, reklamowa, external_id, dokmag_id_zrodla, rodzaj_wydruku_wz) " +
+                    "SELECT 'W', @p1, @p2, nr_magazynu, kontr_id, nr_waluty, kurs, tabela_kursu_id, @p3, skonto, uwagi, drukowanie_uwag, zbiorcze_wydanie, znacznik_mag, priorytet_id, " +
+                    "linia_dostawy, dostawa_id, trasa_id, reklamowa, external_id, dokmag_id, @p4 FROM dokument_mag WHERE dokmag_id = @p0 RETURNING dokmag_id",
+                    dokmagId, numer, filiaId, uzytId, rodzajWydrukuWz);
+                Baza.Polecenie("UPDATE stan_magazynowy s SET stan_rezerwacji = s.stan_rezerwacji - p.ilosc, stan_wz = s.stan_wz + p.ilosc " +
+                    "FROM (SELECT art_id, sum(ilosc) AS ilosc FROM pozycja WHERE dokmag_id = @p0 GROUP BY art_id) p " +
+                    "WHERE s.art_id = p.art_id AND s.nr_magazynu = (SELECT nr_magazynu FROM dokument_mag WHERE dokmag_id = @p0)", dokmagId);
+                Baza.Polecenie("UPDATE pozycja SET dokmag_id = @p0 WHERE dokmag_id = @p1", wzId, dokmagId);
+                return wzId;
+            });
+            if (dokwzId == 0)
+                return "";
+            if (drukuj)
+                ZmienStanWydrukuDok(dokwzId, true, true, uzytId, nazwaKomputera, CLOgolne.DrukarkaIglowa ? "" : "Z", rodzajWydrukuWz, filiaId);
+            return numer;
         }
 
         public DataSet ZaladujNaglowekDokumentuSpMag_Id(int dokId, string typ, out string userName)
@@ -50,9 +78,54 @@ namespace SelroTro.Zwrotnica
             throw new NotImplementedException();
         }
 
+        // Drukuje WZ (drukarka "" = iglowa, "Z" = zwykla) i zapisuje liczbe wydrukow; "B" = brak dokumentu
         public string ZmienStanWydrukuDok(int dokId, bool a, bool b, int uzytId, string nazwaKomputera, string drukarka, string rodzajWydrukuWz, int filiaId)
         {
-            throw new NotImplementedException();
+            string numer = Baza.Wartosc("UPDATE dokument_mag SET liczba_wydrukow = liczba_wydrukow + 1 WHERE dokmag_id = @p0 AND typ = 'W' RETURNING numer", dokId) as string;
+            if (numer == null)
+                return "B";
+            Drukarka.Drukuj(numer + (drukarka == "Z" ? "" : "_iglowa"), TrescWz(dokId, rodzajWydrukuWz));
+            return numer;
+        }
+
+        // Wydruk WZ; rodzaj "P" = bez cen
+        private static string TrescWz(int wzId, string rodzajWydrukuWz)
+        {
+            DataRow n = NaglowekDokumentuMag(wzId);
+            StringBuilder sb = new StringBuilder();
+            sb.AppendLine("WYDANIE ZEWNETRZNE " + n["numer"]);
+            sb.AppendLine("Data: " + Convert.ToDateTime(n["data_utworzenia"]).ToString("yyyy-MM-dd HH:mm") + "   Magazyn: " + n["magazyn"]);
+            sb.AppendLine("Odbiorca: " + n["skrot"] + " " + n["fiks"]);
+            if (n["linia_dostawy"].ToString() != "")
+                sb.AppendLine("Trasa: " + n["linia_dostawy"]);
+            if (n["drukowanie_uwag"].ToString() == "T")
+                sb.AppendLine("Uwagi: " + n["uwagi"]);
+            sb.AppendLine();
+            int lp = 0;
+            foreach (DataRow p in PozycjeDokumentuMag(wzId).Rows)
+            {
+                sb.Append($"{++lp,3}. {p["prefiks"]} {p["indeks"]} {p["nazwa"]}  {p["lokalizacja"]}  {Convert.ToDecimal(p["ilosc"]):0.##} szt.");
+                if (rodzajWydrukuWz != "P")
+                    sb.Append($"  x {Convert.ToDecimal(p["cena"]):0.00} -{Convert.ToDecimal(p["rabat_procentowy"]):0.##}% = {Convert.ToDecimal(p["wartosc"]):0.00} {n["waluta"]}");
+                sb.AppendLine();
+            }
+            return sb.ToString();
+        }
+
+        internal static DataRow NaglowekDokumentuMag(int dokmagId)
+        {
+            return Baza.Tabela("SELECT d.*, COALESCE(k.skrot, '') AS skrot, COALESCE(k.fiks, '') AS fiks, m.nazwa AS magazyn, w.nazwa AS waluta FROM dokument_mag d " +
+                "LEFT JOIN kontrahent k ON k.kontr_id = d.kontr_id JOIN magazyn m ON m.nr_magazynu = d.nr_magazynu JOIN waluta w ON w.nr_waluty = d.nr_waluty " +
+                "WHERE d.dokmag_id = @p0", dokmagId).Rows[0];
+        }
+
+        // Pozycje dokumentu z wartoscia netto po rabacie (waluta dokumentu)
+        internal static DataTable PozycjeDokumentuMag(int dokmagId)
+        {
+            return Baza.Tabela("SELECT a.prefiks, a.indeks, COALESCE(NULLIF(p.zmieniona_nazwa, ''), a.nazwa) AS nazwa, p.ilosc, p.cena, p.rabat_procentowy, " +
+                "round(p.ilosc * p.cena * (1 - p.rabat_procentowy / 100), 2) AS wartosc, COALESCE(s.lokalizacja, '') AS lokalizacja FROM pozycja p " +
+                "JOIN artykul a ON a.art_id = p.art_id JOIN dokument_mag d ON d.dokmag_id = p.dokmag_id " +
+                "LEFT JOIN stan_magazynowy s ON s.art_id = p.art_id AND s.nr_magazynu = d.nr_magazynu WHERE p.dokmag_id = @p0 ORDER BY p.poz_id", dokmagId);
         }
 
         // Zwalnia blokade edycji dokumentu (dokument mogl juz zniknac po rozdzieleniu lub utworzeniu WZ)

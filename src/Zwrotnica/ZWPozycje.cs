@@ -34,9 +34,12 @@ namespace SelroTro.Zwrotnica
             throw new NotImplementedException();
         }
 
+        // Oznacza pozycje dokumentu sprzedazy segmentem i mnoznikiem MotoProfit kontrahenta (bez segmentu nic nie zmienia)
         public void UpdatePositionMotoProfit(int dokId, string motoProfitSegment, decimal motoProfitMnoznik)
         {
-            throw new NotImplementedException();
+            if (string.IsNullOrEmpty(motoProfitSegment))
+                return;
+            Baza.Polecenie("UPDATE pozycja SET motoprofit_segment = @p0, motoprofit_mnoznik = @p1 WHERE doksp_id = @p2", motoProfitSegment, motoProfitMnoznik, dokId);
         }
 
         public bool UsunPozycjeOczekujaca(int pozId, int uzytId, int filiaId)

@@ -26,7 +26,15 @@ namespace SelroTro.Zwrotnica
 
         public bool PodepnijPozycjeDokMagDoSp(int[] dokMagIds, int dokSpId, string rodzaj, int sposobPodsumowania, bool x, int uzytId)
         {
-            throw new NotImplementedException();
+            // tylko przygotowany dokument tego rodzaju; podpinane tylko pozycje o docelowo = rodzaj (N i 5 zostaja na WZ)
+            return Baza.Transakcja(() =>
+            {
+                if (Baza.Polecenie("UPDATE dokument_sp SET sposob_podsumowania = @p0 WHERE doksp_id = @p1 AND typ = @p2 AND status = 'P'", sposobPodsumowania, dokSpId, rodzaj) == 0)
+                    return false;
+                Baza.Polecenie("UPDATE pozycja SET doksp_id = @p0, data_modyfikacji = now() WHERE dokmag_id = ANY(@p1) AND docelowo = @p2 AND doksp_id IS NULL",
+                    dokSpId, dokMagIds, rodzaj);
+                return true;
+            });
         }
 
         public void PrzypiszPozycjaPromocja(int pozId, bool promocja, int uzytId)

@@ -3,6 +3,7 @@ namespace SelroTro.MotoDB.LogisticMinimum.Models
 {
     public enum MinLogicResponse
     {
-        Failure
+        Failure,
+        Success
     }
 }
