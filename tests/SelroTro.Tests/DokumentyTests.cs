@@ -1,0 +1,110 @@
+using System;
+using System.IO;
+using System.Linq;
+using SelroTro.ObiektyDanych;
+using SelroTro.Ogolne;
+using SelroTro.Zwrotnica;
+using Xunit;
+
+namespace SelroTro.Tests
+{
+    // Tworzenie dokumentow z koszyka: WZ z rezerwacji, podpinanie pozycji do FA/PG wedlug docelowo, numeracja i wystawienie
+    public class DokumentyTests
+    {
+        // Rezerwacja (RZ) w magazynie 1 z pozycjami (art_id, ilosc, docelowo); stan rezerwacji podniesiony jak przy rezerwowaniu
+        private static int Rezerwacja(params (int art, decimal ilosc, string docelowo)[] pozycje)
+        {
+            int rez = Convert.ToInt32(Baza.Wartosc("INSERT INTO dokument_mag (typ, numer, filia_id, nr_magazynu, kontr_id, nr_waluty, uwagi, drukowanie_uwag) " +
+                "VALUES ('X', 'RZ/T', 1, 1, 1, 1, 'pilne', 'T') RETURNING dokmag_id"));
+            foreach (var p in pozycje)
+            {
+                Baza.Polecenie("INSERT INTO pozycja (dokmag_id, art_id, ilosc, cena, docelowo, uzyt_id) VALUES (@p0, @p1, @p2, 10, @p3, 1)", rez, p.art, p.ilosc, p.docelowo);
+                Baza.Polecenie("UPDATE stan_magazynowy SET stan_rezerwacji = stan_rezerwacji + @p0 WHERE art_id = @p1 AND nr_magazynu = 1", p.ilosc, p.art);
+            }
+            return rez;
+        }
+
+        private static decimal Stan(string kolumna, int art)
+        {
+            return Convert.ToDecimal(Baza.Wartosc("SELECT " + kolumna + " FROM stan_magazynowy WHERE art_id = @p0 AND nr_magazynu = 1", art));
+        }
+
+        private static CLDokumentSp Przygotuj(string rodzaj)
+        {
+            return CLDokumentSp.UtworzDokumentSpPrzygotowanie(rodzaj, 1, 1, 0, 1, DateTime.Today, "N", "", "N", 0, 1, "", rodzaj == "F" ? DateTime.Today : DateTime.MinValue, "");
+        }
+
+        [Fact]
+        public void WzZRezerwacjiPrzenosiStanIPozycjeZWlasnymNumerem()
+        {
+            int rez = Rezerwacja((1, 2, "F"), (3, 4, "G"));
+            decimal rez1 = Stan("stan_rezerwacji", 1), wz1 = Stan("stan_wz", 1), rez3 = Stan("stan_rezerwacji", 3);
+            ZWDokument zw = new ZWDokument();
+            int wydrukow = Directory.Exists(Path.Combine(CLOgolne.KatalogDanych, "wydruki")) ? Directory.GetFiles(Path.Combine(CLOgolne.KatalogDanych, "wydruki")).Length : 0;
+
+            string numer = zw.WydrukujUtworzWZ(rez, 1, "PC", "R", 1, true, out int wz);
+
+            Assert.Matches(@"^WZ/\d+/\d{4}$", numer);
+            Assert.Equal(numer, zw.OdczytajNrDokIExternalIdZDokumentu(wz)[0]);
+            Assert.Equal("RZ/T", zw.OdczytajNrDokIExternalIdZDokumentu(rez)[0]);
+            Assert.Equal(2L, Baza.Wartosc("SELECT count(*) FROM pozycja WHERE dokmag_id = @p0", wz));
+            Assert.Equal(0L, Baza.Wartosc("SELECT count(*) FROM pozycja WHERE dokmag_id = @p0", rez));
+            Assert.Equal(rez, Baza.Wartosc("SELECT dokmag_id_zrodla FROM dokument_mag WHERE dokmag_id = @p0 AND typ = 'W'", wz));
+            Assert.Equal(rez1 - 2, Stan("stan_rezerwacji", 1));
+            Assert.Equal(wz1 + 2, Stan("stan_wz", 1));
+            Assert.Equal(rez3 - 4, Stan("stan_rezerwacji", 3));
+            Assert.Equal(wydrukow + 1, Directory.GetFiles(Path.Combine(CLOgolne.KatalogDanych, "wydruki")).Length);
+
+            // zuzyta rezerwacja: blad; kolejna WZ ma nastepny numer
+            Assert.Equal("", zw.WydrukujUtworzWZ(rez, 1, "PC", "R", 1, false, out int brak));
+            Assert.Equal(0, brak);
+            zw.WydrukujUtworzWZ(Rezerwacja((1, 1, "N")), 1, "PC", "R", 1, false, out int wz2);
+            Assert.Equal(int.Parse(numer.Split('/')[1]) + 1, int.Parse(zw.OdczytajNrDokIExternalIdZDokumentu(wz2)[0].Split('/')[1]));
+
+            // kopia WZ i HTML
+            Assert.Equal("B", zw.ZmienStanWydrukuDok(rez, true, true, 1, "PC", "Z", "R", 1));
+            Assert.Equal(numer, zw.ZmienStanWydrukuDok(wz, true, true, 1, "PC", "Z", "P", 1));
+            Assert.Equal(2, Baza.Wartosc("SELECT liczba_wydrukow FROM dokument_mag WHERE dokmag_id = @p0", wz));
+            new ZWInne().CreateHTMLDocumentAndSaveToDB(wz, "W");
+            Assert.Contains("Filtr oleju", (string)Baza.Wartosc("SELECT html FROM dokument_html WHERE dokmag_id = @p0 AND rodzaj = 'W'", wz));
+        }
+
+        [Fact]
+        public void PozycjePodpinaneWedlugRodzajuIDokumentyNumerowane()
+        {
+            // RZ mieszana ("|M"): jedna WZ podpieta do paragonu i faktury, pozycja N zostaje tylko na WZ
+            new ZWDokument().WydrukujUtworzWZ(Rezerwacja((1, 2, "F"), (2, 1, "F"), (3, 4, "G"), (10, 1, "N")), 1, "PC", "R", 1, false, out int wz);
+            CLDokumentSp fa = Przygotuj("F"), pg = Przygotuj("G");
+            ZWSprzedaz zw = new ZWSprzedaz();
+
+            Assert.False(zw.PodepnijPozycjeDokMagDoSp(new[] { wz }, fa.DokId, "G", 0, false, 1));
+            Assert.True(zw.PodepnijPozycjeDokMagDoSp(new[] { wz }, pg.DokId, "G", 0, false, 1));
+            Assert.True(zw.PodepnijPozycjeDokMagDoSp(new[] { wz }, fa.DokId, "F", 0, false, 1));
+            string rodzaje(int doksp) => string.Join(",", Baza.Tabela("SELECT art_id FROM pozycja WHERE dokmag_id = @p0 AND doksp_id IS NOT DISTINCT FROM @p1 ORDER BY art_id",
+                wz, doksp == 0 ? (object)null : doksp).Rows.Cast<System.Data.DataRow>().Select(r => r[0]));
+            Assert.Equal("1,2", rodzaje(fa.DokId));
+            Assert.Equal("3", rodzaje(pg.DokId));
+            Assert.Equal("10", rodzaje(0));
+
+            new ZWSlowniki().SetDocumentGTUValues(new[] { new ZWSlowniki().GetDocumentGtuByCode("EE") }, fa.DokId, "F", 1);
+            Assert.Equal("EE", Baza.Wartosc("SELECT g.kod FROM dokument_sp_gtu x JOIN kod_gtu g ON g.gtu_id = x.gtu_id WHERE x.doksp_id = @p0", fa.DokId));
+
+            // wystawienie: numer FA/PG, paragon fiskalizowany; wystawionego nie mozna juz uzupelniac
+            Assert.Equal(fa.DokId, fa.WystawDokumentSp(true, "Z", true, DateTime.MinValue, true, 1, false));
+            Assert.Equal(pg.DokId, pg.WystawDokumentSp(true, "F", true, DateTime.MinValue, 1, false));
+            Assert.Matches(@"^FA/\d+/\d{4}$", fa.Numer);
+            Assert.Matches(@"^PG/\d+/\d{4}$", pg.Numer);
+            Assert.Equal("W", Baza.Wartosc("SELECT status FROM dokument_sp WHERE doksp_id = @p0 AND numer = @p1 AND do_zaplaty = 'T'", fa.DokId, fa.Numer));
+            Assert.Equal(true, Baza.Wartosc("SELECT fiskalizowany FROM dokument_sp WHERE doksp_id = @p0", pg.DokId));
+            Assert.False(zw.PodepnijPozycjeDokMagDoSp(new[] { wz }, fa.DokId, "F", 0, false, 1));
+
+            // dokument bez pozycji nie jest wystawiany; nastepna faktura ma nastepny numer
+            CLDokumentSp pusta = Przygotuj("F");
+            Assert.Equal(0, pusta.WystawDokumentSp(true, "Z", true, DateTime.MinValue, true, 1, false));
+            new ZWDokument().WydrukujUtworzWZ(Rezerwacja((1, 1, "F")), 1, "PC", "R", 1, false, out int wz2);
+            zw.PodepnijPozycjeDokMagDoSp(new[] { wz2 }, pusta.DokId, "F", 0, false, 1);
+            pusta.WystawDokumentSp(true, "Z", true, DateTime.MinValue, true, 1, false);
+            Assert.Equal(int.Parse(fa.Numer.Split('/')[1]) + 1, int.Parse(pusta.Numer.Split('/')[1]));
+        }
+    }
+}
