@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using SelroTro.MotoDB.LogisticMinimum.Models;
 using SelroTro.ObiektyDanych;
 using SelroTro.Ogolne;
 using SelroTro.Zwrotnica;
@@ -105,6 +107,30 @@ namespace SelroTro.Tests
             zw.PodepnijPozycjeDokMagDoSp(new[] { wz2 }, pusta.DokId, "F", 0, false, 1);
             pusta.WystawDokumentSp(true, "Z", true, DateTime.MinValue, true, 1, false);
             Assert.Equal(int.Parse(fa.Numer.Split('/')[1]) + 1, int.Parse(pusta.Numer.Split('/')[1]));
+        }
+
+        [Fact]
+        public void MinimumLogistyczneIPlanowanaDataWysylki()
+        {
+            ZWDostawa zw = new ZWDostawa();
+            Baza.Polecenie("UPDATE kontrahent SET minimum_logistyczne = 500 WHERE kontr_id = 5");
+            try
+            {
+                Assert.Equal(MinLogicResponse.Failure, zw.CheckLogiticsMinimum(new MinLogicInput { ContractorId = 5, CurrentDate = DateTime.Now, CurrentDocumentValueForCheck = 499 }));
+                Assert.Equal(MinLogicResponse.Success, zw.CheckLogiticsMinimum(new MinLogicInput { ContractorId = 5, CurrentDate = DateTime.Now, CurrentDocumentValueForCheck = 500 }));
+            }
+            finally
+            {
+                Baza.Polecenie("UPDATE kontrahent SET minimum_logistyczne = NULL WHERE kontr_id = 5");
+            }
+            Assert.Equal(MinLogicResponse.Success, zw.CheckLogiticsMinimum(new MinLogicInput { ContractorId = 1, CurrentDate = DateTime.Now }));
+
+            // dostawa 1: wtorek 8:00
+            Assert.Equal(new DateTime(2026, 12, 8, 8, 0, 0), zw.GenerateExpectedShipmentDate(1, 7, new DateTime(2026, 12, 7, 10, 0, 0)));
+            Assert.Equal(new DateTime(2026, 12, 15, 8, 0, 0), zw.GenerateExpectedShipmentDate(1, 7, new DateTime(2026, 12, 8, 9, 0, 0)));
+            int rez = Rezerwacja((1, 1, "N"));
+            zw.UpdateDocumentExpectedShippingDate(new List<ShipmentDateDetails> { new ShipmentDateDetails { DocumentId = rez, RouteId = 1, ShipmentId = 1, ExpectedDate = new DateTime(2026, 12, 8, 8, 0, 0) } });
+            Assert.Equal(new DateTime(2026, 12, 8, 8, 0, 0), Baza.Wartosc("SELECT data_wysylki_planowana FROM dokument_mag WHERE dokmag_id = @p0 AND trasa_id = 1 AND dostawa_id = 1", rez));
         }
     }
 }
