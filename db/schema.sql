@@ -427,3 +427,6 @@ CREATE TABLE numeracja (
     typ      varchar(4) PRIMARY KEY,
     ostatni  int NOT NULL DEFAULT 0
 );
+
+-- i9: znak "specjalna" pozycji oczekujacej (ZWSprzedaz.PrzypiszUwagiDoOczekujacych)
+ALTER TABLE pozycja ADD COLUMN IF NOT EXISTS specjalna boolean NOT NULL DEFAULT false;

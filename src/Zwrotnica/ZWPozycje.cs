@@ -19,9 +19,18 @@ namespace SelroTro.Zwrotnica
             throw new NotImplementedException();
         }
 
+        // Uwagi zapisuje kazdej pozycji koszyka; pozycji oczekujacej (bez rezerwacji stanu) takze ilosc, cene, rabat,
+        // docelowo, nazwe (pusta gdy rowna nazwie artykulu) i sztywna cene
         public void EdytujRZOczek(int pozId, string uwagi, decimal ilosc, decimal cena, decimal rabat, char docelowo, string nazwa, bool x, int uzytId, string sztywnaCena, char y)
         {
-            throw new NotImplementedException();
+            Baza.Transakcja(() =>
+            {
+                Baza.Polecenie("UPDATE pozycja SET uwagi = @p1 WHERE poz_id = @p0", pozId, uwagi);
+                return Baza.Polecenie("UPDATE pozycja p SET ilosc = @p1, cena = @p2, rabat_procentowy = @p3, docelowo = @p4, "
+                    + "zmieniona_nazwa = CASE WHEN a.nazwa = @p5 THEN '' ELSE @p5 END, sztywna_cena = @p6, data_modyfikacji = now() "
+                    + "FROM artykul a WHERE a.art_id = p.art_id AND p.poz_id = @p0 AND p.id_powiazanej IS NOT NULL",
+                    pozId, ilosc, cena, rabat, docelowo.ToString(), nazwa, sztywnaCena);
+            });
         }
 
         public int OdczytajPowiazanieZDostawa(int pozId)

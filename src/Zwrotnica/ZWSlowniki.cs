@@ -7,14 +7,16 @@ namespace SelroTro.Zwrotnica
 {
     public class ZWSlowniki
     {
+        // Czy ktorykolwiek z artykulow ma znacznik EE
         public bool CheckAtriclesAreEE(int[] artIds)
         {
-            throw new NotImplementedException();
+            return (bool)Baza.Wartosc("SELECT EXISTS (SELECT 1 FROM artykul WHERE art_id = ANY(@p0) AND znacznik_ee)", artIds);
         }
 
         public int[] GetArticlesIdWithEE(int[] artIds)
         {
-            throw new NotImplementedException();
+            return Baza.Tabela("SELECT art_id FROM artykul WHERE art_id = ANY(@p0) AND znacznik_ee ORDER BY art_id", artIds)
+                .Rows.Cast<DataRow>().Select(dr => (int)dr[0]).ToArray();
         }
 
         public KodGtu GetDocumentGtuByCode(string kod)
@@ -22,9 +24,11 @@ namespace SelroTro.Zwrotnica
             throw new NotImplementedException();
         }
 
+        // Dodatkowe procedury VAT kontrahenta; null gdy kontrahent ich nie ma
         public DodatkoweProceduryVATKontrahent PobierzDodatkoweProceduryKontrahenta(int kontrId)
         {
-            throw new NotImplementedException();
+            string ee = (string)Baza.Wartosc("SELECT ee FROM kontrahent_procedury_vat WHERE kontr_id = @p0", kontrId);
+            return ee == null ? null : new DodatkoweProceduryVATKontrahent(ee);
         }
 
         public void SetDocumentGTUValues(KodGtu[] kodyGtu, int dokId, string rodzaj, int uzytId)

@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Data;
+using Npgsql;
 
 namespace SelroTro.Zwrotnica
 {
@@ -34,9 +37,19 @@ namespace SelroTro.Zwrotnica
             throw new NotImplementedException();
         }
 
+        // Uwagi koszyka (i znak "specjalna") dla pozycji oczekujacych
         public bool PrzypiszUwagiDoOczekujacych(int[] pozIds, string uwagi, bool specjalna)
         {
-            throw new NotImplementedException();
+            try
+            {
+                Baza.Polecenie("UPDATE pozycja SET uwagi = @p1, specjalna = @p2 WHERE poz_id = ANY(@p0) AND id_powiazanej IS NOT NULL",
+                    pozIds, uwagi, specjalna);
+                return true;
+            }
+            catch (NpgsqlException)
+            {
+                return false;
+            }
         }
 
         public string[] RezerwacjaArtykuluNaMagazynie(int artId, int nrMagazynu, decimal ilosc, bool sprzedazUtracona, bool zamowienieOczekujace, int kontrId, decimal cena, decimal cenaPLN, int rezId, int nrWaluty, decimal rabat, char sztywnaCena, int uzytId, char docelowo, string zmienionaNazwa, string uwagi, int filiaId, bool odblokowanyGotowka, bool x, decimal cenaBezWyprzedazy, bool lada, decimal cenaZakupu)
@@ -49,9 +62,47 @@ namespace SelroTro.Zwrotnica
             throw new NotImplementedException();
         }
 
+        // Rozdziela rezerwacje na osobne RZ wg docelowo (F, G, N, ...): pierwsza grupa zostaje na rezerwacji,
+        // kazda nastepna dostaje nowa RZ z tym samym naglowkiem; wynik "dokmag_id|docelowo", null = blad
         public string[] RozdzielRezerwacje(int rezerwacjaId, int uzytId, int priorytetId)
         {
-            throw new NotImplementedException();
+            try
+            {
+                return Baza.Transakcja(() =>
+                {
+                    List<string> wynik = new List<string>();
+                    DataTable grupy = Baza.Tabela("SELECT DISTINCT docelowo FROM pozycja WHERE dokmag_id = @p0 AND poz_id_zestawu IS NULL "
+                        + "ORDER BY docelowo", rezerwacjaId);
+                    foreach (DataRow dr in grupy.Rows)
+                    {
+                        string kod = dr["docelowo"].ToString();
+                        int dokId = rezerwacjaId;
+                        if (wynik.Count > 0)
+                        {
+                            int nr = (int)Baza.Wartosc("UPDATE numeracja SET ostatni = ostatni + 1 WHERE typ = 'RZ' RETURNING ostatni");
+                            dokId = (int)Baza.Wartosc("INSERT INTO dokument_mag (typ, numer, filia_id, nr_magazynu, kontr_id, nr_waluty, kurs, "
+                                + "tabela_kursu_id, skonto, uwagi, drukowanie_uwag, zbiorcze_wydanie, znacznik_mag, rsp_typ, uwagi_dla_magazynu, "
+                                + "wydruk_technologiczny, linia_dostawy, dostawa_id, trasa_id, reklamowa, external_id, dokmag_id_zrodla, uzyt_id) "
+                                + "SELECT typ, @p1, filia_id, nr_magazynu, kontr_id, nr_waluty, kurs, tabela_kursu_id, skonto, uwagi, "
+                                + "drukowanie_uwag, zbiorcze_wydanie, znacznik_mag, rsp_typ, uwagi_dla_magazynu, wydruk_technologiczny, "
+                                + "linia_dostawy, dostawa_id, trasa_id, reklamowa, external_id, dokmag_id, @p2 "
+                                + "FROM dokument_mag WHERE dokmag_id = @p0 RETURNING dokmag_id",
+                                rezerwacjaId, "RZ/" + nr + "/" + DateTime.Now.Year, uzytId);
+                            Baza.Polecenie("UPDATE pozycja SET dokmag_id = @p1 WHERE dokmag_id = @p0 AND docelowo = @p2 AND poz_id_zestawu IS NULL",
+                                rezerwacjaId, dokId, kod);
+                            Baza.Polecenie("UPDATE pozycja SET dokmag_id = @p1 WHERE dokmag_id = @p0 "
+                                + "AND poz_id_zestawu IN (SELECT poz_id FROM pozycja WHERE dokmag_id = @p1)", rezerwacjaId, dokId);
+                        }
+                        Baza.Polecenie("UPDATE dokument_mag SET priorytet_id = @p1 WHERE dokmag_id = @p0", dokId, priorytetId);
+                        wynik.Add(dokId + "|" + kod);
+                    }
+                    return wynik.ToArray();
+                });
+            }
+            catch (NpgsqlException)
+            {
+                return null;
+            }
         }
 
         public bool SkasujRezerwacje(int rezerwacjaId, int uzytId, int filiaId, bool x)
@@ -76,9 +127,10 @@ namespace SelroTro.Zwrotnica
             throw new NotImplementedException();
         }
 
+        // Nazwa trasy (linia dostawy) rezerwacji; null gdy brak
         public string ZwrocTraseRezerwacji(int rezerwacjaId)
         {
-            throw new NotImplementedException();
+            return (string)Baza.Wartosc("SELECT linia_dostawy FROM dokument_mag WHERE dokmag_id = @p0", rezerwacjaId);
         }
     }
 }

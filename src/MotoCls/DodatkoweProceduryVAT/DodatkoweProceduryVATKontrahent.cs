@@ -3,6 +3,12 @@ namespace SelroTro.MotoCls.DodatkoweProceduryVAT
 {
     public class DodatkoweProceduryVATKontrahent
     {
-        public string EE { get; set; }
+        public DodatkoweProceduryVATKontrahent(string ee)
+        {
+            EE = ee;
+        }
+
+        // "T" = kontrahent ma procedure EE
+        public string EE { get; }
     }
 }
