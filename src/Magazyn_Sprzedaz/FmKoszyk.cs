@@ -84,8 +84,8 @@ namespace SelroTro.Sprzedaz
                         "N",
                         ((int?)ComboboxPriorytetWz.SelectedValue).GetValueOrDefault(),
                         ZaznaczonaTrasaKontrahenta?.Trasa,
-                        ZaznaczonaTrasaKontrahenta.DostawaId,
-                        ZaznaczonaTrasaKontrahenta.TrasaId)
+                        ZaznaczonaTrasaKontrahenta?.DostawaId ?? 0,
+                        ZaznaczonaTrasaKontrahenta?.TrasaId ?? 0)
                         )
                     {
                         Teksty.Blad(644);
