@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -62,6 +64,32 @@ namespace SelroTro.Tests
                 Wywolaj(koszyk, "OnFormKoszykKeyDown", null, esc);
             Assert.Contains("Czy zapisać rezerwację? (Nie - rezerwacja zostanie usunięta)", Pomocnik.Okna);
             Assert.True(koszyk.IsDisposed);
+        }
+
+        [Fact]
+        public void UstawieniaWydrukuZKoszykPropGdyUstawienieWlaczone()
+        {
+            Dictionary<string, string> parametry = Parametry();
+            parametry["ZapamietajWystawianieDokumentowZKoszyka"] = "T";
+            File.WriteAllLines("KoszykProp.dat", new[] { "0", "1", "1", "0", "0", "0" });
+            try
+            {
+                FmKoszyk koszyk = Program.UtworzKoszyk(new string[0]);
+                Assert.True(Kontrolka<CheckBox>(koszyk, "CheckboxDrukowanieUwag").Checked);
+                Assert.True(Kontrolka<CheckBox>(koszyk, "CheckboxDrukujSp").Checked);
+
+                koszyk.Show();
+                Kontrolka<CheckBox>(koszyk, "CheckboxDrukowanieUwag").Checked = false;
+                Kontrolka<CheckBox>(koszyk, "CheckboxWydrukPDF").Checked = true;
+                koszyk.Close();
+                string[] linie = File.ReadAllLines("KoszykProp.dat");
+                Assert.Equal("0|1", linie[2] + "|" + linie[3]);
+            }
+            finally
+            {
+                parametry["ZapamietajWystawianieDokumentowZKoszyka"] = "N";
+                File.Delete("KoszykProp.dat");
+            }
         }
 
         [Fact]
@@ -181,6 +209,13 @@ namespace SelroTro.Tests
         private static T Kontrolka<T>(Form form, string nazwa)
         {
             return (T)typeof(FmKoszyk).GetField(nazwa, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        }
+
+        // ustawienia globalne CLOgolne (wczytane raz z tabeli parametr)
+        private static Dictionary<string, string> Parametry()
+        {
+            _ = Ogolne.CLOgolne.ZapamietajWystawianieDokumentowZKoszyka;
+            return (Dictionary<string, string>)typeof(Ogolne.CLOgolne).GetField("_parametry", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
         }
 
         private static void Wywolaj(Form form, string metoda, params object[] argumenty)
