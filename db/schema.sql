@@ -435,3 +435,5 @@ CREATE TABLE IF NOT EXISTS rodzaj_wydruku_wz (
     kod    varchar(2) PRIMARY KEY,                                  -- kontrahent.rodzaj_wydruku_wz, dokument_mag.rodzaj_wydruku_wz
     nazwa  varchar(60) NOT NULL
 );
+-- i9: znak "specjalna" pozycji oczekujacej (ZWSprzedaz.PrzypiszUwagiDoOczekujacych)
+ALTER TABLE pozycja ADD COLUMN IF NOT EXISTS specjalna boolean NOT NULL DEFAULT false;
