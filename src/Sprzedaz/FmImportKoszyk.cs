@@ -343,7 +343,7 @@ namespace SelroTro.Sprzedaz {
                 if(kontrahent != null) {
                     pliknazwa = kontrahent.Skrot;
                 }
-                string plik = CLOgolne.SciezkaRaportow + "\\ImportRoznice" + (DateTime.Now.ToString().Replace(".","_").Replace("/","_").Replace("-","_").Replace(":","_")+pliknazwa).Replace(".", "_") + ".csv";
+                string plik = Path.Combine(CLOgolne.SciezkaRaportow, "ImportRoznice" + (DateTime.Now.ToString().Replace(".","_").Replace("/","_").Replace("-","_").Replace(":","_")+pliknazwa).Replace(".", "_") + ".csv");
                 StreamWriter plk = new StreamWriter(plik, false, System.Text.Encoding.Default);
                 foreach(String str in bledy) {
                     plk.WriteLine(str);

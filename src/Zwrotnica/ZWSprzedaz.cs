@@ -16,7 +16,131 @@ namespace SelroTro.Zwrotnica
 
         public string[] ImportujArtykulDoKoszyka(string prefiks, string indeks, decimal ilosc, string nazwa, decimal cena, decimal rabat, string dokument, int uzytId, int kontrId, int nrKontrahentaWArtykule, decimal kurs, int nrWaluty, int nrMagazynu, int idTabeliKursu, bool zamOcz, bool sprzedazUtracona, bool odblGot, ref int rezId, bool uwzglIlosciSprzedaznej, string x)
         {
-            throw new NotImplementedException();
+            // Import jednej linii pliku do koszyka: rezerwacja (dokument 'X') jak RezerwacjaArtykuluNaMagazynie
+            if (Baza.Wartosc("SELECT wartosc FROM parametr WHERE klucz = 'CENNIKI'") == null)
+                return new[] { "B" };
+            System.Data.DataRow art = Artykul("upper(prefiks) = @p0 AND upper(indeks) = @p1", prefiks.Trim(), indeks.Trim());
+            if (art == null)
+                return new[] { "R" };
+            string rodzaj = art["rodzaj"].ToString();
+            if (rodzaj == "K")
+                return new[] { "K" };
+            bool reklamowa = rezId > 0 ? (bool)Baza.Wartosc("SELECT reklamowa FROM dokument_mag WHERE dokmag_id = @p0", rezId) : dokument == "5";
+            if (reklamowa && rodzaj != "R")
+                return new[] { "E" };
+            if (!reklamowa && rodzaj == "R")
+                return new[] { "F" };
+            if ((bool)art["tylko_faktura"] && dokument != "F")
+                return new[] { "T" };
+
+            decimal ilSprzedazna = (decimal)art["il_sprzedazna"];
+            if (uwzglIlosciSprzedaznej && ilSprzedazna > 0)
+                ilosc = Math.Ceiling(ilosc / ilSprzedazna) * ilSprzedazna;
+
+            // zastepnik, gdy artykulu brakuje, a zastepnik ma wystarczajaca ilosc
+            string zastepnik = "";
+            if (Dostepne((int)art["art_id"]) < ilosc && art["id_zastepnika"] != DBNull.Value)
+            {
+                System.Data.DataRow zast = Artykul("art_id = @p0", art["id_zastepnika"]);
+                if (Dostepne((int)zast["art_id"]) >= ilosc)
+                {
+                    art = zast;
+                    zastepnik = "|" + zast["prefiks"] + "|" + zast["indeks"];
+                }
+            }
+            int artId = (int)art["art_id"];
+            int filiaId = (int)Baza.Wartosc("SELECT filia_id FROM magazyn WHERE nr_magazynu = @p0", nrMagazynu);
+
+            // cena: z pliku albo detaliczna w walucie dokumentu z rabatem z pliku lub kontrahenta
+            decimal cenaBazowa = Math.Round((decimal)art["cena_detaliczna"] / kurs, 2);
+            bool sztywna = cena != 0;
+            if (dokument == "5")
+            {
+                cena = 0;
+                rabat = 0;
+            }
+            else if (cena == 0)
+            {
+                if (rabat == 0)
+                    rabat = (decimal?)Baza.Wartosc("SELECT rabat FROM kontrahent_rabat WHERE kontr_id = @p0 AND prefiks = @p1", kontrId, art["prefiks"]) ?? 0;
+                cena = Math.Round(cenaBazowa * (1 - rabat / 100), 2);
+            }
+            else
+                rabat = cenaBazowa == 0 ? 0 : Math.Round((1 - cena / cenaBazowa) * 100, 2);
+
+            int rez = rezId;
+            string[] wynik = Baza.Transakcja(() =>
+            {
+                if (rez == 0)
+                    rez = NowyDokument("X", "RZ", reklamowa);
+                decimal dostepne = Math.Max(0, Math.Min(ilosc, Dostepne(artId)));
+                int pozId = dostepne > 0 ? Zarezerwuj(rez, artId, dostepne, cena, rabat, dokument, sztywna, null) : 0;
+                decimal brak = ilosc - dostepne;
+
+                string regeneracja = "0|0|0";
+                if (pozId > 0 && art["regeneracja_id"] != DBNull.Value)
+                {
+                    int artIdReg = (int)art["regeneracja_id"];
+                    decimal iloscReg = Math.Max(0, Math.Min(dostepne, Dostepne(artIdReg)));
+                    if (iloscReg > 0)
+                    {
+                        decimal cenaReg = Math.Round((decimal)Baza.Wartosc("SELECT cena_detaliczna FROM artykul WHERE art_id = @p0", artIdReg) / kurs, 2);
+                        int pozIdReg = Zarezerwuj(rez, artIdReg, iloscReg, cenaReg, 0, dokument, true, null);
+                        Baza.Polecenie("UPDATE pozycja SET reg_id = @p0 WHERE poz_id = @p1", pozIdReg, pozId);
+                        regeneracja = pozIdReg + "|" + Liczba(iloscReg) + "|" + artIdReg;
+                    }
+                }
+
+                string oczekujaca = "0|0";
+                if (brak > 0 && zamOcz)
+                {
+                    int dokOczId = Baza.Wartosc("SELECT dokmag_id FROM dokument_mag WHERE typ = 'O' AND kontr_id = @p0 AND filia_id = @p1 AND nr_magazynu = @p2 ORDER BY dokmag_id LIMIT 1", kontrId, filiaId, nrMagazynu) is int d ? d : NowyDokument("O", "ZO", false);
+                    oczekujaca = Zarezerwuj(dokOczId, artId, brak, cena, rabat, dokument, sztywna, rez) + "|" + Liczba(brak);
+                }
+                else if (brak > 0 && sprzedazUtracona)
+                    Baza.Polecenie("INSERT INTO sprzedaz_utracona (art_id, kontr_id, nr_magazynu, filia_id, ilosc, uzyt_id, dokmag_id) VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6)",
+                        artId, kontrId, nrMagazynu, filiaId, brak, uzytId, rez);
+
+                return new[] { pozId + "|" + Liczba(dostepne) + "|" + artId + zastepnik, regeneracja, oczekujaca };
+            });
+            rezId = rez;
+            return wynik;
+
+            System.Data.DataRow Artykul(string warunek, params object[] p)
+            {
+                System.Data.DataTable t = Baza.Tabela("SELECT * FROM artykul WHERE " + warunek, p);
+                return t.Rows.Count == 0 ? null : t.Rows[0];
+            }
+
+            decimal Dostepne(int id)
+            {
+                return (decimal?)Baza.Wartosc("SELECT stan_calkowity - stan_rezerwacji - stan_wz FROM stan_magazynowy WHERE art_id = @p0 AND nr_magazynu = @p1", id, nrMagazynu) ?? 0;
+            }
+
+            string Liczba(decimal d)
+            {
+                return d.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture);
+            }
+
+            int NowyDokument(string typ, string numeracja, bool reklamowy)
+            {
+                int nr = (int)Baza.Wartosc("UPDATE numeracja SET ostatni = ostatni + 1 WHERE typ = @p0 RETURNING ostatni", numeracja);
+                return (int)Baza.Wartosc("INSERT INTO dokument_mag (typ, numer, filia_id, nr_magazynu, kontr_id, nr_waluty, kurs, tabela_kursu_id, uzyt_id, reklamowa) " +
+                    "VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8, @p9) RETURNING dokmag_id",
+                    typ, numeracja + "/" + nr + "/" + DateTime.Now.Year, filiaId, nrMagazynu, kontrId, nrWaluty, kurs, idTabeliKursu, uzytId, reklamowy);
+            }
+
+            // pozycja dokumentu; rezerwacja stanu tylko dla RZ (pozycja oczekujaca ma id_powiazanej)
+            int Zarezerwuj(int dokmagId, int id, decimal il, decimal c, decimal rab, string docelowo, bool sztywnaCena, int? idPowiazanej)
+            {
+                decimal cenaZakupu = Math.Round(((decimal?)Baza.Wartosc("SELECT cena_zakupu_fifo FROM stan_magazynowy WHERE art_id = @p0 AND nr_magazynu = @p1", id, nrMagazynu) ?? 0) / kurs, 2);
+                if (idPowiazanej == null)
+                    Baza.Polecenie("UPDATE stan_magazynowy SET stan_rezerwacji = stan_rezerwacji + @p0 WHERE art_id = @p1 AND nr_magazynu = @p2", il, id, nrMagazynu);
+                return (int)Baza.Wartosc("INSERT INTO pozycja (dokmag_id, art_id, ilosc, cena, cena_pln, rabat_procentowy, docelowo, zmieniona_nazwa, sztywna_cena, " +
+                    "uzyt_id, id_powiazanej, marza_wz, cena_zakupu, cena_bez_wyprzedazy) VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8, @p9, @p10, @p11, @p12, @p13) RETURNING poz_id",
+                    dokmagId, id, il, c, Math.Round(c * kurs, 2), rab, docelowo, nazwa, sztywnaCena ? "T" : "N", uzytId, idPowiazanej,
+                    c == 0 ? 0 : Math.Round((c - cenaZakupu) / c * 100, 2), cenaZakupu, c);
+            }
         }
 
         public bool OznaczRegIdNaPozycji(int pozId, int pozIdRegeneracji)
