@@ -33,7 +33,12 @@ namespace SelroTro.Tests
                     return;
                 }
                 if (okno.GetType().GetField("owner", Prywatne)?.GetValue(okno) is FileDialog dialog)
-                    dialog.FileName = plik;
+                {
+                    // okno pliku Mono: wpisanie nazwy i "Otworz"/"Zapisz" (albo "Anuluj")
+                    ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", Prywatne).GetValue(dialog)).Text = plik;
+                    typeof(FileDialog).GetMethod(plik == null ? "OnClickCancelButton" : "OnClickOpenSaveButton", Prywatne).Invoke(dialog, new object[] { null, EventArgs.Empty });
+                    return;
+                }
                 okna.Add(okno.GetType().GetField("msgbox_text", Prywatne)?.GetValue(okno) as string ?? okno.Text);
                 okno.DialogResult = plik == null ? DialogResult.Cancel : DialogResult.OK;
             };
