@@ -52,7 +52,7 @@ namespace SelroTro.Zwrotnica
             int filiaId = (int)Baza.Wartosc("SELECT filia_id FROM magazyn WHERE nr_magazynu = @p0", nrMagazynu);
 
             // cena: z pliku albo detaliczna w walucie dokumentu z rabatem z pliku lub kontrahenta
-            decimal cenaBazowa = Math.Round((decimal)art["cena_detaliczna"] / kurs, 2);
+            decimal cenaBazowa = Math.Round((decimal)art["cena_detaliczna"] / kurs, 2, MidpointRounding.AwayFromZero);
             bool sztywna = cena != 0;
             if (dokument == "5")
             {
@@ -61,9 +61,9 @@ namespace SelroTro.Zwrotnica
             }
             else if (cena == 0)
             {
-                if (rabat == 0)
+                if (rabat == 0 && !(bool)art["wyprzedaz"])
                     rabat = (decimal?)Baza.Wartosc("SELECT rabat FROM kontrahent_rabat WHERE kontr_id = @p0 AND prefiks = @p1", kontrId, art["prefiks"]) ?? 0;
-                cena = Math.Round(cenaBazowa * (1 - rabat / 100), 2);
+                cena = Math.Round(cenaBazowa * (1 - rabat / 100), 2, MidpointRounding.AwayFromZero);
             }
             else
                 rabat = cenaBazowa == 0 ? 0 : Math.Round((1 - cena / cenaBazowa) * 100, 2);
