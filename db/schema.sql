@@ -427,3 +427,29 @@ CREATE TABLE numeracja (
     typ      varchar(4) PRIMARY KEY,
     ostatni  int NOT NULL DEFAULT 0
 );
+
+-- ===== faktury proforma (z zaznaczonych pozycji koszyka, FmProforma) =====
+CREATE TABLE IF NOT EXISTS proforma (
+    proforma_id     serial PRIMARY KEY,
+    numer           varchar(30) NOT NULL,
+    kontr_id        int NOT NULL,
+    nr_waluty       int,
+    nr_magazynu     int,
+    uzyt_id         int,
+    uwagi           varchar(200) NOT NULL DEFAULT '',
+    wartosc_netto   numeric(14,2) NOT NULL,
+    wartosc_brutto  numeric(14,2) NOT NULL,
+    data            timestamp NOT NULL DEFAULT now()
+);
+
+CREATE TABLE IF NOT EXISTS proforma_pozycja (
+    id              serial PRIMARY KEY,
+    proforma_id     int NOT NULL REFERENCES proforma ON DELETE CASCADE,
+    art_id          int NOT NULL REFERENCES artykul,
+    nazwa           varchar(50) NOT NULL,
+    ilosc           numeric(12,2) NOT NULL,
+    cena            numeric(12,2) NOT NULL,
+    rabat           numeric(5,2) NOT NULL DEFAULT 0,
+    wartosc_netto   numeric(14,2) NOT NULL,
+    wartosc_brutto  numeric(14,2) NOT NULL
+);
