@@ -63,8 +63,7 @@ namespace SelroTro.Sprzedaz
             }
 
          var fmProforma = new FmProforma(_kontrahentCL, (CLDokumentSp)null, ReturnCheckedArticles(),_nrMagazynu, TextboxUwagi.Text);
-          fmProforma.ShowDialog();
-
+          if (fmProforma.ShowDialog() == DialogResult.OK)
             DeleteCheckedArticlesQuestion();
         }
 
