@@ -50,6 +50,8 @@ namespace SelroTro.Sprzedaz
             if (_kontrahentCL == null)
             {
                 _kurs = 1;
+                _nrWaluty = CLOgolne.WalutaDomyslna;
+                _waluta = Waluty.ZwrocNazwyWalut()[_nrWaluty];
                 CheckboxDrukujSp.Enabled = false;
                 CheckboxWydrukPDF.Enabled = false;
             }
@@ -359,7 +361,6 @@ namespace SelroTro.Sprzedaz
                 {
                     CLArtykul artykul = CLArtykul.ZwrocArtykul(prefiksIndeks.Replace("|", ""), KontrId, _nrWaluty, true, _nrMagazynu);
 
-                    NumericUpDownIloscZeskanowana.Value = artykul.IlSprzedazna;
                     if (artykul.Magazyny[artykul.NrMagazynu].StanMinusRezerwy > 0 && artykul.CenaDetaliczna != 0)
                         RobWszystko(ref artykul, false, NumericUpDownIloscZeskanowana.Value, true);
                     else RobWszystko(ref artykul, true, NumericUpDownIloscZeskanowana.Value, true);
