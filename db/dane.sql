@@ -345,6 +345,11 @@ INSERT INTO komunikat (nr, tekst) VALUES
 SELECT setval('dokument_mag_dokmag_id_seq', (SELECT max(dokmag_id) FROM dokument_mag));
 SELECT setval('pozycja_poz_id_seq', (SELECT max(poz_id) FROM pozycja));
 
+-- ===== rodzaje wydruku WZ (FmWydrukWZ) =====
+INSERT INTO rodzaj_wydruku_wz (kod, nazwa) VALUES
+    ('R', 'Z cenami i wartościami'),
+    ('P', 'Bez cen')
+ON CONFLICT DO NOTHING;
 -- ===== i4b: remanent czesciowy (swieca NGK w magazynie 2), lada domyslna swiecy w magazynie 1 =====
 INSERT INTO remanent_czesciowy (art_id, nr_magazynu, aktywny) VALUES (3, 2, true) ON CONFLICT DO NOTHING;
 INSERT INTO artykul_lokalizacja (art_id, nr_magazynu, lokalizacja, ilosc, lada, domyslna) VALUES

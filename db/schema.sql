@@ -452,4 +452,10 @@ CREATE TABLE IF NOT EXISTS proforma_pozycja (
     rabat           numeric(5,2) NOT NULL DEFAULT 0,
     wartosc_netto   numeric(14,2) NOT NULL,
     wartosc_brutto  numeric(14,2) NOT NULL
+-- ===== dokumenty: wystawianie, fiskalizacja, rodzaje wydruku WZ (issue 10) =====
+ALTER TABLE dokument_sp ADD COLUMN IF NOT EXISTS do_zaplaty char(1) NOT NULL DEFAULT 'N';      -- 'T' = wystawiony "do zaplaty"
+ALTER TABLE dokument_sp ADD COLUMN IF NOT EXISTS fiskalizowany boolean NOT NULL DEFAULT false;
+CREATE TABLE IF NOT EXISTS rodzaj_wydruku_wz (
+    kod    varchar(2) PRIMARY KEY,                                  -- kontrahent.rodzaj_wydruku_wz, dokument_mag.rodzaj_wydruku_wz
+    nazwa  varchar(60) NOT NULL
 );
