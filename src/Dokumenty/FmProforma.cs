@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Text;
 using System.Windows.Forms;
+using SelroTro.Drukarki;
 using SelroTro.ObiektyDanych;
 using SelroTro.Ogolne;
 using SelroTro.Zwrotnica;
@@ -87,7 +87,7 @@ namespace SelroTro.Dokumenty
             });
         }
 
-        // Wydruk proformy: plik tekstowy w katalogu wydruki (zastepuje drukarke)
+        // Wydruk proformy na drukarce
         private void Drukuj(string numer)
         {
             StringBuilder sb = new StringBuilder();
@@ -104,9 +104,7 @@ namespace SelroTro.Dokumenty
             sb.AppendLine();
             sb.AppendLine(lbSuma.Text);
             sb.AppendLine(ProfiResource.Uwagi + ": " + edUwagi.Text);
-            string katalog = Path.Combine(CLOgolne.KatalogDanych, "wydruki");
-            Directory.CreateDirectory(katalog);
-            File.WriteAllText(Path.Combine(katalog, "proforma_" + numer.Replace('/', '_') + ".txt"), sb.ToString());
+            Drukarka.Drukuj(numer, sb.ToString());
         }
 
         private void InitializeComponent()
