@@ -452,6 +452,8 @@ CREATE TABLE IF NOT EXISTS proforma_pozycja (
     rabat           numeric(5,2) NOT NULL DEFAULT 0,
     wartosc_netto   numeric(14,2) NOT NULL,
     wartosc_brutto  numeric(14,2) NOT NULL
+);
+
 -- ===== dokumenty: wystawianie, fiskalizacja, rodzaje wydruku WZ (issue 10) =====
 ALTER TABLE dokument_sp ADD COLUMN IF NOT EXISTS do_zaplaty char(1) NOT NULL DEFAULT 'N';      -- 'T' = wystawiony "do zaplaty"
 ALTER TABLE dokument_sp ADD COLUMN IF NOT EXISTS fiskalizowany boolean NOT NULL DEFAULT false;
