@@ -45,11 +45,11 @@ namespace SelroTro.Dokumenty
                 _sumaBrutto += brutto;
                 lvPozycje.Items.Add(new ListViewItem(new[]
                 {
-                    art.Artykul.Prefiks + art.Artykul.Indeks, art.ZwrocNazwe(), art.Ilosc.ToString("0.##"),
-                    art.Cena.ToString(FormatKwoty), netto.ToString(FormatKwoty), brutto.ToString(FormatKwoty)
+                    art.Artykul.Prefiks + " " + art.Artykul.Indeks, art.ZwrocNazwe(), art.Ilosc.ToString("0.##"),
+                    art.Cena.ToString(FormatKwoty).Trim(), netto.ToString(FormatKwoty).Trim(), brutto.ToString(FormatKwoty).Trim()
                 }));
             }
-            lbSuma.Text = "Razem netto: " + _sumaNetto.ToString(FormatKwoty) + "   brutto: " + _sumaBrutto.ToString(FormatKwoty);
+            lbSuma.Text = "Razem netto: " + _sumaNetto.ToString(FormatKwoty).Trim() + "   brutto: " + _sumaBrutto.ToString(FormatKwoty).Trim();
         }
 
         private static decimal WartoscNetto(CLArtykulWKoszyku art)
