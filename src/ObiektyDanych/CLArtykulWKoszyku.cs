@@ -1,57 +1,182 @@
 using System;
+using SelroTro.Ogolne;
+using SelroTro.Zwrotnica;
 
 namespace SelroTro.ObiektyDanych
 {
+    // Pozycja koszyka: artykul, ilosc, cena netto w walucie dokumentu i rabat od ceny detalicznej
     public class CLArtykulWKoszyku
     {
+        private const string FormatKwoty = "# ### ##0.00";
+
+        private decimal _cena;
+        private decimal _cenaBrutto;
+        private decimal _rabat;
+        private decimal _rabatKontrahenta;
+        private decimal _stawkaVat;
+        private int _nrStawkiVat;
+        private string _rodzajKraj;
+        private string _wyliczanieUjemnegoRabatu;
+        private int _kontrId;
+        private CLArtykulWKoszyku _artkReg;
+        private decimal _staraCena, _staraCenaBrutto, _staryRabat;
+
         public CLArtykulWKoszyku(CLArtykulWKoszyku artykulWKoszyku)
         {
-            throw new NotImplementedException();
+            CLArtykulWKoszyku z = artykulWKoszyku;
+            Artykul = z.Artykul;
+            Ilosc = z.Ilosc;
+            Docelowo = z.Docelowo;
+            ZmienionaNazwa = z.ZmienionaNazwa;
+            NrWaluty = z.NrWaluty;
+            PozId = z.PozId;
+            PozIdPz = z.PozIdPz;
+            PozIdReg = z.PozIdReg;
+            Regeneracja = z.Regeneracja;
+            ZamowienieOczekujace = z.ZamowienieOczekujace;
+            ZOczekujacej = z.ZOczekujacej;
+            Promocja = z.Promocja;
+            Lada = z.Lada;
+            SztywnaCena = z.SztywnaCena;
+            Uwagi = z.Uwagi;
+            NrPrzekierowanego = z.NrPrzekierowanego;
+            MarzaWz = z.MarzaWz;
+            Zaliczka = z.Zaliczka;
+            Skonto = z.Skonto;
+            Uzyt_id = z.Uzyt_id;
+            Uzytkownik = z.Uzytkownik;
+            Data_utworzenia = z.Data_utworzenia;
+            StanCalkowity = z.StanCalkowity;
+            StanRezerwacji = z.StanRezerwacji;
+            StanWz = z.StanWz;
+            CenaZakupuDostawa = z.CenaZakupuDostawa;
+            ZaokraglanieBrutto = z.ZaokraglanieBrutto;
+            _cena = z._cena;
+            _cenaBrutto = z._cenaBrutto;
+            _rabat = z._rabat;
+            _rabatKontrahenta = z._rabatKontrahenta;
+            _stawkaVat = z._stawkaVat;
+            _nrStawkiVat = z._nrStawkiVat;
+            _rodzajKraj = z._rodzajKraj;
+            _wyliczanieUjemnegoRabatu = z._wyliczanieUjemnegoRabatu;
+            _kontrId = z._kontrId;
+            // wiersz regeneracji kopiowany osobno, zeby kopia nie zmieniala wiersza koszyka
+            if (z._artkReg != null)
+                _artkReg = new CLArtykulWKoszyku(z._artkReg);
         }
 
         public CLArtykulWKoszyku(CLArtykul artykul, decimal ilosc, char docelowo, string zmienionaNazwa, int nrWaluty, string wyliczanieUjemnegoRabatu, int pozId, int nrStawkiVat, string rodzajKraj, DateTime dataUtworzenia, string uzytkownik, int uzytId, int pozIdPz, int kontrId, decimal stanCalkowity, decimal stanRezerwacji, decimal stanWz, int? nrProfiluRabatowego = null)
         {
-            throw new NotImplementedException();
+            Artykul = artykul;
+            Ilosc = ilosc;
+            Docelowo = docelowo;
+            ZmienionaNazwa = zmienionaNazwa;
+            NrWaluty = nrWaluty;
+            PozId = pozId;
+            Data_utworzenia = dataUtworzenia;
+            Uzytkownik = uzytkownik;
+            Uzyt_id = uzytId;
+            PozIdPz = pozIdPz;
+            StanCalkowity = stanCalkowity;
+            StanRezerwacji = stanRezerwacji;
+            StanWz = stanWz;
+            Uwagi = "";
+            NrPrzekierowanego = "";
+            _nrStawkiVat = nrStawkiVat;
+            _rodzajKraj = rodzajKraj;
+            _wyliczanieUjemnegoRabatu = wyliczanieUjemnegoRabatu;
+            _kontrId = kontrId;
+            UstawCeny(nrProfiluRabatowego);
         }
 
-        public CLArtykulWKoszyku ArtkReg { get; set; }
+        // Wiersz regeneracji (kaucji) powiazany z tym wierszem
+        public CLArtykulWKoszyku ArtkReg
+        {
+            get { return _artkReg; }
+            set
+            {
+                _artkReg = value;
+                if (value != null)
+                    value.Regeneracja = true;
+            }
+        }
 
-        public CLArtykul Artykul { get; set; }
+        public CLArtykul Artykul { get; private set; }
 
-        public decimal Cena { get; set; }
+        // Cena netto po rabacie w walucie dokumentu; rabat liczony od ceny detalicznej
+        public decimal Cena
+        {
+            get { return _cena; }
+            set
+            {
+                _cena = value;
+                _cenaBrutto = Math.Round(value * (1 + _stawkaVat / 100), 2, MidpointRounding.AwayFromZero);
+                _rabat = WyliczRabat(value);
+            }
+        }
 
-        public decimal CenaBezWyprzedazy { get; set; }
+        // Cena, ktora pozycja mialaby bez wyprzedazy (z rabatem kontrahenta)
+        public decimal CenaBezWyprzedazy => Artykul.Wyprzedaz ? Math.Round(Artykul.CenaDetaliczna * (1 - _rabatKontrahenta / 100), 2, MidpointRounding.AwayFromZero) : _cena;
 
-        public decimal CenaBrutto { get; set; }
+        // Przy ZaokraglanieBrutto wpisana cena brutto zostaje dokladnie taka, netto z niej wynika
+        public decimal CenaBrutto
+        {
+            get { return _cenaBrutto; }
+            set
+            {
+                Cena = Math.Round(value / (1 + _stawkaVat / 100), 2, MidpointRounding.AwayFromZero);
+                if (ZaokraglanieBrutto)
+                    _cenaBrutto = value;
+            }
+        }
 
         public string CenaBruttoText()
         {
-            throw new NotImplementedException();
+            return _cenaBrutto.ToString(FormatKwoty);
         }
 
-        public decimal CenaDetalBrutto { get; set; }
+        public decimal CenaDetalBrutto => Math.Round(Artykul.CenaDetaliczna * (1 + _stawkaVat / 100), 2, MidpointRounding.AwayFromZero);
 
-        public decimal CenaMarzaMinimalna { get; set; }
+        // Najnizsza cena zachowujaca minimalna marze artykulu (koszt z dostawy albo FIFO magazynu, w walucie dokumentu)
+        public decimal CenaMarzaMinimalna => Math.Round(Koszt() / (1 - Artykul.MarzaMinimalna / 100), 2, MidpointRounding.AwayFromZero);
 
         public string CenaTekst()
         {
-            throw new NotImplementedException();
+            return _cena.ToString(FormatKwoty);
         }
 
         public decimal CenaZakupuDostawa { get; set; }
 
-        public DateTime Data_utworzenia { get; set; }
+        public DateTime Data_utworzenia { get; private set; }
 
         public char Docelowo { get; set; }
 
         public string DocelowoTekst()
         {
-            throw new NotImplementedException();
+            CLKomunikaty teksty = new CLKomunikaty();
+            switch (Docelowo)
+            {
+                case 'F': return teksty.ZwrocTekst(315);
+                case 'G': return teksty.ZwrocTekst(316);
+                case 'N': return teksty.ZwrocTekst(434);
+                case '5': return teksty.ZwrocTekst(878);
+            }
+            return Docelowo.ToString();
         }
 
+        // Wiersz regeneracji (kaucji): cena detaliczna, bez rabatu, sztywna cena, docelowo jak rodzic
         public static CLArtykulWKoszyku DodajRegeneracje(CLArtykulWKoszyku artykulWKoszyku, int artIdRegeneracji, int pozIdRegeneracji, int x, decimal ilosc, string rodzajKraj, int kontrId)
         {
-            throw new NotImplementedException();
+            CLArtykulWKoszyku rodzic = artykulWKoszyku;
+            CLArtykul artykul = CLArtykul.ZwrocArtykul(artIdRegeneracji, kontrId, rodzic.NrWaluty, true, rodzic.Artykul.NrMagazynu);
+            CLArtykulWKoszyku reg = new CLArtykulWKoszyku(artykul, ilosc, rodzic.Docelowo, "", rodzic.NrWaluty, rodzic._wyliczanieUjemnegoRabatu, pozIdRegeneracji, 0, rodzajKraj,
+                DateTime.Now, rodzic.Uzytkownik, rodzic.Uzyt_id, 0, kontrId, 0, 0, 0);
+            reg.UstawRabat(0, true, false);
+            reg.SztywnaCena = true;
+            reg.Uwagi = rodzic.Uwagi;
+            rodzic.ArtkReg = reg;
+            rodzic.PozIdReg = pozIdRegeneracji;
+            return reg;
         }
 
         public decimal Ilosc { get; set; }
@@ -62,11 +187,20 @@ namespace SelroTro.ObiektyDanych
 
         public string NrPrzekierowanego { get; set; }
 
-        public int NrWaluty { get; set; }
+        public int NrWaluty { get; private set; }
 
+        // Ponownie czyta artykul dla kontrahenta (waluta, stany); z przeliczeniem ustawia cene kontrahenta lub profilu rabatowego
         public void OdswiezDaneArtykulu(CLKontrahent kontrahent, bool x, int? nrProfiluRabatowego = null)
         {
-            throw new NotImplementedException();
+            _kontrId = kontrahent == null ? 0 : kontrahent.Kontr_id;
+            NrWaluty = kontrahent == null ? CLOgolne.WalutaDomyslna : kontrahent.Nr_waluty;
+            _rodzajKraj = kontrahent == null ? "K" : kontrahent.Rodzaj_kraj;
+            _wyliczanieUjemnegoRabatu = kontrahent == null ? "" : kontrahent.Wyliczanie_ujemnego_rabatu;
+            Artykul = CLArtykul.ZwrocArtykul(Artykul.Art_id, _kontrId, NrWaluty, true, Artykul.NrMagazynu);
+            decimal cena = _cena;
+            UstawCeny(nrProfiluRabatowego);
+            if (!x || SztywnaCena)
+                Cena = cena;
         }
 
         public int PozId { get; set; }
@@ -79,79 +213,97 @@ namespace SelroTro.ObiektyDanych
 
         public void PrzywrocStaraCeneRabat()
         {
-            throw new NotImplementedException();
+            _cena = _staraCena;
+            _cenaBrutto = _staraCenaBrutto;
+            _rabat = _staryRabat;
         }
 
-        public decimal Rabat { get; set; }
+        public decimal Rabat => _rabat;
 
-        public decimal RabatBrutto { get; set; }
+        // Rabat brutto: kwota na jednostce (cena detaliczna brutto - cena brutto)
+        public decimal RabatBrutto => CenaDetalBrutto - _cenaBrutto;
 
         public string RabatBruttoTekst()
         {
-            throw new NotImplementedException();
+            return RabatBrutto.ToString(FormatKwoty);
         }
 
         public string RabatTekst()
         {
-            throw new NotImplementedException();
+            return _rabat.ToString(FormatKwoty);
         }
 
-        public bool Regeneracja { get; set; }
+        public bool Regeneracja { get; private set; }
 
         public decimal Skonto { get; set; }
 
-        public decimal StanCalkowity { get; set; }
+        public decimal StanCalkowity { get; private set; }
 
-        public decimal StanRezerwacji { get; set; }
+        public decimal StanRezerwacji { get; private set; }
 
-        public decimal StanWz { get; set; }
+        public decimal StanWz { get; private set; }
 
         public bool SztywnaCena { get; set; }
 
-        public void UstawRabat(decimal rabat, bool x, bool dontUpdatePrices)
+        // przeliczCene = false: tylko zapamietanie rabatu (cena z bazy);
+        // nieAktualizujCen = true: rabat wynika z juz zmienionej ceny
+        public void UstawRabat(decimal rabat, bool przeliczCene, bool nieAktualizujCen)
         {
-            throw new NotImplementedException();
+            _rabat = rabat;
+            if (!przeliczCene || nieAktualizujCen)
+                return;
+            _cena = Math.Round(Artykul.CenaDetaliczna * (1 - rabat / 100), 2, MidpointRounding.AwayFromZero);
+            _cenaBrutto = Math.Round(_cena * (1 + _stawkaVat / 100), 2, MidpointRounding.AwayFromZero);
         }
 
         public void UstawRabatBrutto(decimal rabatBrutto, bool x)
         {
-            throw new NotImplementedException();
+            CenaBrutto = CenaDetalBrutto - rabatBrutto;
         }
 
         public string Uwagi { get; set; }
 
-        public int Uzyt_id { get; set; }
+        public int Uzyt_id { get; private set; }
 
-        public string Uzytkownik { get; set; }
+        public string Uzytkownik { get; private set; }
 
+        // PrzeliczanieDokumentow: 0 = od netto, 1 = od brutto
         public decimal WartoscBrutto(int przeliczanieDokumentow)
         {
-            throw new NotImplementedException();
+            if (przeliczanieDokumentow == 1)
+                return Math.Round(_cenaBrutto * Ilosc, 2, MidpointRounding.AwayFromZero);
+            return Math.Round(WartoscNetto() * (1 + _stawkaVat / 100), 2, MidpointRounding.AwayFromZero);
         }
 
         public string WartoscBruttoTekst(int przeliczanieDokumentow)
         {
-            throw new NotImplementedException();
+            return WartoscBrutto(przeliczanieDokumentow).ToString(FormatKwoty);
         }
 
         public decimal WartoscDetalBrutto(int przeliczanieDokumentow)
         {
-            throw new NotImplementedException();
+            if (przeliczanieDokumentow == 1)
+                return Math.Round(CenaDetalBrutto * Ilosc, 2, MidpointRounding.AwayFromZero);
+            return Math.Round(Math.Round(Artykul.CenaDetaliczna * Ilosc, 2, MidpointRounding.AwayFromZero) * (1 + _stawkaVat / 100), 2, MidpointRounding.AwayFromZero);
         }
 
         public string WartoscNettoTekst()
         {
-            throw new NotImplementedException();
+            return WartoscNetto().ToString(FormatKwoty);
         }
 
         public decimal WartoscVAT(int przeliczanieDokumentow)
         {
-            throw new NotImplementedException();
+            return WartoscBrutto(przeliczanieDokumentow) - WartoscNetto();
         }
 
+        // Cena z marzy (lub narzutu, wg CLOgolne.MarzaNarzut) od kosztu zakupu
         public void WyliczCeneMarza(decimal marza)
         {
-            throw new NotImplementedException();
+            if (CLOgolne.MarzaNarzut == MarzaNarzut.Narzut)
+                Cena = Math.Round(Koszt() * (1 + marza / 100), 2, MidpointRounding.AwayFromZero);
+            else
+                Cena = Math.Round(Koszt() / (1 - marza / 100), 2, MidpointRounding.AwayFromZero);
         }
 
         public decimal Zaliczka { get; set; }
@@ -162,7 +314,9 @@ namespace SelroTro.ObiektyDanych
 
         public void ZapamietajCeneRabat()
         {
-            throw new NotImplementedException();
+            _staraCena = _cena;
+            _staraCenaBrutto = _cenaBrutto;
+            _staryRabat = _rabat;
         }
 
         public string ZmienionaNazwa { get; set; }
@@ -171,12 +325,45 @@ namespace SelroTro.ObiektyDanych
 
         public decimal ZwrocCenePLN()
         {
-            throw new NotImplementedException();
+            return Math.Round(_cena * KursExportowy.ZwrocKursyExportowe()[NrWaluty], 2, MidpointRounding.AwayFromZero);
         }
 
         public string ZwrocNazwe()
         {
-            throw new NotImplementedException();
+            return string.IsNullOrEmpty(ZmienionaNazwa) ? Artykul.Nazwa : ZmienionaNazwa;
+        }
+
+        // Stawka VAT (0% poza krajem) i cena poczatkowa: cena detaliczna z rabatem profilu rabatowego albo kontrahenta na prefiks
+        private void UstawCeny(int? nrProfiluRabatowego)
+        {
+            _stawkaVat = _rodzajKraj != "K" ? 0
+                : _nrStawkiVat > 0 ? Baza.Wartosc("SELECT stawka FROM stawka_vat WHERE nr_stawki_vat = @p0", _nrStawkiVat).ToDecimal()
+                : Artykul.StawkaVat;
+            _rabatKontrahenta = nrProfiluRabatowego > 0
+                ? Baza.Wartosc("SELECT rabat FROM profil_rabatowy_rabat WHERE profil_id = @p0 AND prefiks = @p1", nrProfiluRabatowego.Value, Artykul.Prefiks).ToDecimal()
+                : Baza.Wartosc("SELECT rabat FROM kontrahent_rabat WHERE kontr_id = @p0 AND prefiks = @p1", _kontrId, Artykul.Prefiks).ToDecimal();
+            // wyprzedaz bez rabatu
+            UstawRabat(Artykul.Wyprzedaz ? 0 : _rabatKontrahenta, true, false);
+        }
+
+        private decimal WyliczRabat(decimal cena)
+        {
+            if (Artykul.CenaDetaliczna == 0)
+                return 0;
+            decimal rabat = Math.Round((1 - cena / Artykul.CenaDetaliczna) * 100, 2, MidpointRounding.AwayFromZero);
+            // ujemny rabat (cena powyzej detalicznej) tylko gdy kontrahent ma wyliczanie ujemnego rabatu 'T'
+            return rabat < 0 && _wyliczanieUjemnegoRabatu != "T" ? 0 : rabat;
+        }
+
+        private decimal WartoscNetto()
+        {
+            return Math.Round(_cena * Ilosc, 2, MidpointRounding.AwayFromZero);
+        }
+
+        private decimal Koszt()
+        {
+            decimal koszt = CenaZakupuDostawa != 0 ? CenaZakupuDostawa : Artykul.Magazyny[Artykul.NrMagazynu].CenaZakupuFIFO;
+            return Math.Round(koszt / KursExportowy.ZwrocKursyExportowe()[NrWaluty], 2, MidpointRounding.AwayFromZero);
         }
     }
 }

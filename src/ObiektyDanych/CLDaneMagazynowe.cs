@@ -1,6 +1,6 @@
-
 namespace SelroTro.ObiektyDanych
 {
+    // Stan i ceny zakupu artykulu w jednym magazynie
     public class CLDaneMagazynowe
     {
         public decimal CenaZakupuFIFO { get; set; }
@@ -11,7 +11,8 @@ namespace SelroTro.ObiektyDanych
 
         public decimal StanCalkowity { get; set; }
 
-        public decimal StanMinusRezerwy { get; set; }
+        // Dostepne: calkowity - rezerwacje - wydane na WZ
+        public decimal StanMinusRezerwy => StanCalkowity - StanRezerwacji - StanWZ;
 
         public decimal StanRezerwacji { get; set; }
 

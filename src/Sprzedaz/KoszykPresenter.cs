@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using SelroTro.ObiektyDanych;
+using SelroTro.Zwrotnica;
 
 namespace SelroTro.Sprzedaz
 {
@@ -34,9 +36,11 @@ namespace SelroTro.Sprzedaz
             UstawWidocznoscTras();
         }
 
+        // Nowa rezerwacja (RZ) dla kontrahenta koszyka (0 = detal), filii, magazynu i waluty widoku oraz zalogowanego uzytkownika
         public void StworzRezerwacje()
         {
-            throw new NotImplementedException();
+            _view.RezerwacjaId = new ZWSprzedaz().UtworzRezerwacje(_view.KontrahentIdAsReadonly, _view.WalutaKontrahentaIdAsReadonly,
+                _view.FiliaIdAsReadonly, _view.MagazynIdAsReadonly, CLUzytkownik.Uzytkownik.Uzyt_id);
         }
 
         // Trase mozna wybrac tylko dla kontrahenta z trasami, gdy nie ma odbioru osobistego
