@@ -113,9 +113,8 @@ namespace SelroTro.Tests
             Assert.Equal(new[] { "B|0|0" }, Rezerwuj(0, 14, 1, false, false));
 
             // brak calkiem: utracona -> bez pozycji, oczekujace -> tylko pozycja oczekujaca, bez akcji -> nic
-            int utraconePrzed = Liczba("SELECT count(*) FROM sprzedaz_utracona WHERE art_id = 14");
             Assert.Equal(new[] { "0|0", "0|0|0", "0|0" }, Rezerwuj(rez, 14, 3, true, false));
-            Assert.Equal(utraconePrzed + 1, Liczba("SELECT count(*) FROM sprzedaz_utracona WHERE art_id = 14 AND ilosc = 3"));
+            Assert.Equal(1, Liczba("SELECT count(*) FROM sprzedaz_utracona WHERE art_id = 14 AND ilosc = 3 AND dokmag_id = " + rez));
             string[] ocz = Rezerwuj(rez, 14, 2, false, true);
             Assert.Equal("0|0", ocz[0]);
             Assert.Equal(1, Liczba("SELECT count(*) FROM pozycja p JOIN dokument_mag d ON d.dokmag_id = p.dokmag_id "
