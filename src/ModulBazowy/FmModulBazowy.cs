@@ -14,6 +14,7 @@ namespace SelroTro.ModulBazowy
         {
             Teksty = new CLKomunikaty();
             ActionList = new ListaAkcji();
+            KeyPreview = true; // skroty klawiszowe modulu obsluguje formatka
         }
 
         protected ListaAkcji ActionList { get; }

@@ -126,7 +126,7 @@ namespace SelroTro.ObiektyDanych
             decimal sumaNetto = 0, sumaBrutto = 0;
             int lp = 0;
             foreach (DataRow p in Baza.Tabela("SELECT a.prefiks, a.indeks, COALESCE(NULLIF(p.zmieniona_nazwa, ''), a.nazwa) AS nazwa, p.ilosc, p.cena, p.rabat_procentowy, v.stawka, " +
-                "round(p.ilosc * p.cena * (1 - p.rabat_procentowy / 100), 2) AS netto FROM pozycja p JOIN artykul a ON a.art_id = p.art_id " +
+                "round(p.ilosc * p.cena, 2) AS netto FROM pozycja p JOIN artykul a ON a.art_id = p.art_id " +
                 "JOIN stawka_vat v ON v.nr_stawki_vat = CASE WHEN p.nr_stawki_vat = 0 THEN a.nr_stawki_vat ELSE p.nr_stawki_vat END WHERE p.doksp_id = @p0 ORDER BY p.poz_id", DokId).Rows)
             {
                 decimal netto = Convert.ToDecimal(p["netto"]);
@@ -134,7 +134,7 @@ namespace SelroTro.ObiektyDanych
                 sumaNetto += netto;
                 sumaBrutto += brutto;
                 sb.AppendLine($"{++lp,3}. {p["prefiks"]} {p["indeks"]} {p["nazwa"]}  {Convert.ToDecimal(p["ilosc"]):0.##} x {Convert.ToDecimal(p["cena"]):0.00} " +
-                    $"-{Convert.ToDecimal(p["rabat_procentowy"]):0.##}%  netto {netto:0.00}  VAT {Convert.ToDecimal(p["stawka"]):0.##}%  brutto {brutto:0.00}");
+                    $"(rabat {Convert.ToDecimal(p["rabat_procentowy"]):0.##}%)  netto {netto:0.00}  VAT {Convert.ToDecimal(p["stawka"]):0.##}%  brutto {brutto:0.00}");
             }
             sb.AppendLine();
             sb.AppendLine($"Razem netto {sumaNetto:0.00}  VAT {sumaBrutto - sumaNetto:0.00}  brutto {sumaBrutto:0.00} {n["waluta"]}");

@@ -179,7 +179,7 @@ namespace SelroTro.Zwrotnica
             {
                 sb.Append($"{++lp,3}. {p["prefiks"]} {p["indeks"]} {p["nazwa"]}  {p["lokalizacja"]}  {Convert.ToDecimal(p["ilosc"]):0.##} szt.");
                 if (rodzajWydrukuWz != "P")
-                    sb.Append($"  x {Convert.ToDecimal(p["cena"]):0.00} -{Convert.ToDecimal(p["rabat_procentowy"]):0.##}% = {Convert.ToDecimal(p["wartosc"]):0.00} {n["waluta"]}");
+                    sb.Append($"  x {Convert.ToDecimal(p["cena"]):0.00} (rabat {Convert.ToDecimal(p["rabat_procentowy"]):0.##}%) = {Convert.ToDecimal(p["wartosc"]):0.00} {n["waluta"]}");
                 sb.AppendLine();
             }
             return sb.ToString();
@@ -192,11 +192,11 @@ namespace SelroTro.Zwrotnica
                 "WHERE d.dokmag_id = @p0", dokmagId).Rows[0];
         }
 
-        // Pozycje dokumentu z wartoscia netto po rabacie (waluta dokumentu)
+        // Pozycje dokumentu z wartoscia netto (cena jest juz po rabacie, waluta dokumentu)
         internal static DataTable PozycjeDokumentuMag(int dokmagId)
         {
             return Baza.Tabela("SELECT a.prefiks, a.indeks, COALESCE(NULLIF(p.zmieniona_nazwa, ''), a.nazwa) AS nazwa, p.ilosc, p.cena, p.rabat_procentowy, " +
-                "round(p.ilosc * p.cena * (1 - p.rabat_procentowy / 100), 2) AS wartosc, COALESCE(s.lokalizacja, '') AS lokalizacja FROM pozycja p " +
+                "round(p.ilosc * p.cena, 2) AS wartosc, COALESCE(s.lokalizacja, '') AS lokalizacja FROM pozycja p " +
                 "JOIN artykul a ON a.art_id = p.art_id JOIN dokument_mag d ON d.dokmag_id = p.dokmag_id " +
                 "LEFT JOIN stan_magazynowy s ON s.art_id = p.art_id AND s.nr_magazynu = d.nr_magazynu WHERE p.dokmag_id = @p0 ORDER BY p.poz_id", dokmagId);
         }

@@ -13,7 +13,7 @@ namespace SelroTro.Zwrotnica
             object minimum = Baza.Wartosc("SELECT minimum_logistyczne FROM kontrahent WHERE kontr_id = @p0", input.ContractorId);
             if (minimum == null)
                 return MinLogicResponse.Success;
-            decimal wydane = Convert.ToDecimal(Baza.Wartosc("SELECT COALESCE(sum(round(p.ilosc * p.cena * (1 - p.rabat_procentowy / 100), 2)), 0) FROM pozycja p " +
+            decimal wydane = Convert.ToDecimal(Baza.Wartosc("SELECT COALESCE(sum(round(p.ilosc * p.cena, 2)), 0) FROM pozycja p " +
                 "JOIN dokument_mag d ON d.dokmag_id = p.dokmag_id WHERE d.typ = 'W' AND d.kontr_id = @p0 AND d.data_utworzenia::date = @p1",
                 input.ContractorId, input.CurrentDate.Date));
             return wydane + input.CurrentDocumentValueForCheck >= Convert.ToDecimal(minimum) ? MinLogicResponse.Success : MinLogicResponse.Failure;
