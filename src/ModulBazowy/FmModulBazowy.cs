@@ -14,6 +14,8 @@ namespace SelroTro.ModulBazowy
         {
             Teksty = new CLKomunikaty();
             ActionList = new ListaAkcji();
+            // Skroty klawiszowe modulu (F2, F3, Esc...) obsluguje formatka, niezaleznie od kontrolki z fokusem
+            KeyPreview = true;
         }
 
         protected ListaAkcji ActionList { get; }

@@ -862,7 +862,7 @@ namespace SelroTro.Sprzedaz
 
                 return;
             }
-            if (_czyWyswietlacKomunikaty && (dodanieOczekujace && rbZamowienieOczekujace.Checked))
+            if (_czyWyswietlacKomunikaty && cz == 0 && (dodanieOczekujace && rbZamowienieOczekujace.Checked))
             {
                 Teksty.Uwaga(562); //Brak artykułu! Czy na pewno utworzyć zamówienie oczekujące?
                 DialogResult = DialogResult.Retry;

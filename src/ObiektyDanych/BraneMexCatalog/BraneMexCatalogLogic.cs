@@ -1,5 +1,7 @@
 using System;
+using System.ComponentModel;
 using System.Diagnostics;
+using System.Windows.Forms;
 using SelroTro.Ogolne;
 
 namespace SelroTro.ObiektyDanych.BraneMexCatalog
@@ -16,8 +18,15 @@ namespace SelroTro.ObiektyDanych.BraneMexCatalog
             }
             catch (Exception)
             {
-                // Mono pod Linuksem: przegladarka przez xdg-open
-                Process.Start("xdg-open", "\"" + adres + "\"");
+                // Mono pod Linuksem: przegladarka przez xdg-open; bez przegladarki pokazujemy adres zamiast przerywac program
+                try
+                {
+                    Process.Start("xdg-open", "\"" + adres + "\"");
+                }
+                catch (Win32Exception)
+                {
+                    MessageBox.Show(adres, "Katalog");
+                }
             }
         }
     }
