@@ -70,10 +70,10 @@ namespace SelroTro.ObiektyDanych
             return Zaladuj("a.art_id = @p0", artId, nrWaluty, nrMagazynu);
         }
 
-        // Wyszukanie po polaczonym prefiksie i indeksie; null gdy brak
+        // Wyszukanie po polaczonym prefiksie i indeksie; null gdy brak. Bez kontrahenta (schowek w detalu) ceny w walucie domyslnej
         public static CLArtykul ZwrocArtykul(string prefiksIndeks, int kontrId, int nrWaluty, bool jestKontr, int nrMagazynu)
         {
-            return Zaladuj("a.prefiks || a.indeks = @p0", prefiksIndeks, nrWaluty, nrMagazynu);
+            return Zaladuj("a.prefiks || a.indeks = @p0", prefiksIndeks, jestKontr ? nrWaluty : CLOgolne.WalutaDomyslna, nrMagazynu);
         }
 
         private static CLArtykul Zaladuj(string warunek, object klucz, int nrWaluty, int nrMagazynu)

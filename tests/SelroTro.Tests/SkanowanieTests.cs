@@ -71,6 +71,7 @@ namespace SelroTro.Tests
         {
             Assert.Equal("BOS|0986494034", new ZWArtykul().ZwrocPrefiksIndeksKodKreskowy(KodKlockow));
             Assert.Equal("|", new ZWArtykul().ZwrocPrefiksIndeksKodKreskowy("96385074"));
+            Assert.Equal(12.50m, CLArtykul.ZwrocArtykul("NGKBKR6E", 0, 0, false, 1).CenaDetaliczna); // schowek bez kontrahenta
         }
 
         private static decimal StanRezerwacji()
