@@ -14,6 +14,8 @@ namespace SelroTro.ModulBazowy
         {
             Teksty = new CLKomunikaty();
             ActionList = new ListaAkcji();
+            // Skroty modulow (F2, F3, Esc, Ctrl+...) obsluguje KeyDown formatki
+            KeyPreview = true;
         }
 
         protected ListaAkcji ActionList { get; }

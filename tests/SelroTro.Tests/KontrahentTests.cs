@@ -49,6 +49,8 @@ namespace SelroTro.Tests
             Assert.Equal("PLN", Kontrolka<Label>(koszyk, "LabelWaluta").Text);
             Assert.Empty(koszyk.TrasyKontrahenta);
             Assert.True(Kontrolka<ComboBox>(koszyk, "ComboBoxProfilRabatowy").Enabled);
+            // lista artykulow (F2) tworzona od nowa, bez cen poprzedniego kontrahenta
+            Assert.Null(typeof(FmKoszyk).GetField("_fmArtykuly", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(koszyk));
         }
 
         [Theory]

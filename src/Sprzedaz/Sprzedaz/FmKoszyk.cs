@@ -197,6 +197,7 @@ namespace SelroTro.Sprzedaz
             {
                 _anKontrahent.Checked = false;
                 _kontrahentCL = null;
+                _fmArtykuly = null; // lista artykulow bez kontekstu poprzedniego kontrahenta
                 foreach (ContainerListViewItem item in ContainerListViewKoszyk.Items)
                 {
                     CLArtykulWKoszyku co = item.Tag as CLArtykulWKoszyku;
