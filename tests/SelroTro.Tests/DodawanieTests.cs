@@ -18,6 +18,7 @@ namespace SelroTro.Tests
         [Fact]
         public void NowaPozycjaDlaKontrahentaRezerwujeIPodsumowuje()
         {
+            FmWlasciwosciPozycji.docelowo_save = ""; // ostatni wybor "docelowo" pamietany statycznie z innych testow
             FmKoszyk koszyk = Program.UtworzKoszyk(new string[0]);
             koszyk.Show();
             KoszykTests.Kontrolka<ComboBox>(koszyk, "ComboboxMagazyn").SelectedValue = 1;
