@@ -18,6 +18,7 @@ namespace SelroTro.Tests
         [Fact]
         public void NowaPozycjaDlaKontrahentaRezerwujeIPodsumowuje()
         {
+            FmWlasciwosciPozycji.docelowo_save = ""; // zapamietane przez wczesniejsze testy (zamkniecie koszyka je czysci)
             FmKoszyk koszyk = Program.UtworzKoszyk(new string[0]);
             koszyk.Show();
             KoszykTests.Kontrolka<ComboBox>(koszyk, "ComboboxMagazyn").SelectedValue = 1;
