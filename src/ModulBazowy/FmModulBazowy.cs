@@ -14,6 +14,7 @@ namespace SelroTro.ModulBazowy
         {
             Teksty = new CLKomunikaty();
             ActionList = new ListaAkcji();
+            KeyPreview = true; // skroty klawiszowe modulu (F2, F3, ...) obsluguje formatka
         }
 
         protected ListaAkcji ActionList { get; }
