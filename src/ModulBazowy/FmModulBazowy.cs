@@ -14,8 +14,7 @@ namespace SelroTro.ModulBazowy
         {
             Teksty = new CLKomunikaty();
             ActionList = new ListaAkcji();
-            // Skroty modulow (F2, F3, Esc, Ctrl+...) obsluguje KeyDown formatki
-            KeyPreview = true;
+            KeyPreview = true; // skroty klawiszowe modulu (F2, F3, ...) obsluguje formatka
         }
 
         protected ListaAkcji ActionList { get; }
