@@ -14,8 +14,7 @@ namespace SelroTro.ModulBazowy
         {
             Teksty = new CLKomunikaty();
             ActionList = new ListaAkcji();
-            // Skroty klawiszowe modulu (F2, F3, Esc...) obsluguje formatka, niezaleznie od kontrolki z fokusem
-            KeyPreview = true;
+            KeyPreview = true; // skroty klawiszowe modulu (F2, F3, ...) obsluguje formatka
         }
 
         protected ListaAkcji ActionList { get; }
