@@ -13,6 +13,7 @@ namespace SelroTro.Tests
             MarginCalculator kalkulator = new MarginCalculator();
             Assert.Equal(20m, kalkulator.CalculateMargin(80m, 100m));
             Assert.Equal(25m, kalkulator.CalculateMarkUp(80m, 100m));
+            Assert.Equal(34.21m, kalkulator.CalculateMargin(25m, 38m)); // do 2 miejsc, jak pole marzy w oknie pozycji
             Assert.Null(kalkulator.CalculateMargin(80m, 0m));
             Assert.Null(kalkulator.CalculateMarkUp(0m, 100m));
         }
