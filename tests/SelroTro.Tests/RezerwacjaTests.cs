@@ -67,6 +67,24 @@ namespace SelroTro.Tests
         }
 
         [Fact]
+        public void ZapisZUwagamiZamykaKoszykDetalicznyZOczekujaca()
+        {
+            int rez = NowaRezerwacja("", 1, 0);
+            int ocz = Oczekujaca(rez);
+            FmKoszyk koszyk = Program.UtworzKoszyk(new[] { rez.ToString() });
+            typeof(FmKoszyk).GetField("_czySprawdzamyPoleUwagi", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(koszyk, true);
+            koszyk.Show();
+            Kontrolka<TextBox>(koszyk, "TextboxUwagi").Text = "dzwonic";
+
+            using (Pomocnik.Odpowiadaj(DialogResult.OK))
+                Wywolaj(koszyk, "OnButtonZapiszRezerwacjeClick", null, EventArgs.Empty);
+
+            Assert.Empty(Pomocnik.Okna);
+            Assert.True(koszyk.IsDisposed);
+            Assert.Equal("dzwonic", Baza.Wartosc("SELECT uwagi FROM pozycja WHERE poz_id = @p0", ocz));
+        }
+
+        [Fact]
         public void UstawieniaWydrukuZKoszykPropGdyUstawienieWlaczone()
         {
             Dictionary<string, string> parametry = Parametry();

@@ -249,7 +249,10 @@ namespace SelroTro.Sprzedaz
             {
                 var poz = (CLArtykulWKoszyku)((ContainerListViewItem)tagitem).Tag;
                 if (poz.ZamowienieOczekujace)
+                {
                     pozIds.Add(poz.PozId);
+                    poz.Uwagi = TextboxUwagi.Text;
+                }
             }
 
             if (pozIds.Count > 0 && !zPolsprz.PrzypiszUwagiDoOczekujacych(pozIds.ToArray(), TextboxUwagi.Text, CheckboxSpecjalna.Checked))
