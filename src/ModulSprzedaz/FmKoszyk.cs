@@ -1252,7 +1252,6 @@ namespace SelroTro.Sprzedaz
             this.ClientSize = new System.Drawing.Size(1186, 764);
             this.Controls.Add(this.panel2);
             this.Controls.Add(this.panel1);
-            this.KeyPreview = true;
             this.MinimumSize = new System.Drawing.Size(920, 400);
             this.Name = "FmKoszyk";
             this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
