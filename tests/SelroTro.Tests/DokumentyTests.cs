@@ -67,8 +67,11 @@ namespace SelroTro.Tests
             Assert.Equal("B", zw.ZmienStanWydrukuDok(rez, true, true, 1, "PC", "Z", "R", 1));
             Assert.Equal(numer, zw.ZmienStanWydrukuDok(wz, true, true, 1, "PC", "Z", "P", 1));
             Assert.Equal(2, Baza.Wartosc("SELECT liczba_wydrukow FROM dokument_mag WHERE dokmag_id = @p0", wz));
+            Baza.Polecenie("UPDATE pozycja SET rabat_procentowy = 5 WHERE dokmag_id = @p0", wz); // cena jest juz po rabacie
             new ZWInne().CreateHTMLDocumentAndSaveToDB(wz, "W");
-            Assert.Contains("Filtr oleju", (string)Baza.Wartosc("SELECT html FROM dokument_html WHERE dokmag_id = @p0 AND rodzaj = 'W'", wz));
+            string html = (string)Baza.Wartosc("SELECT html FROM dokument_html WHERE dokmag_id = @p0 AND rodzaj = 'W'", wz);
+            Assert.Contains("Filtr oleju", html);
+            Assert.Contains("<td>5</td><td>20.00</td>", html); // 2 x 10.00, bez ponownego rabatu
         }
 
         [Fact]
