@@ -342,6 +342,9 @@ namespace SelroTro.ObiektyDanych
             _rabatKontrahenta = nrProfiluRabatowego > 0
                 ? Baza.Wartosc("SELECT rabat FROM profil_rabatowy_rabat WHERE profil_id = @p0 AND prefiks = @p1", nrProfiluRabatowego.Value, Artykul.Prefiks).ToDecimal()
                 : Baza.Wartosc("SELECT rabat FROM kontrahent_rabat WHERE kontr_id = @p0 AND prefiks = @p1", _kontrId, Artykul.Prefiks).ToDecimal();
+            // towar reklamowy wydawany bez ceny i rabatu
+            if (Artykul.CzyJestReklamowy())
+                return;
             // wyprzedaz bez rabatu
             UstawRabat(Artykul.Wyprzedaz ? 0 : _rabatKontrahenta, true, false);
         }
