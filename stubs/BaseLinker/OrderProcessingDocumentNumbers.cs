@@ -1,3 +1,4 @@
+// Zastepuje model numerow dokumentow biblioteki BaseLinker (PBR.Integrations.BaseLinker): tylko wlasciwosci, ktore ustawia koszyk
 using System;
 
 namespace PBR.Integrations.BaseLinker.Services.DocumentGenerator.Model
