@@ -3,6 +3,6 @@ namespace SelroTro.Sprzedaz.Properties
 {
     public static class Resources
     {
-        public static string Message_Error_FailedToAssociateItemIWithDelivery { get; set; }
+        public static string Message_Error_FailedToAssociateItemIWithDelivery => "Nie udało się powiązać pozycji z dostawą.";
     }
 }
