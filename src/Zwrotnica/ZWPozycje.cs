@@ -15,7 +15,7 @@ namespace SelroTro.Zwrotnica
         {
             int zmienione = Baza.Polecenie("UPDATE pozycja p SET poz_id_pz = @p1, cena_zakupu = round(COALESCE((SELECT pz.cena_pln FROM pozycja pz WHERE pz.poz_id = @p1), " +
                 "(SELECT s.cena_zakupu_fifo FROM stan_magazynowy s JOIN dokument_mag d ON d.nr_magazynu = s.nr_magazynu WHERE s.art_id = p.art_id AND d.dokmag_id = p.dokmag_id), 0) / " + KursDokumentu + ", 2), " +
-                "data_modyfikacji = now() WHERE p.poz_id = @p0 AND (@p1 IS NULL OR EXISTS (SELECT 1 FROM pozycja pz JOIN dokument_mag dz ON dz.dokmag_id = pz.dokmag_id " +
+                "data_modyfikacji = now() WHERE p.poz_id = @p0 AND (@p1::int IS NULL OR EXISTS (SELECT 1 FROM pozycja pz JOIN dokument_mag dz ON dz.dokmag_id = pz.dokmag_id " +
                 "WHERE pz.poz_id = @p1 AND dz.typ = 'P' AND pz.art_id = p.art_id))", pozId, pozIdPz);
             if (zmienione != 1)
                 return new WynikOperacji { HasError = true, Error = "Nie znaleziono pozycji albo dostawa dotyczy innego artykułu." };

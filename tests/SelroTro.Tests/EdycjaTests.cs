@@ -1,0 +1,147 @@
+using System;
+using SelroTro.ObiektyDanych;
+using SelroTro.Zwrotnica;
+using Xunit;
+
+namespace SelroTro.Tests
+{
+    // Edycja pozycji koszyka: ilosc (z regeneracja i oczekujaca), kilka pozycji naraz, powiazanie z dostawa, pozycja oczekujaca
+    public class EdycjaTests
+    {
+        // RZ kontrahenta 1 w magazynie 1; pozycja z cena 100, cena zakupu 60, stan rezerwacji podniesiony
+        private static int Rezerwacja()
+        {
+            return Convert.ToInt32(Baza.Wartosc("INSERT INTO dokument_mag (typ, numer, filia_id, nr_magazynu, kontr_id, nr_waluty) VALUES ('X', 'RZ/E', 1, 1, 1, 1) RETURNING dokmag_id"));
+        }
+
+        private static int Pozycja(int rez, int art, decimal ilosc, string docelowo)
+        {
+            Baza.Polecenie("UPDATE stan_magazynowy SET stan_rezerwacji = stan_rezerwacji + @p0 WHERE art_id = @p1 AND nr_magazynu = 1", ilosc, art);
+            return Convert.ToInt32(Baza.Wartosc("INSERT INTO pozycja (dokmag_id, art_id, ilosc, cena, cena_zakupu, docelowo, uzyt_id) VALUES (@p0, @p1, @p2, 100, 60, @p3, 1) RETURNING poz_id",
+                rez, art, ilosc, docelowo));
+        }
+
+        private static decimal Dostepne(int art)
+        {
+            return Convert.ToDecimal(Baza.Wartosc("SELECT stan_calkowity - stan_rezerwacji - stan_wz FROM stan_magazynowy WHERE art_id = @p0 AND nr_magazynu = 1", art));
+        }
+
+        private static object Pole(string kolumna, int pozId)
+        {
+            return Baza.Wartosc("SELECT " + kolumna + " FROM pozycja WHERE poz_id = @p0", pozId);
+        }
+
+        private static string[] Aktualizuj(int art, int pozId, int rez, decimal stara, decimal nowa, bool oczekujace, decimal cena = 100)
+        {
+            return new ZWSprzedaz().AktualizujRezerwacjeArtykuluNaMagazynie(art, pozId, 1, stara, nowa, 1, cena, cena, "BOS", 1, rez, 1, 5, 'N', 'F', "", "uwagi", oczekujace, !oczekujace, 1, false, false, false);
+        }
+
+        [Fact]
+        public void IloscWGoreIWDolZRegeneracjaIOczekujaca()
+        {
+            int rez = Rezerwacja();
+            int poz = Pozycja(rez, 4, 1, "F"); // alternator z wkladem regeneracyjnym (art 5)
+            int reg = Pozycja(rez, 5, 1, "F");
+            ZWSprzedaz zw = new ZWSprzedaz();
+            Assert.True(zw.OznaczRegIdNaPozycji(poz, reg));
+            Assert.Equal(reg, Pole("reg_id", poz));
+
+            // wiecej, niz jest: reszta na pozycje oczekujaca; regeneracja idzie za iloscia, jak robi to okno
+            decimal dostepne = Dostepne(4);
+            string[] wynik = Aktualizuj(4, poz, rez, 1, 1 + dostepne + 2, true, 120);
+            Assert.Equal(poz + "|" + (1 + dostepne).ToString("0.##"), wynik[0]);
+            Assert.Equal("0|0|0", wynik[1]);
+            int ocz = int.Parse(wynik[2].Split('|')[0]);
+            Assert.Equal("2", wynik[2].Split('|')[1]);
+            Assert.Equal(rez, Pole("id_powiazanej", ocz));
+            Assert.True(zw.SprawdzOczekujace(1, 4));
+            Assert.False(zw.SprawdzOczekujace(1, 3));
+            Assert.Equal(0m, Dostepne(4));
+            Assert.Equal(50m, Pole("marza_wz", poz)); // (120 - 60) / 120
+            Assert.Equal(reg + "|3", Aktualizuj(5, reg, rez, 1, 3, false)[0]);
+
+            // mniej: zwalnia stan
+            decimal dostepneReg = Dostepne(5);
+            Assert.Equal(poz + "|1", Aktualizuj(4, poz, rez, 1 + dostepne, 1, false)[0]);
+            Assert.Equal(reg + "|1", Aktualizuj(5, reg, rez, 3, 1, false)[0]);
+            Assert.Equal(dostepne, Dostepne(4));
+            Assert.Equal(dostepneReg + 2, Dostepne(5));
+            Assert.Equal(1m, Pole("ilosc", poz));
+
+            // pozycji juz nie ma
+            Assert.Equal("B|0|0", Aktualizuj(4, 0, rez, 1, 2, false)[0]);
+        }
+
+        [Fact]
+        public void ZestawZmieniaSkladniki()
+        {
+            int rez = Rezerwacja();
+            int zestaw = Convert.ToInt32(Baza.Wartosc("INSERT INTO pozycja (dokmag_id, art_id, ilosc, cena, docelowo) VALUES (@p0, 6, 1, 90, 'F') RETURNING poz_id", rez));
+            Baza.Polecenie("INSERT INTO pozycja (dokmag_id, art_id, ilosc, poz_id_zestawu) SELECT @p0, art_id_skladnika, ilosc, @p1 FROM zestaw_skladnik WHERE art_id_zestawu = 6", rez, zestaw);
+            Baza.Polecenie("UPDATE stan_magazynowy s SET stan_rezerwacji = stan_rezerwacji + z.ilosc FROM zestaw_skladnik z WHERE z.art_id_zestawu = 6 AND s.art_id = z.art_id_skladnika AND s.nr_magazynu = 1");
+            decimal filtry = Dostepne(2);
+
+            string[] wynik = new ZWSprzedaz().AktualizujRezerwacjeZestawuNaMagazynie(6, zestaw, 1, 1, 3, 1, 80, "INN", 1, rez, 0, 'N', 'G', "", "", 1, false, false);
+
+            Assert.Equal(new[] { zestaw + "|3" }, wynik);
+            Assert.Equal(filtry - 2, Dostepne(2));
+            Assert.Equal(3m, Baza.Wartosc("SELECT ilosc FROM pozycja WHERE poz_id_zestawu = @p0 AND art_id = 2", zestaw));
+        }
+
+        [Fact]
+        public void KilkaPozycjiNaraz()
+        {
+            int rez = Rezerwacja();
+            int zwykly = Pozycja(rez, 1, 1, "F");
+            int tylkoFaktura = Pozycja(rez, 12, 1, "F");
+            int regeneracja = Pozycja(rez, 5, 1, "F");
+            string[] wiersze = { zwykly + "|1 234,50|10,00|N", tylkoFaktura + "|200,00|0,00|N", regeneracja + "|999,00|0,00|T" };
+
+            Assert.True(new ZWPozycje().EdytujPozycjeRezerwacjiMulti(wiersze, 'G', 'T', 1));
+
+            Assert.Equal("G", Pole("docelowo", zwykly));
+            Assert.Equal(1234.5m, Pole("cena", zwykly));
+            Assert.Equal(10m, Pole("rabat_procentowy", zwykly));
+            Assert.Equal("T", Pole("sztywna_cena", zwykly));
+            Assert.Equal("F", Pole("docelowo", tylkoFaktura));
+            Assert.Equal(200m, Pole("cena", tylkoFaktura));
+            Assert.Equal("G", Pole("docelowo", regeneracja));
+            Assert.Equal(100m, Pole("cena", regeneracja));
+            Assert.Equal("N", Pole("sztywna_cena", regeneracja));
+
+            Assert.True(new ZWPozycje().EdytujPozycjeRezerwacjiMulti(new[] { zwykly + "|50|0|N" }, 'B', 'B', 1));
+            Assert.Equal("G", Pole("docelowo", zwykly));
+            Assert.Equal("T", Pole("sztywna_cena", zwykly));
+            Assert.False(new ZWPozycje().EdytujPozycjeRezerwacjiMulti(new[] { "0|1|0|N" }, 'B', 'B', 1));
+        }
+
+        [Fact]
+        public void PowiazanieZDostawaZmieniaMarze()
+        {
+            int rez = Rezerwacja();
+            int poz = Pozycja(rez, 1, 1, "F");
+            ZWPozycje zw = new ZWPozycje();
+
+            Assert.False(zw.AktualizujPowiazaniePozycjiZDostawaIAktualizujMarze(poz, 1, 1).HasError); // PZ/1/2026, 25 zl
+            Assert.Equal(1, zw.OdczytajPowiazanieZDostawa(poz));
+            Assert.Equal(25m, zw.QueryGoodsReceiptEntryPurchasePrice(1));
+            Assert.Equal("PZ/1/2026", zw.ZwrocNumerDokumentuZrodlaSprzedazyPozycji(poz));
+            Assert.Equal(75m, Pole("marza_wz", poz));
+
+            Assert.True(zw.AktualizujPowiazaniePozycjiZDostawaIAktualizujMarze(poz, 2, 1).HasError); // dostawa innego artykulu
+            Assert.False(zw.AktualizujPowiazaniePozycjiZDostawaIAktualizujMarze(poz, null, 1).HasError);
+            Assert.Equal(0, zw.OdczytajPowiazanieZDostawa(poz));
+            Assert.Equal("", zw.ZwrocNumerDokumentuZrodlaSprzedazyPozycji(poz));
+        }
+
+        [Fact]
+        public void PozycjaIJejPola()
+        {
+            int poz = Pozycja(Rezerwacja(), 3, 4, "G");
+            CLPozycja pozycja = CLPozycja.ZaladujPozycje(poz);
+            Assert.Equal(4m, pozycja.Ilosc);
+            Assert.Equal("G", pozycja.ZwrocSlownikPoleWartosc()["docelowo"]);
+            Assert.Null(CLPozycja.ZaladujPozycje(0));
+        }
+    }
+}
