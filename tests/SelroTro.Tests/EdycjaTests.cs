@@ -1,5 +1,11 @@
 using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using SelroTro.DokumentPanel.ZamowienieOczekujace;
+using SelroTro.Komponenty.TreeList;
 using SelroTro.ObiektyDanych;
+using SelroTro.Sprzedaz;
 using SelroTro.Zwrotnica;
 using Xunit;
 
@@ -34,6 +40,80 @@ namespace SelroTro.Tests
         private static string[] Aktualizuj(int art, int pozId, int rez, decimal stara, decimal nowa, bool oczekujace, decimal cena = 100)
         {
             return new ZWSprzedaz().AktualizujRezerwacjeArtykuluNaMagazynie(art, pozId, 1, stara, nowa, 1, cena, cena, "BOS", 1, rez, 1, 5, 'N', 'F', "", "uwagi", oczekujace, !oczekujace, 1, false, false, false);
+        }
+
+        [Fact]
+        public void WlasciwosciPozycjiWKoszyku()
+        {
+            int rez = Rezerwacja();
+            int swiece = Pozycja(rez, 3, 4, "F");
+            int akumulator = Pozycja(rez, 12, 1, "F");
+            int filtr = Pozycja(rez, 1, 2, "F");
+            int dokOcz = Convert.ToInt32(Baza.Wartosc("INSERT INTO dokument_mag (typ, filia_id, nr_magazynu, kontr_id, nr_waluty) VALUES ('O', 1, 1, 1, 1) RETURNING dokmag_id"));
+            int ocz = Convert.ToInt32(Baza.Wartosc("INSERT INTO pozycja (dokmag_id, art_id, ilosc, cena, docelowo, id_powiazanej) VALUES (@p0, 14, 3, 45, 'F', @p1) RETURNING poz_id", dokOcz, rez));
+            FmKoszyk koszyk = Program.UtworzKoszyk(new[] { rez.ToString() });
+            koszyk.Show();
+            Application.DoEvents();
+            ContainerListView lista = KoszykTests.Kontrolka<ContainerListView>(koszyk, "ContainerListViewKoszyk");
+            decimal dostepne = Dostepne(3);
+
+            // jedna pozycja: ilosc 4 -> 8 (ilosc sprzedazna 4)
+            Wlasciwosci<FmWlasciwosciPozycji>(koszyk, lista, new[] { swiece }, fm => { fm.UstawIlosc(8); fm.Zapisz(); });
+            Assert.Equal(8m, Pole("ilosc", swiece));
+            Assert.Equal(dostepne - 4, Dostepne(3));
+
+            // trzy pozycje: docelowo paragon, akumulator (tylko na fakture) zostaje na fakturze
+            Wlasciwosci<FmWlasciwosciPozycji>(koszyk, lista, new[] { swiece, akumulator, filtr }, fm =>
+            {
+                KoszykTests.Kontrolka<RadioButton>(fm, "rbPrzymiarka").Checked = true;
+                fm.Zapisz();
+            });
+            Assert.Equal(new object[] { "G", "F", "G" }, new[] { swiece, akumulator, filtr }.Select(p => Pole("docelowo", p)));
+
+            // pozycja oczekujaca: osobne okno
+            Wlasciwosci<FmEdycjaPozycji>(koszyk, lista, new[] { ocz }, fm =>
+            {
+                KoszykTests.Kontrolka<NumericUpDown>(fm, "edIlosc").Value = 5;
+                KoszykTests.Kontrolka<Button>(fm, "btZapisz").PerformClick();
+            });
+            Assert.Equal(5m, Pole("ilosc", ocz));
+            Assert.Equal(5m, Wiersz(lista, ocz).Ilosc);
+            koszyk.Close();
+        }
+
+        private static CLArtykulWKoszyku Wiersz(ContainerListView lista, int pozId)
+        {
+            return lista.Items.Cast<ContainerListViewItem>().Select(it => (CLArtykulWKoszyku)it.Tag).First(a => a.PozId == pozId);
+        }
+
+        // Zaznacza pozycje i otwiera ich wlasciwosci; okno T obsluguje akcja, pozostale okna (komunikaty) dostaja OK
+        private static void Wlasciwosci<T>(FmKoszyk koszyk, ContainerListView lista, int[] pozIds, Action<T> akcja) where T : Form
+        {
+            foreach (ContainerListViewItem it in lista.Items)
+                it.Selected = pozIds.Contains(((CLArtykulWKoszyku)it.Tag).PozId);
+            bool obsluzone = false;
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                Form okno = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+                if (okno is T && !obsluzone)
+                {
+                    obsluzone = true;
+                    akcja((T)okno);
+                }
+                else if (okno != null && !(okno is T))
+                    okno.DialogResult = DialogResult.OK;
+            };
+            timer.Start();
+            try
+            {
+                typeof(FmKoszyk).GetMethod("OnButtonWlasciwosciClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(koszyk, new object[] { null, null });
+            }
+            finally
+            {
+                timer.Dispose();
+            }
+            Assert.True(obsluzone);
         }
 
         [Fact]
