@@ -51,9 +51,13 @@ namespace SelroTro.Tests
             int filtr = Pozycja(rez, 1, 2, "F");
             int dokOcz = Convert.ToInt32(Baza.Wartosc("INSERT INTO dokument_mag (typ, filia_id, nr_magazynu, kontr_id, nr_waluty) VALUES ('O', 1, 1, 1, 1) RETURNING dokmag_id"));
             int ocz = Convert.ToInt32(Baza.Wartosc("INSERT INTO pozycja (dokmag_id, art_id, ilosc, cena, docelowo, id_powiazanej) VALUES (@p0, 14, 3, 45, 'F', @p1) RETURNING poz_id", dokOcz, rez));
-            FmKoszyk koszyk = Program.UtworzKoszyk(new[] { rez.ToString() });
-            koszyk.Show();
-            Application.DoEvents();
+            FmKoszyk koszyk;
+            using (Pomocnik.Odpowiadaj(DialogResult.OK)) // uwagi kontrahenta
+            {
+                koszyk = Program.UtworzKoszyk(new[] { rez.ToString() });
+                koszyk.Show();
+                Application.DoEvents();
+            }
             ContainerListView lista = KoszykTests.Kontrolka<ContainerListView>(koszyk, "ContainerListViewKoszyk");
             decimal dostepne = Dostepne(3);
 
@@ -69,6 +73,7 @@ namespace SelroTro.Tests
                 fm.Zapisz();
             });
             Assert.Equal(new object[] { "G", "F", "G" }, new[] { swiece, akumulator, filtr }.Select(p => Pole("docelowo", p)));
+            FmWlasciwosciPozycji.docelowo_save = ""; // okno pamieta wybor docelowo miedzy otwarciami
 
             // pozycja oczekujaca: osobne okno
             Wlasciwosci<FmEdycjaPozycji>(koszyk, lista, new[] { ocz }, fm =>
@@ -99,7 +104,7 @@ namespace SelroTro.Tests
                 if (okno is T && !obsluzone)
                 {
                     obsluzone = true;
-                    akcja((T)okno);
+                    okno.BeginInvoke(akcja, okno); // po powrocie z Tick, zeby timer odpowiadal na komunikaty okna
                 }
                 else if (okno != null && !(okno is T))
                     okno.DialogResult = DialogResult.OK;
