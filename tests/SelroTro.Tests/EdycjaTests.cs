@@ -3,6 +3,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using SelroTro.DokumentPanel.ZamowienieOczekujace;
+using SelroTro.FormatkiOgolne;
 using SelroTro.Komponenty.TreeList;
 using SelroTro.ObiektyDanych;
 using SelroTro.Sprzedaz;
@@ -75,6 +76,17 @@ namespace SelroTro.Tests
             Assert.Equal(new object[] { "G", "F", "G" }, new[] { swiece, akumulator, filtr }.Select(p => Pole("docelowo", p)));
             FmWlasciwosciPozycji.docelowo_save = ""; // okno pamieta wybor docelowo miedzy otwarciami
 
+            // dziennik zmian i wybor dostawy (PZ/1/2026, 25 zl): marza od ceny z dostawy
+            Wlasciwosci<FmWlasciwosciPozycji>(koszyk, lista, new[] { filtr }, fm =>
+            {
+                KoszykTests.Kontrolka<Button>(fm, "btHistoria").PerformClick();
+                KoszykTests.Kontrolka<Button>(fm, "btWyborDost").PerformClick();
+                fm.Zapisz();
+            });
+            Assert.Equal(1, Pole("poz_id_pz", filtr));
+            Assert.Equal(1, Wiersz(lista, filtr).PozIdPz);
+            Assert.Equal(75m, Pole("marza_wz", filtr));
+
             // pozycja oczekujaca: osobne okno
             Wlasciwosci<FmEdycjaPozycji>(koszyk, lista, new[] { ocz }, fm =>
             {
@@ -106,6 +118,8 @@ namespace SelroTro.Tests
                     obsluzone = true;
                     okno.BeginInvoke(akcja, okno); // po powrocie z Tick, zeby timer odpowiadal na komunikaty okna
                 }
+                else if (okno is FmWyborDostawy)
+                    KoszykTests.Kontrolka<Button>(okno, "btWybierz").PerformClick();
                 else if (okno != null && !(okno is T))
                     okno.DialogResult = DialogResult.OK;
             };
