@@ -20,7 +20,7 @@ namespace SelroTro.ObiektyDanych
             : this(kodPrawa)
         {
             _przycisk = przycisk;
-            if (tekst != null)
+            if (!string.IsNullOrEmpty(tekst))
                 przycisk.Text = tekst;
             Enabled = true;
         }
