@@ -266,7 +266,10 @@ namespace SelroTro.Sprzedaz
         {
             _sprawdzajSchowek = false;
             if (Teksty.Pytanie(Teksty.ZwrocTekst(551)) != DialogResult.Yes)
+            {
+                _sprawdzajSchowek = true;
                 return;
+            }
             WyczyscKoszyk();
             PrzeliczKoszyk();
             UstawPrzyciski();
