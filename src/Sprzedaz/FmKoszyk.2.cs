@@ -140,6 +140,7 @@ namespace SelroTro.Sprzedaz
                 if (itemsToRemove.Contains(item)) continue; // wklad regeneracyjny usuniety juz razem ze swoim artykulem
 
                 CLArtykulWKoszyku artKos = ((CLArtykulWKoszyku)item.Tag);
+                if (artKos.Regeneracja && ContainerListViewKoszyk.SelectedItems.Any(i => ((CLArtykulWKoszyku)i.Tag).ArtkReg == artKos)) continue; // usuniety zostanie razem ze swoim artykulem
 
                 if(artKos.Artykul.Rodzaj == 'K' && !anNaglWzr)
                 {
@@ -155,6 +156,7 @@ namespace SelroTro.Sprzedaz
                 if (artKos.Regeneracja)
                 {
                     progress.Zamknij();
+                    ContainerListViewKoszyk.Items.RemoveRange(itemsToRemove);
                     Teksty.Uwaga("Nie można usunąć wkładu regerenacyjnego. Usuń artykuł powiązany z danym wkładem regerenacyjnym.");
                     PrzeliczKoszyk();
                     ContainerListViewKoszyk.EndUpdate();
@@ -165,6 +167,7 @@ namespace SelroTro.Sprzedaz
                 if (!DeleteItemFromListHelper(artKos, ref itemsToRemove))
                 {
                     progress.Zamknij();
+                    ContainerListViewKoszyk.Items.RemoveRange(itemsToRemove);
                     Teksty.Blad(701);
                     PrzeliczKoszyk();
                     ContainerListViewKoszyk.EndUpdate();

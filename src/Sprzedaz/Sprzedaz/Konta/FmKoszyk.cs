@@ -138,6 +138,7 @@ namespace SelroTro.Sprzedaz {
                 fmProgress.Krok();
                 if (updatedItem.Contains(item)) continue; // wklad regeneracyjny usuniety juz razem ze swoim artykulem
                 CLArtykulWKoszyku artykulWKoszyku = (CLArtykulWKoszyku)item.Tag;
+                if (artykulWKoszyku.Regeneracja && ContainerListViewKoszyk.CheckedItems.Any(i => ((CLArtykulWKoszyku)i.Tag).ArtkReg == artykulWKoszyku)) continue; // usuniety zostanie razem ze swoim artykulem
                 if (artykulWKoszyku.Artykul.Rodzaj != 'K' || wzrSprawdzPrawo)
                 {
                     if (artykulWKoszyku.Uzyt_id != SelroTro.ObiektyDanych.CLUzytkownik.Uzytkownik.Uzyt_id && !kawSprawdzPrawo)
@@ -149,6 +150,7 @@ namespace SelroTro.Sprzedaz {
                         if (artykulWKoszyku.Regeneracja)
                         {
                             fmProgress.Zamknij();
+                            ContainerListViewKoszyk.Items.RemoveRange(updatedItem);
                             Teksty.Uwaga("Nie można usunąć wkładu regerenacyjnego. Usuń artykuł powiązany z danym wkładem regerenacyjnym.");
                             PrzeliczKoszyk();
                             ContainerListViewKoszyk.EndUpdate();
@@ -159,6 +161,7 @@ namespace SelroTro.Sprzedaz {
                         if (!DeleteItemFromListHelper(artykulWKoszyku, ref updatedItem))
                         {
                             fmProgress.Zamknij();
+                            ContainerListViewKoszyk.Items.RemoveRange(updatedItem);
                             Teksty.Blad(701);
                             PrzeliczKoszyk();
                             ContainerListViewKoszyk.EndUpdate();
@@ -184,6 +187,7 @@ namespace SelroTro.Sprzedaz {
                     item.CheckBoxState = CheckState.Checked;
                 }
                 ContainerListViewKoszyk.SetItemSelected(ContainerListViewKoszyk.FirstVisibleItem, true, true, true);
+                WypelnijPodsumowanieZaznaczone();
             }
 
             if (KoszykJestPusty() || ((_ileFaktura == 0) && (_ileParagon == 0) && (_ileNieokreslone == 0) && (_ileReklama == 0) && (_ileOczekujace == 0)))
