@@ -73,6 +73,9 @@ namespace SelroTro.Tests
             Wywolaj(koszyk, "OnToolstripMenuItemKopiujIndeksClick", null, EventArgs.Empty);
             Assert.Equal(((CLArtykulWKoszyku)lista.Items[0].Tag).Artykul.Indeks, Clipboard.GetText());
 
+            // malejaco po indeksie: kaucja przed swoim alternatorem (Wyczysc usuwa je razem mimo kolejnosci)
+            typeof(ListView).GetMethod("OnColumnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(lista.Controls[0], new object[] { new ColumnClickEventArgs(2) });
+
             // Wyczysc: "Nie" niczego nie zmienia, "Tak" oproznia koszyk (alternator z kaucja, oczekujaca) i usuwa rezerwacje
             using (Pomocnik.Odpowiadaj(DialogResult.No))
                 Wywolaj(koszyk, "OnToolstripButtonWyczyscClick", null, EventArgs.Empty);
