@@ -69,9 +69,7 @@ namespace SelroTro.Dokumenty
         {
             return Baza.Transakcja(() =>
             {
-                int nr = Convert.ToInt32(Baza.Wartosc(
-                    "INSERT INTO numeracja (typ, ostatni) VALUES ('PF', 1) ON CONFLICT (typ) DO UPDATE SET ostatni = numeracja.ostatni + 1 RETURNING ostatni"));
-                string numer = "PF/" + nr + "/" + DateTime.Today.Year;
+                string numer = Baza.KolejnyNumer("PF");
                 int proformaId = Convert.ToInt32(Baza.Wartosc(
                     "INSERT INTO proforma (numer, kontr_id, nr_waluty, nr_magazynu, uzyt_id, uwagi, wartosc_netto, wartosc_brutto) " +
                     "VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7) RETURNING proforma_id",

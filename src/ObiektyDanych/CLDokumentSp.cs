@@ -81,7 +81,7 @@ namespace SelroTro.ObiektyDanych
                 if (Convert.ToInt64(Baza.Wartosc("SELECT count(*) FROM pozycja WHERE doksp_id = @p0", DokId)) == 0)
                     return false;
                 string typNumeracji = Rodzaj == "F" ? "FA" : "PG";
-                Numer = typNumeracji + "/" + Baza.Wartosc("UPDATE numeracja SET ostatni = ostatni + 1 WHERE typ = @p0 RETURNING ostatni", typNumeracji) + "/" + DateTime.Now.Year;
+                Numer = Baza.KolejnyNumer(typNumeracji);
                 DataTransakcji = Convert.ToDateTime(Baza.Wartosc("UPDATE dokument_sp SET status = 'W', numer = @p0, filia_id = @p1, do_zaplaty = @p2, " +
                     "data_transakcji = COALESCE(@p3, data_transakcji, data_wprowadzenia::date) WHERE doksp_id = @p4 RETURNING data_transakcji",
                     Numer, filiaId, tryb == "Z" ? "T" : "N", dataTransakcji == DateTime.MinValue ? (object)null : dataTransakcji.Date, DokId));

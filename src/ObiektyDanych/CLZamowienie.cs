@@ -45,9 +45,7 @@ namespace SelroTro.ObiektyDanych
         {
             return Baza.Transakcja(() =>
             {
-                int nr = Convert.ToInt32(Baza.Wartosc(
-                    "INSERT INTO numeracja (typ, ostatni) VALUES ('ZD', 1) ON CONFLICT (typ) DO UPDATE SET ostatni = numeracja.ostatni + 1 RETURNING ostatni"));
-                Numer = "ZD/" + nr + "/" + DateTime.Today.Year;
+                Numer = Baza.KolejnyNumer("ZD");
                 Zam_id = Convert.ToInt32(Baza.Wartosc(
                     "INSERT INTO zamowienie (numer, kontr_id, nr_magazynu, uzyt_id) VALUES (@p0, @p1, @p2, @p3) RETURNING zam_id",
                     Numer, _kontrId, MagazynGlowny, _uzytkownik.Uzyt_id));

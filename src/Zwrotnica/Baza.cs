@@ -38,6 +38,13 @@ namespace SelroTro.Zwrotnica
             }
         }
 
+        // Kolejny numer dokumentu danego rodzaju z tabeli numeracja: "RODZAJ/n/rok"
+        public static string KolejnyNumer(string rodzaj)
+        {
+            return rodzaj + "/" + Wartosc("INSERT INTO numeracja (typ, ostatni) VALUES (@p0, 1) ON CONFLICT (typ) DO UPDATE SET ostatni = numeracja.ostatni + 1 RETURNING ostatni", rodzaj)
+                + "/" + DateTime.Now.Year;
+        }
+
         public static DataTable Tabela(string sql, params object[] parametry)
         {
             return Wykonaj(polecenie =>

@@ -58,7 +58,7 @@ namespace SelroTro.Zwrotnica
             {
                 if (Convert.ToInt64(Baza.Wartosc("SELECT count(*) FROM pozycja p JOIN dokument_mag d ON d.dokmag_id = p.dokmag_id WHERE d.dokmag_id = @p0 AND d.typ = 'X'", dokmagId)) == 0)
                     return 0;
-                numer = "WZ/" + Baza.Wartosc("UPDATE numeracja SET ostatni = ostatni + 1 WHERE typ = 'WZ' RETURNING ostatni") + "/" + DateTime.Now.Year;
+                numer = Baza.KolejnyNumer("WZ");
                 int wzId = (int)Baza.Wartosc("INSERT INTO dokument_mag (typ, numer, filia_id, nr_magazynu, kontr_id, nr_waluty, kurs, tabela_kursu_id, uzyt_id, skonto, uwagi, " +
                     "drukowanie_uwag, zbiorcze_wydanie, znacznik_mag, priorytet_id, linia_dostawy, dostawa_id, trasa_id, reklamowa, external_id, dokmag_id_zrodla, rodzaj_wydruku_wz) " +
                     "SELECT 'W', @p1, @p2, nr_magazynu, kontr_id, nr_waluty, kurs, tabela_kursu_id, @p3, skonto, uwagi, drukowanie_uwag, zbiorcze_wydanie, znacznik_mag, priorytet_id, " +
@@ -142,11 +142,7 @@ namespace SelroTro.Zwrotnica
         {
             return Baza.Transakcja(() =>
             {
-                object dokId = Baza.Wartosc("SELECT min(dokmag_id) FROM dokument_mag WHERE typ = 'O' AND kontr_id = @p0 AND filia_id = @p1 AND nr_magazynu = @p2",
-                    kontrId, filiaId, nrMagazynu);
-                if (dokId == null)
-                    dokId = Baza.Wartosc("INSERT INTO dokument_mag (typ, filia_id, nr_magazynu, kontr_id, nr_waluty, uzyt_id) VALUES ('O', @p0, @p1, @p2, @p3, @p4) RETURNING dokmag_id",
-                        filiaId, nrMagazynu, kontrId, nrWaluty, uzytId);
+                int dokId = ZWSprzedaz.DokumentOczekujacy(kontrId, filiaId, nrMagazynu, nrWaluty, uzytId);
                 return Baza.Polecenie("UPDATE pozycja SET dokmag_id = @p0, data_modyfikacji = now() WHERE poz_id = ANY(@p1)", dokId, pozIds) == pozIds.Length;
             });
         }

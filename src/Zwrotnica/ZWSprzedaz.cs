@@ -33,9 +33,7 @@ namespace SelroTro.Zwrotnica
                     string oczekujaca = "0|0";
                     if (brak > 0 && zamowienieOczekujace)
                     {
-                        int dokOcz = Baza.Wartosc("SELECT min(dokmag_id) FROM dokument_mag WHERE typ = 'O' AND kontr_id = @p0 AND filia_id = @p1 AND nr_magazynu = @p2", kontrId, filiaId, nrMagazynu).ToInt();
-                        if (dokOcz == 0)
-                            dokOcz = NowyDokument("O", "ZO", kontrId, nrWaluty, filiaId, nrMagazynu, uzytId);
+                        int dokOcz = DokumentOczekujacy(kontrId, filiaId, nrMagazynu, nrWaluty, uzytId);
                         object pozIdOcz = Baza.Wartosc("INSERT INTO pozycja (dokmag_id, art_id, ilosc, cena, cena_pln, rabat_procentowy, docelowo, zmieniona_nazwa, sztywna_cena, uwagi, znacznik, " +
                             "uzyt_id, id_powiazanej, cena_zakupu, marza_wz) SELECT @p0, art_id, @p1, cena, cena_pln, rabat_procentowy, docelowo, zmieniona_nazwa, sztywna_cena, uwagi, znacznik & ~1, " +
                             "@p2, dokmag_id, cena_zakupu, marza_wz FROM pozycja WHERE poz_id = @p3 RETURNING poz_id", dokOcz, brak, uzytId, pozId);
@@ -115,10 +113,10 @@ namespace SelroTro.Zwrotnica
 
             // zastepnik, gdy artykulu brakuje, a zastepnik ma wystarczajaca ilosc
             string zastepnik = "";
-            if (Dostepne((int)art["art_id"]) < ilosc && art["id_zastepnika"] != DBNull.Value)
+            if (Dostepne((int)art["art_id"], nrMagazynu) < ilosc && art["id_zastepnika"] != DBNull.Value)
             {
                 System.Data.DataRow zast = Artykul("art_id = @p0", art["id_zastepnika"]);
-                if (Dostepne((int)zast["art_id"]) >= ilosc)
+                if (Dostepne((int)zast["art_id"], nrMagazynu) >= ilosc)
                 {
                     art = zast;
                     zastepnik = "|" + zast["prefiks"] + "|" + zast["indeks"];
@@ -148,20 +146,23 @@ namespace SelroTro.Zwrotnica
             string[] wynik = Baza.Transakcja(() =>
             {
                 if (rez == 0)
-                    rez = NowyDokument("X", "RZ", reklamowa);
-                decimal dostepne = Math.Max(0, Math.Min(ilosc, Dostepne(artId)));
-                int pozId = dostepne > 0 ? Zarezerwuj(rez, artId, dostepne, cena, rabat, dokument, sztywna, null) : 0;
+                {
+                    rez = NowyDokument("X", "RZ", kontrId, nrWaluty, filiaId, nrMagazynu, uzytId);
+                    new ZWDokument().UstawRezerwacjaReklamowa(rez, reklamowa);
+                }
+                decimal dostepne = Math.Max(0, Math.Min(ilosc, Dostepne(artId, nrMagazynu)));
+                int pozId = dostepne > 0 ? DodajZPliku(rez, artId, dostepne, cena, rabat, sztywna, null) : 0;
                 decimal brak = ilosc - dostepne;
 
                 string regeneracja = "0|0|0";
                 if (pozId > 0 && art["regeneracja_id"] != DBNull.Value)
                 {
                     int artIdReg = (int)art["regeneracja_id"];
-                    decimal iloscReg = Math.Max(0, Math.Min(dostepne, Dostepne(artIdReg)));
+                    decimal iloscReg = Math.Max(0, Math.Min(dostepne, Dostepne(artIdReg, nrMagazynu)));
                     if (iloscReg > 0)
                     {
                         decimal cenaReg = Math.Round((decimal)Baza.Wartosc("SELECT cena_detaliczna FROM artykul WHERE art_id = @p0", artIdReg) / kurs, 2);
-                        int pozIdReg = Zarezerwuj(rez, artIdReg, iloscReg, cenaReg, 0, dokument, true, null);
+                        int pozIdReg = DodajZPliku(rez, artIdReg, iloscReg, cenaReg, 0, true, null);
                         Baza.Polecenie("UPDATE pozycja SET reg_id = @p0 WHERE poz_id = @p1", pozIdReg, pozId);
                         regeneracja = pozIdReg + "|" + Liczba(iloscReg) + "|" + artIdReg;
                     }
@@ -169,10 +170,7 @@ namespace SelroTro.Zwrotnica
 
                 string oczekujaca = "0|0";
                 if (brak > 0 && zamOcz)
-                {
-                    int dokOczId = Baza.Wartosc("SELECT dokmag_id FROM dokument_mag WHERE typ = 'O' AND kontr_id = @p0 AND filia_id = @p1 AND nr_magazynu = @p2 ORDER BY dokmag_id LIMIT 1", kontrId, filiaId, nrMagazynu) is int d ? d : NowyDokument("O", "ZO", false);
-                    oczekujaca = Zarezerwuj(dokOczId, artId, brak, cena, rabat, dokument, sztywna, rez) + "|" + Liczba(brak);
-                }
+                    oczekujaca = DodajZPliku(DokumentOczekujacy(kontrId, filiaId, nrMagazynu, nrWaluty, uzytId), artId, brak, cena, rabat, sztywna, rez) + "|" + Liczba(brak);
                 else if (brak > 0 && sprzedazUtracona)
                     Baza.Polecenie("INSERT INTO sprzedaz_utracona (art_id, kontr_id, nr_magazynu, filia_id, ilosc, uzyt_id, dokmag_id) VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6)",
                         artId, kontrId, nrMagazynu, filiaId, brak, uzytId, rez);
@@ -188,34 +186,13 @@ namespace SelroTro.Zwrotnica
                 return t.Rows.Count == 0 ? null : t.Rows[0];
             }
 
-            decimal Dostepne(int id)
+            // pozycja z pliku; stan rezerwuje tylko pozycja RZ (pozycja oczekujaca ma id_powiazanej)
+            int DodajZPliku(int dokmagId, int id, decimal il, decimal c, decimal rab, bool sztywnaCena, int? idPowiazanej)
             {
-                return (decimal?)Baza.Wartosc("SELECT stan_calkowity - stan_rezerwacji - stan_wz FROM stan_magazynowy WHERE art_id = @p0 AND nr_magazynu = @p1", id, nrMagazynu) ?? 0;
-            }
-
-            string Liczba(decimal d)
-            {
-                return d.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture);
-            }
-
-            int NowyDokument(string typ, string numeracja, bool reklamowy)
-            {
-                int nr = (int)Baza.Wartosc("UPDATE numeracja SET ostatni = ostatni + 1 WHERE typ = @p0 RETURNING ostatni", numeracja);
-                return (int)Baza.Wartosc("INSERT INTO dokument_mag (typ, numer, filia_id, nr_magazynu, kontr_id, nr_waluty, kurs, tabela_kursu_id, uzyt_id, reklamowa) " +
-                    "VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8, @p9) RETURNING dokmag_id",
-                    typ, numeracja + "/" + nr + "/" + DateTime.Now.Year, filiaId, nrMagazynu, kontrId, nrWaluty, kurs, idTabeliKursu, uzytId, reklamowy);
-            }
-
-            // pozycja dokumentu; rezerwacja stanu tylko dla RZ (pozycja oczekujaca ma id_powiazanej)
-            int Zarezerwuj(int dokmagId, int id, decimal il, decimal c, decimal rab, string docelowo, bool sztywnaCena, int? idPowiazanej)
-            {
-                decimal cenaZakupu = Math.Round(((decimal?)Baza.Wartosc("SELECT cena_zakupu_fifo FROM stan_magazynowy WHERE art_id = @p0 AND nr_magazynu = @p1", id, nrMagazynu) ?? 0) / kurs, 2);
+                decimal cenaZakupu = Math.Round(Baza.Wartosc("SELECT cena_zakupu_fifo FROM stan_magazynowy WHERE art_id = @p0 AND nr_magazynu = @p1", id, nrMagazynu).ToDecimal() / kurs, 2);
                 if (idPowiazanej == null)
-                    Baza.Polecenie("UPDATE stan_magazynowy SET stan_rezerwacji = stan_rezerwacji + @p0 WHERE art_id = @p1 AND nr_magazynu = @p2", il, id, nrMagazynu);
-                return (int)Baza.Wartosc("INSERT INTO pozycja (dokmag_id, art_id, ilosc, cena, cena_pln, rabat_procentowy, docelowo, zmieniona_nazwa, sztywna_cena, " +
-                    "uzyt_id, id_powiazanej, marza_wz, cena_zakupu, cena_bez_wyprzedazy) VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8, @p9, @p10, @p11, @p12, @p13) RETURNING poz_id",
-                    dokmagId, id, il, c, Math.Round(c * kurs, 2), rab, docelowo, nazwa, sztywnaCena ? "T" : "N", uzytId, idPowiazanej,
-                    c == 0 ? 0 : Math.Round((c - cenaZakupu) / c * 100, 2), cenaZakupu, c);
+                    Zarezerwuj(id, nrMagazynu, il);
+                return DodajPozycje(dokmagId, id, il, c, Math.Round(c * kurs, 2), rab, sztywnaCena ? 'T' : 'N', uzytId, dokument[0], nazwa, "", 0, c, cenaZakupu, idPowiazanej);
             }
         }
 
@@ -304,9 +281,7 @@ namespace SelroTro.Zwrotnica
                     string oczekujaca = "0|0";
                     if (brak > 0 && zamowienieOczekujace)
                     {
-                        int dokOczId = Baza.Wartosc("SELECT min(dokmag_id) FROM dokument_mag WHERE typ = 'O' AND kontr_id = @p0 AND filia_id = @p1 AND nr_magazynu = @p2", kontrId, filiaId, nrMagazynu).ToInt();
-                        if (dokOczId == 0)
-                            dokOczId = NowyDokument("O", "ZO", kontrId, nrWaluty, filiaId, nrMagazynu, uzytId);
+                        int dokOczId = DokumentOczekujacy(kontrId, filiaId, nrMagazynu, nrWaluty, uzytId);
                         oczekujaca = DodajPozycje(dokOczId, artId, brak, cena, cenaPLN, rabat, sztywnaCena, uzytId, docelowo, zmienionaNazwa, uwagi, znacznik, cenaBezWyprzedazy, cenaZakupu, rezId) + "|" + Liczba(brak);
                     }
                     else if (brak > 0 && sprzedazUtracona)
@@ -400,11 +375,17 @@ namespace SelroTro.Zwrotnica
         // Naglowek dokumentu magazynowego z kolejnym numerem "RZ/n/rok" (kurs z aktualnej tabeli kursow)
         private static int NowyDokument(string typ, string numeracja, int kontrId, int nrWaluty, int filiaId, int nrMagazynu, int uzytId)
         {
-            int nr = (int)Baza.Wartosc("UPDATE numeracja SET ostatni = ostatni + 1 WHERE typ = @p0 RETURNING ostatni", numeracja);
             return (int)Baza.Wartosc("INSERT INTO dokument_mag (typ, numer, filia_id, nr_magazynu, kontr_id, nr_waluty, kurs, tabela_kursu_id, uzyt_id) "
                 + "VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8) RETURNING dokmag_id",
-                typ, numeracja + "/" + nr + "/" + DateTime.Now.Year, filiaId, nrMagazynu, kontrId, nrWaluty,
+                typ, Baza.KolejnyNumer(numeracja), filiaId, nrMagazynu, kontrId, nrWaluty,
                 KursExportowy.ZwrocKursyExportowe()[nrWaluty], KursExportowy.TabelaId, uzytId);
+        }
+
+        // Dokument pozycji oczekujacych (typ 'O') kontrahenta w filii i magazynie; zaklada go, gdy go nie ma
+        internal static int DokumentOczekujacy(int kontrId, int filiaId, int nrMagazynu, int nrWaluty, int uzytId)
+        {
+            int dokId = Baza.Wartosc("SELECT min(dokmag_id) FROM dokument_mag WHERE typ = 'O' AND kontr_id = @p0 AND filia_id = @p1 AND nr_magazynu = @p2", kontrId, filiaId, nrMagazynu).ToInt();
+            return dokId != 0 ? dokId : NowyDokument("O", "ZO", kontrId, nrWaluty, filiaId, nrMagazynu, uzytId);
         }
 
         private static string Liczba(decimal d)
@@ -429,7 +410,6 @@ namespace SelroTro.Zwrotnica
                         int dokId = rezerwacjaId;
                         if (wynik.Count > 0)
                         {
-                            int nr = (int)Baza.Wartosc("UPDATE numeracja SET ostatni = ostatni + 1 WHERE typ = 'RZ' RETURNING ostatni");
                             dokId = (int)Baza.Wartosc("INSERT INTO dokument_mag (typ, numer, filia_id, nr_magazynu, kontr_id, nr_waluty, kurs, "
                                 + "tabela_kursu_id, skonto, uwagi, drukowanie_uwag, zbiorcze_wydanie, znacznik_mag, rsp_typ, uwagi_dla_magazynu, "
                                 + "wydruk_technologiczny, linia_dostawy, dostawa_id, trasa_id, reklamowa, external_id, dokmag_id_zrodla, uzyt_id) "
@@ -437,7 +417,7 @@ namespace SelroTro.Zwrotnica
                                 + "drukowanie_uwag, zbiorcze_wydanie, znacznik_mag, rsp_typ, uwagi_dla_magazynu, wydruk_technologiczny, "
                                 + "linia_dostawy, dostawa_id, trasa_id, reklamowa, external_id, dokmag_id, @p2 "
                                 + "FROM dokument_mag WHERE dokmag_id = @p0 RETURNING dokmag_id",
-                                rezerwacjaId, "RZ/" + nr + "/" + DateTime.Now.Year, uzytId);
+                                rezerwacjaId, Baza.KolejnyNumer("RZ"), uzytId);
                             Baza.Polecenie("UPDATE pozycja SET dokmag_id = @p1 WHERE dokmag_id = @p0 AND docelowo = @p2 AND poz_id_zestawu IS NULL",
                                 rezerwacjaId, dokId, kod);
                             Baza.Polecenie("UPDATE pozycja SET dokmag_id = @p1 WHERE dokmag_id = @p0 "
