@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using SelroTro.Artykuly;
 using SelroTro.Komponenty.TreeList;
@@ -9,6 +8,7 @@ using SelroTro.ObiektyDanych;
 using SelroTro.Sprzedaz;
 using SelroTro.Zwrotnica;
 using Xunit;
+using static SelroTro.Tests.Pomocnik;
 
 namespace SelroTro.Tests
 {
@@ -21,14 +21,13 @@ namespace SelroTro.Tests
             FmWlasciwosciPozycji.docelowo_save = ""; // ostatni wybor "docelowo" pamietany statycznie z innych testow
             FmKoszyk koszyk = Program.UtworzKoszyk(new string[0]);
             koszyk.Show();
-            KoszykTests.Kontrolka<ComboBox>(koszyk, "ComboboxMagazyn").SelectedValue = 1;
-            decimal rezerwacjaPrzed = StanRezerwacji(1);
+            Pole<ComboBox>(koszyk, "ComboboxMagazyn").SelectedValue = 1;
+            decimal rezerwacjaPrzed = Stan(1);
             List<string> okna = Odpowiadaj(() => koszyk.UstawKontekstKontrahenta(1, "AUTO-MAX"));
-            okna.AddRange(Odpowiadaj(() => typeof(FmKoszyk).GetMethod("OnButtonNowaPozycjaClick", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(koszyk, new object[] { null, EventArgs.Empty })));
+            okna.AddRange(Odpowiadaj(() => Wywolaj(koszyk, "OnButtonNowaPozycjaClick", null, EventArgs.Empty)));
 
             Assert.Equal(new[] { "Uwagi kontrahenta", "Artykuły - AUTO-MAX (Auto-Max Sp. z o.o., Kraków)", "Właściwości pozycji" }, okna);
-            ContainerListView lista = KoszykTests.Kontrolka<ContainerListView>(koszyk, "ContainerListViewKoszyk");
+            ContainerListView lista = Pole<ContainerListView>(koszyk, "ContainerListViewKoszyk");
             Assert.Equal(1, lista.Items.Count);
             CLArtykulWKoszyku poz = (CLArtykulWKoszyku)lista.Items[0].Tag;
             Assert.Equal(1, poz.Artykul.Art_id);
@@ -37,12 +36,12 @@ namespace SelroTro.Tests
             Assert.Equal(5m, poz.Rabat);
             Assert.Equal('F', poz.Docelowo);
             Assert.Equal(34.21m, Math.Round(poz.MarzaWz, 2)); // (38 - FIFO 25) / 38
-            Assert.Equal(Kwota(140.22m), KoszykTests.Kontrolka<TextBox>(koszyk, "tbBruttoDostepne").Text);
-            Assert.Equal(Kwota(114m), KoszykTests.Kontrolka<TextBox>(koszyk, "tbNettoPLNDostepne").Text);
-            Assert.Equal(Kwota(7.38m), KoszykTests.Kontrolka<TextBox>(koszyk, "tbRabatDostepne").Text);
-            Assert.Equal("1", KoszykTests.Kontrolka<TextBox>(koszyk, "tbLiczbaPozycjiDostepne").Text);
+            Assert.Equal(Kwota(140.22m), Pole<TextBox>(koszyk, "tbBruttoDostepne").Text);
+            Assert.Equal(Kwota(114m), Pole<TextBox>(koszyk, "tbNettoPLNDostepne").Text);
+            Assert.Equal(Kwota(7.38m), Pole<TextBox>(koszyk, "tbRabatDostepne").Text);
+            Assert.Equal("1", Pole<TextBox>(koszyk, "tbLiczbaPozycjiDostepne").Text);
 
-            Assert.Equal(rezerwacjaPrzed + 3, StanRezerwacji(1));
+            Assert.Equal(rezerwacjaPrzed + 3, Stan(1));
             Assert.Equal(new object[] { "X", 1, koszyk.RezerwacjaId }, Baza.Tabela("SELECT d.typ, d.kontr_id, d.dokmag_id FROM pozycja p "
                 + "JOIN dokument_mag d ON d.dokmag_id = p.dokmag_id WHERE p.poz_id = @p0 AND d.numer LIKE 'RZ/%'", poz.PozId).Rows[0].ItemArray
                 .Select(o => o is string ? o : (object)Convert.ToInt32(o)).ToArray());
@@ -124,25 +123,25 @@ namespace SelroTro.Tests
             Assert.Equal(0, Liczba("SELECT count(*) FROM pozycja WHERE dokmag_id = " + rez));
 
             // czesciowo: rezerwacja dostepnego, reszta oczekujaca
-            decimal dostepne = Liczba("SELECT stan_calkowity - stan_rezerwacji - stan_wz FROM stan_magazynowy WHERE art_id = 8 AND nr_magazynu = 1");
+            decimal dostepne = Dostepne(8);
             string[] czesc = Rezerwuj(rez, 8, dostepne + 1, false, true);
             Assert.Equal(dostepne.ToString("0.##"), czesc[0].Split('|')[1]);
             Assert.Equal("1", czesc[2].Split('|')[1]);
             Assert.Equal(0, Liczba("SELECT stan_calkowity - stan_rezerwacji FROM stan_magazynowy WHERE art_id = 8 AND nr_magazynu = 1"));
 
             // regeneracja rezerwowana razem z artykulem
-            decimal kaucjePrzed = StanRezerwacji(5);
+            decimal kaucjePrzed = Stan(5);
             string[] alt = Rezerwuj(rez, 4, 1, false, false);
             string[] r = alt[1].Split('|');
             Assert.Equal(new[] { "1", "5" }, new[] { r[1], r[2] });
-            Assert.Equal(kaucjePrzed + 1, StanRezerwacji(5));
+            Assert.Equal(kaucjePrzed + 1, Stan(5));
             Assert.Equal(Convert.ToInt32(r[0]), Liczba("SELECT reg_id FROM pozycja WHERE poz_id = " + alt[0].Split('|')[0]));
 
             // zestaw rezerwuje skladniki
-            decimal filtryPrzed = StanRezerwacji(2);
+            decimal filtryPrzed = Stan(2);
             string[] zestaw = zws.RezerwacjaZestawuNaMagazynie(6, 1, 2, 1, 85m, rez, 5.56m, 'N', 1, 'F', "", "", 1, false);
             Assert.Equal("2", zestaw[0].Split('|')[1]);
-            Assert.Equal(filtryPrzed + 2, StanRezerwacji(2));
+            Assert.Equal(filtryPrzed + 2, Stan(2));
             Assert.Equal(2, Liczba("SELECT count(*) FROM pozycja WHERE poz_id_zestawu = " + zestaw[0].Split('|')[0]));
 
             zws.PrzypiszPozycjaPromocja(Convert.ToInt32(alt[0].Split('|')[0]), true, 1);
@@ -164,38 +163,26 @@ namespace SelroTro.Tests
         private static List<string> Odpowiadaj(Action akcja)
         {
             List<string> okna = new List<string>();
-            using (Timer timer = new Timer { Interval = 50 })
+            using (Obsluguj(okno =>
             {
-                timer.Tick += (s, e) =>
+                okna.Add(okno.Text);
+                if (okno is FmWlasciwosciPozycji)
                 {
-                    Form okno = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
-                    if (okno == null)
-                        return;
-                    okna.Add(okno.Text);
-                    if (okno is FmWlasciwosciPozycji)
-                    {
-                        ((NumericUpDown)okno.Controls.Find("edIlosc", true)[0]).Value = 3;
-                        ((Button)okno.Controls.Find("btZapisz", true)[0]).PerformClick();
-                        return;
-                    }
-                    if (okno is FmArtykuly)
-                        ((FmArtykuly)okno).ArtNaPoczatek = "BOS0986452041";
-                    okno.DialogResult = DialogResult.OK;
-                };
-                timer.Start();
+                    ((NumericUpDown)okno.Controls.Find("edIlosc", true)[0]).Value = 3;
+                    ((Button)okno.Controls.Find("btZapisz", true)[0]).PerformClick();
+                    return;
+                }
+                if (okno is FmArtykuly)
+                    ((FmArtykuly)okno).ArtNaPoczatek = "BOS0986452041";
+                okno.DialogResult = DialogResult.OK;
+            }))
                 akcja();
-            }
             return okna;
         }
 
         private static string Kwota(decimal d)
         {
             return d.ToString("# ### ##0.00");
-        }
-
-        private static decimal StanRezerwacji(int artId)
-        {
-            return (decimal)Baza.Wartosc("SELECT stan_rezerwacji FROM stan_magazynowy WHERE art_id = @p0 AND nr_magazynu = 1", artId);
         }
 
         private static int Liczba(string sql)

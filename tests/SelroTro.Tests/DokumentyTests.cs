@@ -7,6 +7,7 @@ using SelroTro.ObiektyDanych;
 using SelroTro.Ogolne;
 using SelroTro.Zwrotnica;
 using Xunit;
+using static SelroTro.Tests.Pomocnik;
 
 namespace SelroTro.Tests
 {
@@ -16,19 +17,10 @@ namespace SelroTro.Tests
         // Rezerwacja (RZ) w magazynie 1 z pozycjami (art_id, ilosc, docelowo); stan rezerwacji podniesiony jak przy rezerwowaniu
         private static int Rezerwacja(params (int art, decimal ilosc, string docelowo)[] pozycje)
         {
-            int rez = Convert.ToInt32(Baza.Wartosc("INSERT INTO dokument_mag (typ, numer, filia_id, nr_magazynu, kontr_id, nr_waluty, uwagi, drukowanie_uwag) " +
-                "VALUES ('X', 'RZ/T', 1, 1, 1, 1, 'pilne', 'T') RETURNING dokmag_id"));
+            int rez = Pomocnik.Rezerwacja(1, "pilne", drukowanieUwag: "T");
             foreach (var p in pozycje)
-            {
-                Baza.Polecenie("INSERT INTO pozycja (dokmag_id, art_id, ilosc, cena, docelowo, uzyt_id) VALUES (@p0, @p1, @p2, 10, @p3, 1)", rez, p.art, p.ilosc, p.docelowo);
-                Baza.Polecenie("UPDATE stan_magazynowy SET stan_rezerwacji = stan_rezerwacji + @p0 WHERE art_id = @p1 AND nr_magazynu = 1", p.ilosc, p.art);
-            }
+                Pozycja(rez, p.art, p.ilosc, p.docelowo);
             return rez;
-        }
-
-        private static decimal Stan(string kolumna, int art)
-        {
-            return Convert.ToDecimal(Baza.Wartosc("SELECT " + kolumna + " FROM stan_magazynowy WHERE art_id = @p0 AND nr_magazynu = 1", art));
         }
 
         private static CLDokumentSp Przygotuj(string rodzaj)
@@ -40,7 +32,7 @@ namespace SelroTro.Tests
         public void WzZRezerwacjiPrzenosiStanIPozycjeZWlasnymNumerem()
         {
             int rez = Rezerwacja((1, 2, "F"), (3, 4, "G"));
-            decimal rez1 = Stan("stan_rezerwacji", 1), wz1 = Stan("stan_wz", 1), rez3 = Stan("stan_rezerwacji", 3);
+            decimal rez1 = Stan(1), wz1 = Stan(1, "stan_wz"), rez3 = Stan(3);
             ZWDokument zw = new ZWDokument();
             int wydrukow = Directory.Exists(Path.Combine(CLOgolne.KatalogDanych, "wydruki")) ? Directory.GetFiles(Path.Combine(CLOgolne.KatalogDanych, "wydruki")).Length : 0;
 
@@ -52,9 +44,9 @@ namespace SelroTro.Tests
             Assert.Equal(2L, Baza.Wartosc("SELECT count(*) FROM pozycja WHERE dokmag_id = @p0", wz));
             Assert.Equal(0L, Baza.Wartosc("SELECT count(*) FROM pozycja WHERE dokmag_id = @p0", rez));
             Assert.Equal(rez, Baza.Wartosc("SELECT dokmag_id_zrodla FROM dokument_mag WHERE dokmag_id = @p0 AND typ = 'W'", wz));
-            Assert.Equal(rez1 - 2, Stan("stan_rezerwacji", 1));
-            Assert.Equal(wz1 + 2, Stan("stan_wz", 1));
-            Assert.Equal(rez3 - 4, Stan("stan_rezerwacji", 3));
+            Assert.Equal(rez1 - 2, Stan(1));
+            Assert.Equal(wz1 + 2, Stan(1, "stan_wz"));
+            Assert.Equal(rez3 - 4, Stan(3));
             Assert.Equal(wydrukow + 1, Directory.GetFiles(Path.Combine(CLOgolne.KatalogDanych, "wydruki")).Length);
 
             // zuzyta rezerwacja: blad; kolejna WZ ma nastepny numer

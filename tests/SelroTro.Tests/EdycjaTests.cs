@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using SelroTro.DokumentPanel.ZamowienieOczekujace;
 using SelroTro.FormatkiOgolne;
@@ -9,28 +8,17 @@ using SelroTro.ObiektyDanych;
 using SelroTro.Sprzedaz;
 using SelroTro.Zwrotnica;
 using Xunit;
+using static SelroTro.Tests.Pomocnik;
 
 namespace SelroTro.Tests
 {
     // Edycja pozycji koszyka: ilosc (z regeneracja i oczekujaca), kilka pozycji naraz, powiazanie z dostawa, pozycja oczekujaca
     public class EdycjaTests
     {
-        // RZ kontrahenta 1 w magazynie 1; pozycja z cena 100, cena zakupu 60, stan rezerwacji podniesiony
-        private static int Rezerwacja()
-        {
-            return Convert.ToInt32(Baza.Wartosc("INSERT INTO dokument_mag (typ, numer, filia_id, nr_magazynu, kontr_id, nr_waluty) VALUES ('X', 'RZ/E', 1, 1, 1, 1) RETURNING dokmag_id"));
-        }
-
+        // pozycja RZ z cena 100, cena zakupu 60, stan rezerwacji podniesiony
         private static int Pozycja(int rez, int art, decimal ilosc, string docelowo)
         {
-            Baza.Polecenie("UPDATE stan_magazynowy SET stan_rezerwacji = stan_rezerwacji + @p0 WHERE art_id = @p1 AND nr_magazynu = 1", ilosc, art);
-            return Convert.ToInt32(Baza.Wartosc("INSERT INTO pozycja (dokmag_id, art_id, ilosc, cena, cena_zakupu, docelowo, uzyt_id) VALUES (@p0, @p1, @p2, 100, 60, @p3, 1) RETURNING poz_id",
-                rez, art, ilosc, docelowo));
-        }
-
-        private static decimal Dostepne(int art)
-        {
-            return Convert.ToDecimal(Baza.Wartosc("SELECT stan_calkowity - stan_rezerwacji - stan_wz FROM stan_magazynowy WHERE art_id = @p0 AND nr_magazynu = 1", art));
+            return Pomocnik.Pozycja(rez, art, ilosc, docelowo, cena: 100, cenaZakupu: 60);
         }
 
         private static object Pole(string kolumna, int pozId)
@@ -46,7 +34,7 @@ namespace SelroTro.Tests
         [Fact]
         public void WlasciwosciPozycjiWKoszyku()
         {
-            int rez = Rezerwacja();
+            int rez = Rezerwacja(1);
             int swiece = Pozycja(rez, 3, 4, "F");
             int akumulator = Pozycja(rez, 12, 1, "F");
             int filtr = Pozycja(rez, 1, 2, "F");
@@ -59,7 +47,7 @@ namespace SelroTro.Tests
                 koszyk.Show();
                 Application.DoEvents();
             }
-            ContainerListView lista = KoszykTests.Kontrolka<ContainerListView>(koszyk, "ContainerListViewKoszyk");
+            ContainerListView lista = Pomocnik.Pole<ContainerListView>(koszyk, "ContainerListViewKoszyk");
             decimal dostepne = Dostepne(3);
 
             // jedna pozycja: ilosc 4 -> 8 (ilosc sprzedazna 4)
@@ -70,7 +58,7 @@ namespace SelroTro.Tests
             // trzy pozycje: docelowo paragon, akumulator (tylko na fakture) zostaje na fakturze
             Wlasciwosci<FmWlasciwosciPozycji>(koszyk, lista, new[] { swiece, akumulator, filtr }, fm =>
             {
-                KoszykTests.Kontrolka<RadioButton>(fm, "rbPrzymiarka").Checked = true;
+                Pomocnik.Pole<RadioButton>(fm, "rbPrzymiarka").Checked = true;
                 fm.Zapisz();
             });
             Assert.Equal(new object[] { "G", "F", "G" }, new[] { swiece, akumulator, filtr }.Select(p => Pole("docelowo", p)));
@@ -79,8 +67,8 @@ namespace SelroTro.Tests
             // dziennik zmian i wybor dostawy (PZ/1/2026, 25 zl): marza od ceny z dostawy
             Wlasciwosci<FmWlasciwosciPozycji>(koszyk, lista, new[] { filtr }, fm =>
             {
-                KoszykTests.Kontrolka<Button>(fm, "btHistoria").PerformClick();
-                KoszykTests.Kontrolka<Button>(fm, "btWyborDost").PerformClick();
+                Pomocnik.Pole<Button>(fm, "btHistoria").PerformClick();
+                Pomocnik.Pole<Button>(fm, "btWyborDost").PerformClick();
                 fm.Zapisz();
             });
             Assert.Equal(1, Pole("poz_id_pz", filtr));
@@ -90,8 +78,8 @@ namespace SelroTro.Tests
             // pozycja oczekujaca: osobne okno
             Wlasciwosci<FmEdycjaPozycji>(koszyk, lista, new[] { ocz }, fm =>
             {
-                KoszykTests.Kontrolka<NumericUpDown>(fm, "edIlosc").Value = 5;
-                KoszykTests.Kontrolka<Button>(fm, "btZapisz").PerformClick();
+                Pomocnik.Pole<NumericUpDown>(fm, "edIlosc").Value = 5;
+                Pomocnik.Pole<Button>(fm, "btZapisz").PerformClick();
             });
             Assert.Equal(5m, Pole("ilosc", ocz));
             Assert.Equal(5m, Wiersz(lista, ocz).Ilosc);
@@ -109,36 +97,26 @@ namespace SelroTro.Tests
             foreach (ContainerListViewItem it in lista.Items)
                 it.Selected = pozIds.Contains(((CLArtykulWKoszyku)it.Tag).PozId);
             bool obsluzone = false;
-            Timer timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
+            using (Obsluguj(okno =>
             {
-                Form okno = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
                 if (okno is T && !obsluzone)
                 {
                     obsluzone = true;
                     okno.BeginInvoke(akcja, okno); // po powrocie z Tick, zeby timer odpowiadal na komunikaty okna
                 }
                 else if (okno is FmWyborDostawy)
-                    KoszykTests.Kontrolka<Button>(okno, "btWybierz").PerformClick();
-                else if (okno != null && !(okno is T))
+                    Pomocnik.Pole<Button>(okno, "btWybierz").PerformClick();
+                else if (!(okno is T))
                     okno.DialogResult = DialogResult.OK;
-            };
-            timer.Start();
-            try
-            {
-                typeof(FmKoszyk).GetMethod("OnButtonWlasciwosciClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(koszyk, new object[] { null, null });
-            }
-            finally
-            {
-                timer.Dispose();
-            }
+            }))
+                Wywolaj(koszyk, "OnButtonWlasciwosciClick", null, null);
             Assert.True(obsluzone);
         }
 
         [Fact]
         public void IloscWGoreIWDolZRegeneracjaIOczekujaca()
         {
-            int rez = Rezerwacja();
+            int rez = Rezerwacja(1);
             int poz = Pozycja(rez, 4, 1, "F"); // alternator z wkladem regeneracyjnym (art 5)
             int reg = Pozycja(rez, 5, 1, "F");
             ZWSprzedaz zw = new ZWSprzedaz();
@@ -174,7 +152,7 @@ namespace SelroTro.Tests
         [Fact]
         public void ZestawZmieniaSkladniki()
         {
-            int rez = Rezerwacja();
+            int rez = Rezerwacja(1);
             int zestaw = Convert.ToInt32(Baza.Wartosc("INSERT INTO pozycja (dokmag_id, art_id, ilosc, cena, docelowo) VALUES (@p0, 6, 1, 90, 'F') RETURNING poz_id", rez));
             Baza.Polecenie("INSERT INTO pozycja (dokmag_id, art_id, ilosc, poz_id_zestawu) SELECT @p0, art_id_skladnika, ilosc, @p1 FROM zestaw_skladnik WHERE art_id_zestawu = 6", rez, zestaw);
             Baza.Polecenie("UPDATE stan_magazynowy s SET stan_rezerwacji = stan_rezerwacji + z.ilosc FROM zestaw_skladnik z WHERE z.art_id_zestawu = 6 AND s.art_id = z.art_id_skladnika AND s.nr_magazynu = 1");
@@ -190,7 +168,7 @@ namespace SelroTro.Tests
         [Fact]
         public void KilkaPozycjiNaraz()
         {
-            int rez = Rezerwacja();
+            int rez = Rezerwacja(1);
             int zwykly = Pozycja(rez, 1, 1, "F");
             int tylkoFaktura = Pozycja(rez, 12, 1, "F");
             int regeneracja = Pozycja(rez, 5, 1, "F");
@@ -217,7 +195,7 @@ namespace SelroTro.Tests
         [Fact]
         public void PowiazanieZDostawaZmieniaMarze()
         {
-            int rez = Rezerwacja();
+            int rez = Rezerwacja(1);
             int poz = Pozycja(rez, 1, 1, "F");
             ZWPozycje zw = new ZWPozycje();
 
@@ -236,7 +214,7 @@ namespace SelroTro.Tests
         [Fact]
         public void PozycjaIJejPola()
         {
-            int poz = Pozycja(Rezerwacja(), 3, 4, "G");
+            int poz = Pozycja(Rezerwacja(1), 3, 4, "G");
             CLPozycja pozycja = CLPozycja.ZaladujPozycje(poz);
             Assert.Equal(4m, pozycja.Ilosc);
             Assert.Equal("G", pozycja.ZwrocSlownikPoleWartosc()["docelowo"]);

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using SelroTro.Sprzedaz;
 using SelroTro.Zwrotnica;
 using Xunit;
+using static SelroTro.Tests.Pomocnik;
 
 namespace SelroTro.Tests
 {
@@ -20,11 +21,9 @@ namespace SelroTro.Tests
         private static IDisposable Odpowiadaj(List<string> okna, string plik, Action<FmImportKoszyk> ustaw = null)
         {
             HashSet<Form> obsluzone = new HashSet<Form>();
-            Timer timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
+            return Obsluguj(okno =>
             {
-                Form okno = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
-                if (okno == null || !obsluzone.Add(okno))
+                if (!obsluzone.Add(okno))
                     return;
                 if (okno is FmImportKoszyk import)
                 {
@@ -39,26 +38,14 @@ namespace SelroTro.Tests
                     typeof(FileDialog).GetMethod(plik == null ? "OnClickCancelButton" : "OnClickOpenSaveButton", Prywatne).Invoke(dialog, new object[] { null, EventArgs.Empty });
                     return;
                 }
-                okna.Add(okno.GetType().GetField("msgbox_text", Prywatne)?.GetValue(okno) as string ?? okno.Text);
+                okna.Add(TekstOkna(okno));
                 okno.DialogResult = plik == null ? DialogResult.Cancel : DialogResult.OK;
-            };
-            timer.Start();
-            return timer;
+            });
         }
 
         private static void Wykonaj(FmImportKoszyk import)
         {
-            typeof(FmImportKoszyk).GetMethod("btWykonaj_Click", Prywatne).Invoke(import, new object[] { null, EventArgs.Empty });
-        }
-
-        private static T Pole<T>(object o, string nazwa)
-        {
-            return (T)o.GetType().GetField(nazwa, Prywatne).GetValue(o);
-        }
-
-        private static void Klik(FmKoszyk koszyk, string metoda)
-        {
-            typeof(FmKoszyk).GetMethod(metoda, Prywatne).Invoke(koszyk, new object[] { null, EventArgs.Empty });
+            Wywolaj(import, "btWykonaj_Click", null, EventArgs.Empty);
         }
 
         private static string Plik(params string[] linie)
@@ -82,11 +69,6 @@ namespace SelroTro.Tests
                 "ON CONFLICT (art_id, nr_magazynu) DO UPDATE SET stan_calkowity = EXCLUDED.stan_calkowity, stan_rezerwacji = 0, stan_wz = 0");
         }
 
-        private static decimal Dostepne(int artId, int nrMag)
-        {
-            return (decimal)Baza.Wartosc("SELECT stan_calkowity - stan_rezerwacji - stan_wz FROM stan_magazynowy WHERE art_id = @p0 AND nr_magazynu = @p1", artId, nrMag);
-        }
-
         private string[] Importuj(string prefiks, string indeks, decimal ilosc, ref int rezId, string dokument = "G", int kontrId = 0,
             bool zamOcz = false, bool utracona = false, bool uzupelnij = false, int nrMag = 1)
         {
@@ -101,7 +83,7 @@ namespace SelroTro.Tests
             List<string> okna = new List<string>();
             FmKoszyk koszyk = Program.UtworzKoszyk(new string[0]);
             using (Odpowiadaj(okna, plik))
-                Klik(koszyk, "OnButtonImportKoszykaClick");
+                Wywolaj(koszyk, "OnButtonImportKoszykaClick", null, EventArgs.Empty);
 
             int rezId = Pole<int>(koszyk, "_rezerwacjaId");
             Assert.True(rezId > 0);
@@ -119,10 +101,10 @@ namespace SelroTro.Tests
             List<string> okna = new List<string>();
             FmKoszyk koszyk = Program.UtworzKoszyk(new string[0]);
             using (Odpowiadaj(okna, Plik("BOS;0986452041;2", "NGK;BKR6E;4")))
-                Klik(koszyk, "OnButtonImportKoszykaClick");
+                Wywolaj(koszyk, "OnButtonImportKoszykaClick", null, EventArgs.Empty);
             string eksport = Path.Combine(Path.GetTempPath(), "eksport_" + Guid.NewGuid().ToString("N") + ".csv");
             using (Odpowiadaj(okna, eksport))
-                Klik(koszyk, "OnButtonDoPlikuClick");
+                Wywolaj(koszyk, "OnButtonDoPlikuClick", null, EventArgs.Empty);
 
             string[] linie = File.ReadAllLines(eksport);
             Assert.Equal("PREFIKS;INDEKS;ILOŚĆ", linie[0]);
@@ -130,7 +112,7 @@ namespace SelroTro.Tests
 
             FmKoszyk drugi = Program.UtworzKoszyk(new string[0]);
             using (Odpowiadaj(okna, eksport))
-                Klik(drugi, "OnButtonImportKoszykaClick");
+                Wywolaj(drugi, "OnButtonImportKoszykaClick", null, EventArgs.Empty);
             Assert.Equal(
                 Baza.Tabela("SELECT art_id, ilosc FROM pozycja WHERE dokmag_id = @p0 ORDER BY art_id", Pole<int>(koszyk, "_rezerwacjaId")).Rows.Cast<System.Data.DataRow>().Select(r => r[0] + "|" + r[1]),
                 Baza.Tabela("SELECT art_id, ilosc FROM pozycja WHERE dokmag_id = @p0 ORDER BY art_id", Pole<int>(drugi, "_rezerwacjaId")).Rows.Cast<System.Data.DataRow>().Select(r => r[0] + "|" + r[1]));

@@ -1,13 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using SelroTro.Kontrahenci;
 using SelroTro.ObiektyDanych;
 using SelroTro.Sprzedaz;
 using SelroTro.Zwrotnica;
 using Xunit;
+using static SelroTro.Tests.Pomocnik;
 
 namespace SelroTro.Tests
 {
@@ -22,35 +22,35 @@ namespace SelroTro.Tests
             // kontrahent z uwagami i zadluzeniem: okno FmUwagiKontr, priorytet WZ z karty
             Assert.Contains("Uwagi kontrahenta", WybierzKontrahenta(koszyk, "SERWIS-UWAGI"));
             Assert.Equal(5, koszyk.KontrahentIdAsReadonly);
-            Assert.Equal(1, Kontrolka<ComboBox>(koszyk, "ComboboxPriorytetWz").SelectedValue);
+            Assert.Equal(1, Pole<ComboBox>(koszyk, "ComboboxPriorytetWz").SelectedValue);
             Assert.Empty(koszyk.TrasyKontrahenta);
 
             // kontrahent na dwoch trasach z ta sama dostawa: jedna trasa do wyboru
             WybierzKontrahenta(koszyk, "TRASA-KLIENT");
             Assert.Equal("Koszyk [CEN] - TRASA-KLIENT (Warsztat na trasie, Myślenice)", koszyk.Text);
-            Assert.Equal("PLN", Kontrolka<Label>(koszyk, "LabelWaluta").Text);
+            Assert.Equal("PLN", Pole<Label>(koszyk, "LabelWaluta").Text);
             Assert.Equal(new[] { "Trasa Myślenice" }, koszyk.TrasyKontrahenta.Select(t => t.Trasa));
             Assert.True(koszyk.CzyComboboxTraskontrahentaJestAktywny);
-            Assert.False(Kontrolka<ComboBox>(koszyk, "ComboBoxProfilRabatowy").Enabled);
+            Assert.False(Pole<ComboBox>(koszyk, "ComboBoxProfilRabatowy").Enabled);
 
             // odbior osobisty: bez tras
-            Kontrolka<CheckBox>(koszyk, "CheckboxOdbiorOsobisty").Checked = true;
+            Pole<CheckBox>(koszyk, "CheckboxOdbiorOsobisty").Checked = true;
             Assert.Empty(koszyk.TrasyKontrahenta);
 
             // kontrahent walutowy
             WybierzKontrahenta(koszyk, "EURO-PARTS");
-            Assert.Equal("EUR", Kontrolka<Label>(koszyk, "LabelWaluta").Text);
+            Assert.Equal("EUR", Pole<Label>(koszyk, "LabelWaluta").Text);
             Assert.Equal(2, koszyk.WalutaKontrahentaIdAsReadonly);
 
             // detal: bez kontrahenta i tras, profile rabatowe odblokowane
             WybierzKontrahenta(koszyk, null);
             Assert.Equal("Koszyk [CEN]", koszyk.Text);
             Assert.Equal(0, koszyk.KontrahentIdAsReadonly);
-            Assert.Equal("PLN", Kontrolka<Label>(koszyk, "LabelWaluta").Text);
+            Assert.Equal("PLN", Pole<Label>(koszyk, "LabelWaluta").Text);
             Assert.Empty(koszyk.TrasyKontrahenta);
-            Assert.True(Kontrolka<ComboBox>(koszyk, "ComboBoxProfilRabatowy").Enabled);
+            Assert.True(Pole<ComboBox>(koszyk, "ComboBoxProfilRabatowy").Enabled);
             // lista artykulow (F2) tworzona od nowa, bez cen poprzedniego kontrahenta
-            Assert.Null(typeof(FmKoszyk).GetField("_fmArtykuly", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(koszyk));
+            Assert.Null(Pole<object>(koszyk, "_fmArtykuly"));
         }
 
         [Theory]
@@ -111,9 +111,9 @@ namespace SelroTro.Tests
         [Fact]
         public void ZmianaKontrahentaRezerwacjiZmieniaDocelowoIWalute()
         {
-            int rez = Convert.ToInt32(Baza.Wartosc("INSERT INTO dokument_mag (typ, filia_id, nr_magazynu, kontr_id, nr_waluty) VALUES ('X', 1, 1, 1, 1) RETURNING dokmag_id"));
-            int pozF = Convert.ToInt32(Baza.Wartosc("INSERT INTO pozycja (dokmag_id, art_id, ilosc, docelowo) VALUES (@p0, 1, 1, 'F') RETURNING poz_id", rez));
-            int pozN = Convert.ToInt32(Baza.Wartosc("INSERT INTO pozycja (dokmag_id, art_id, ilosc, docelowo) VALUES (@p0, 1, 1, 'N') RETURNING poz_id", rez));
+            int rez = Rezerwacja(1);
+            int pozF = Pozycja(rez, 1, 1, "F", rezerwuje: false, uzytId: 0, cena: 0);
+            int pozN = Pozycja(rez, 1, 1, "N", rezerwuje: false, uzytId: 0, cena: 0);
             ZWDokument zw = new ZWDokument();
 
             Assert.True(zw.ZmienKontrahentaDokumentu(rez, "X", false, 0, 1, 0));
@@ -135,35 +135,23 @@ namespace SelroTro.Tests
             Assert.Equal("O4", Baza.Wartosc("SELECT d.typ || d.kontr_id FROM pozycja p JOIN dokument_mag d USING (dokmag_id) WHERE poz_id = @p0", pozN));
         }
 
-        private static T Kontrolka<T>(Form form, string nazwa) where T : Control
-        {
-            return (T)form.Controls.Find(nazwa, true).Single();
-        }
-
         // Klika "Kontrahent" (F3): w oknie wyboru wpisuje filtr i wybiera (null = "Detal"), pozostale okna zamyka OK; zwraca ich teksty
         private static List<string> WybierzKontrahenta(FmKoszyk koszyk, string filtr)
         {
             List<string> okna = new List<string>();
-            using (Timer timer = new Timer { Interval = 50 })
+            using (Obsluguj(okno =>
             {
-                timer.Tick += (s, e) =>
+                if (okno is FmWyborKontr && filtr == null)
                 {
-                    Form okno = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
-                    if (okno == null)
-                        return;
-                    if (okno is FmWyborKontr && filtr == null)
-                    {
-                        ((Button)okno.Controls.Find("btDetal", true)[0]).PerformClick();
-                        return;
-                    }
-                    if (okno is FmWyborKontr)
-                        okno.Controls.Find("edFiltr", true)[0].Text = filtr;
-                    okna.Add(okno.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(okno) as string ?? okno.Text);
-                    okno.DialogResult = DialogResult.OK;
-                };
-                timer.Start();
-                typeof(FmKoszyk).GetMethod("OnButtonKontrahentClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(koszyk, new object[] { null, EventArgs.Empty });
-            }
+                    ((Button)okno.Controls.Find("btDetal", true)[0]).PerformClick();
+                    return;
+                }
+                if (okno is FmWyborKontr)
+                    okno.Controls.Find("edFiltr", true)[0].Text = filtr;
+                okna.Add(TekstOkna(okno));
+                okno.DialogResult = DialogResult.OK;
+            }))
+                Wywolaj(koszyk, "OnButtonKontrahentClick", null, EventArgs.Empty);
             return okna;
         }
     }

@@ -1,12 +1,12 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using SelroTro.Komponenty.TreeList;
 using SelroTro.ObiektyDanych;
 using SelroTro.Ogolne;
 using SelroTro.Sprzedaz;
 using Xunit;
+using static SelroTro.Tests.Pomocnik;
 
 namespace SelroTro.Tests
 {
@@ -21,31 +21,31 @@ namespace SelroTro.Tests
             Application.DoEvents();
 
             Assert.Equal("Koszyk [CEN]", koszyk.Text);
-            ContainerListView lista = Kontrolka<ContainerListView>(koszyk, "ContainerListViewKoszyk");
+            ContainerListView lista = Pole<ContainerListView>(koszyk, "ContainerListViewKoszyk");
             Assert.Equal(20, Enumerable.Range(0, 25).Count(i => Kolumna(lista, i) != null));
             Assert.False(lista.Columns[14].Visible);
             Assert.False(lista.Columns[19].Visible);
             Assert.True(lista.Columns[15].Visible); // marza z prawem PRC
             Assert.True(lista.Columns[16].Visible); // dostawa z prawem SWD
-            ComboBox magazyny = Kontrolka<ComboBox>(koszyk, "ComboboxMagazyn");
+            ComboBox magazyny = Pole<ComboBox>(koszyk, "ComboboxMagazyn");
             Assert.Equal(2, magazyny.Items.Count);
-            ComboBox profile = Kontrolka<ComboBox>(koszyk, "ComboBoxProfilRabatowy");
+            ComboBox profile = Pole<ComboBox>(koszyk, "ComboBoxProfilRabatowy");
             Assert.Equal(new KeyValuePair<int, string>(0, ""), profile.Items[0]);
             Assert.Equal(3, profile.Items.Count);
-            Assert.Equal(CLPriorytetyWz.ZwrocSlownikPriorytetyWz().Count, Kontrolka<ComboBox>(koszyk, "ComboboxPriorytetWz").Items.Count);
-            Assert.Equal("0", Kontrolka<TextBox>(koszyk, "tbLiczbaPozycjiDostepne").Text);
+            Assert.Equal(CLPriorytetyWz.ZwrocSlownikPriorytetyWz().Count, Pole<ComboBox>(koszyk, "ComboboxPriorytetWz").Items.Count);
+            Assert.Equal("0", Pole<TextBox>(koszyk, "tbLiczbaPozycjiDostepne").Text);
 
             magazyny.SelectedIndex = 1;
             ((ListView)lista.Controls[0]).Columns[0].Width = 123;
-            bool panelSkanowania = Kontrolka<Panel>(koszyk, "PanelSkanowanie").Visible;
+            bool panelSkanowania = Pole<Panel>(koszyk, "PanelSkanowanie").Visible;
             koszyk.Close();
 
             FmKoszyk nastepny = Program.UtworzKoszyk(new string[0]);
             nastepny.Show();
             Application.DoEvents();
-            Assert.Equal(1, Kontrolka<ComboBox>(nastepny, "ComboboxMagazyn").SelectedIndex);
-            Assert.Equal(123, ((ListView)Kontrolka<ContainerListView>(nastepny, "ContainerListViewKoszyk").Controls[0]).Columns[0].Width);
-            Assert.Equal(panelSkanowania, Kontrolka<Panel>(nastepny, "PanelSkanowanie").Visible);
+            Assert.Equal(1, Pole<ComboBox>(nastepny, "ComboboxMagazyn").SelectedIndex);
+            Assert.Equal(123, ((ListView)Pole<ContainerListView>(nastepny, "ContainerListViewKoszyk").Controls[0]).Columns[0].Width);
+            Assert.Equal(panelSkanowania, Pole<Panel>(nastepny, "PanelSkanowanie").Visible);
             nastepny.Close();
         }
 
@@ -103,11 +103,6 @@ namespace SelroTro.Tests
         {
             try { return lista.Columns[i]; }
             catch (System.ArgumentOutOfRangeException) { return null; }
-        }
-
-        internal static T Kontrolka<T>(Form forma, string nazwa)
-        {
-            return (T)forma.GetType().GetField(nazwa, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(forma);
         }
     }
 }

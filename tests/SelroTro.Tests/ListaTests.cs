@@ -1,6 +1,5 @@
 using System.Drawing;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using SelroTro.Komponenty.TreeList;
 using Xunit;
@@ -100,8 +99,7 @@ namespace SelroTro.Tests
             lista.Sort(2, true, true);
             Assert.Equal("C,A,B", Kolumna(lista, 0));
 
-            MethodInfo klik = typeof(ListView).GetMethod("OnColumnClick", BindingFlags.NonPublic | BindingFlags.Instance);
-            klik.Invoke(Wewnetrzna(lista), new object[] { new ColumnClickEventArgs(2) });
+            Pomocnik.Wywolaj(Wewnetrzna(lista), "OnColumnClick", new ColumnClickEventArgs(2));
             Assert.Equal("B,A,C", Kolumna(lista, 0));
             Assert.Equal(2, klikniecia);
 

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using SelroTro.Sprzedaz;
 using SelroTro.Zwrotnica;
 using Xunit;
+using static SelroTro.Tests.Pomocnik;
 
 namespace SelroTro.Tests
 {
@@ -17,9 +18,9 @@ namespace SelroTro.Tests
         [Fact]
         public void ZapisRezerwacjiOdrzucaNiedozwoloneZnakiWUwagach()
         {
-            int rez = NowaRezerwacja("stare", 1, 0);
+            int rez = Rezerwacja(0, "stare");
             FmKoszyk koszyk = Program.UtworzKoszyk(new[] { rez.ToString() });
-            Kontrolka<TextBox>(koszyk, "TextboxUwagi").Text = "a<b";
+            Pole<TextBox>(koszyk, "TextboxUwagi").Text = "a<b";
 
             using (Pomocnik.Odpowiadaj(DialogResult.OK))
                 Wywolaj(koszyk, "OnButtonZapiszRezerwacjeClick", null, EventArgs.Empty);
@@ -31,17 +32,17 @@ namespace SelroTro.Tests
         [Fact]
         public void OtwarcieRezerwacjiDoEdycjiIHistoria()
         {
-            int rez = NowaRezerwacja("pilne", 2, 2);
+            int rez = Rezerwacja(0, "pilne", 2, 2);
             Baza.Polecenie("UPDATE dokument_mag SET drukowanie_uwag = 'T', znacznik_mag = 1 WHERE dokmag_id = @p0", rez);
 
             FmKoszyk koszyk = Program.UtworzKoszyk(new[] { rez.ToString() });
 
             Assert.Equal(rez, koszyk.RezerwacjaId);
-            Assert.Equal("pilne", Kontrolka<TextBox>(koszyk, "TextboxUwagi").Text);
-            Assert.Equal(2, Kontrolka<ComboBox>(koszyk, "ComboboxMagazyn").SelectedValue);
-            Assert.Equal(2, Kontrolka<ComboBox>(koszyk, "ComboboxPriorytetWz").SelectedValue);
-            Assert.True(Kontrolka<CheckBox>(koszyk, "CheckboxDrukowanieUwag").Checked);
-            Assert.True(Kontrolka<CheckBox>(koszyk, "CheckboxOdbiorOsobisty").Checked);
+            Assert.Equal("pilne", Pole<TextBox>(koszyk, "TextboxUwagi").Text);
+            Assert.Equal(2, Pole<ComboBox>(koszyk, "ComboboxMagazyn").SelectedValue);
+            Assert.Equal(2, Pole<ComboBox>(koszyk, "ComboboxPriorytetWz").SelectedValue);
+            Assert.True(Pole<CheckBox>(koszyk, "CheckboxDrukowanieUwag").Checked);
+            Assert.True(Pole<CheckBox>(koszyk, "CheckboxOdbiorOsobisty").Checked);
             Assert.Equal(1, Baza.Wartosc("SELECT edycja_uzyt_id FROM dokument_mag WHERE dokmag_id = @p0", rez));
 
             using (Pomocnik.Odpowiadaj(DialogResult.Cancel))
@@ -69,12 +70,12 @@ namespace SelroTro.Tests
         [Fact]
         public void ZapisZUwagamiZamykaKoszykDetalicznyZOczekujaca()
         {
-            int rez = NowaRezerwacja("", 1, 0);
-            int ocz = Oczekujaca(rez);
+            int rez = Rezerwacja();
+            int ocz = Oczekujaca(rez, 1, "G");
             FmKoszyk koszyk = Program.UtworzKoszyk(new[] { rez.ToString() });
-            typeof(FmKoszyk).GetField("_czySprawdzamyPoleUwagi", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(koszyk, true);
+            UstawPole(koszyk, "_czySprawdzamyPoleUwagi", true);
             koszyk.Show();
-            Kontrolka<TextBox>(koszyk, "TextboxUwagi").Text = "dzwonic";
+            Pole<TextBox>(koszyk, "TextboxUwagi").Text = "dzwonic";
 
             using (Pomocnik.Odpowiadaj(DialogResult.OK))
                 Wywolaj(koszyk, "OnButtonZapiszRezerwacjeClick", null, EventArgs.Empty);
@@ -93,12 +94,12 @@ namespace SelroTro.Tests
             try
             {
                 FmKoszyk koszyk = Program.UtworzKoszyk(new string[0]);
-                Assert.True(Kontrolka<CheckBox>(koszyk, "CheckboxDrukowanieUwag").Checked);
-                Assert.True(Kontrolka<CheckBox>(koszyk, "CheckboxDrukujSp").Checked);
+                Assert.True(Pole<CheckBox>(koszyk, "CheckboxDrukowanieUwag").Checked);
+                Assert.True(Pole<CheckBox>(koszyk, "CheckboxDrukujSp").Checked);
 
                 koszyk.Show();
-                Kontrolka<CheckBox>(koszyk, "CheckboxDrukowanieUwag").Checked = false;
-                Kontrolka<CheckBox>(koszyk, "CheckboxWydrukPDF").Checked = true;
+                Pole<CheckBox>(koszyk, "CheckboxDrukowanieUwag").Checked = false;
+                Pole<CheckBox>(koszyk, "CheckboxWydrukPDF").Checked = true;
                 koszyk.Close();
                 string[] linie = File.ReadAllLines("KoszykProp.dat");
                 Assert.Equal("0|1", linie[2] + "|" + linie[3]);
@@ -113,7 +114,7 @@ namespace SelroTro.Tests
         [Fact]
         public void ZapisNaglowkaRezerwacji()
         {
-            int rez = NowaRezerwacja("", 1, 0);
+            int rez = Rezerwacja();
             Baza.Polecenie("UPDATE dokument_mag SET znacznik_mag = 4 WHERE dokmag_id = @p0", rez);
             ZWDokument zw = new ZWDokument();
 
@@ -133,12 +134,12 @@ namespace SelroTro.Tests
         [Fact]
         public void RozdzielenieRezerwacjiNaDokumentyDocelowe()
         {
-            int rez = NowaRezerwacja("pilne", 1, 0);
-            int pozF = Pozycja(rez, 1, "F", null);
-            Pozycja(rez, 2, "G", null);
-            int zestaw = Pozycja(rez, 6, "N", null);
+            int rez = Rezerwacja(0, "pilne");
+            int pozF = Pozycja(rez, 1, 1, "F", false);
+            Pozycja(rez, 2, 1, "G", false);
+            int zestaw = Pozycja(rez, 6, 1, "N", false);
             int skladnik = Convert.ToInt32(Baza.Wartosc("INSERT INTO pozycja (dokmag_id, art_id, ilosc, docelowo, poz_id_zestawu) VALUES (@p0, 1, 1, 'F', @p1) RETURNING poz_id", rez, zestaw));
-            int ocz = Oczekujaca(rez);
+            int ocz = Oczekujaca(rez, 1, "G");
 
             string[] wynik = new ZWSprzedaz().RozdzielRezerwacje(rez, 1, 2);
 
@@ -160,11 +161,11 @@ namespace SelroTro.Tests
         [Fact]
         public void PozycjeRezerwacjiZOczekujacymiBezSkladnikowZestawu()
         {
-            int rez = NowaRezerwacja("", 1, 0);
-            int poz = Pozycja(rez, 1, "F", null);
-            int zestaw = Pozycja(rez, 6, "F", null);
+            int rez = Rezerwacja();
+            int poz = Pozycja(rez, 1, 1, "F", false);
+            int zestaw = Pozycja(rez, 6, 1, "F", false);
             Baza.Polecenie("INSERT INTO pozycja (dokmag_id, art_id, ilosc, poz_id_zestawu) VALUES (@p0, 1, 1, @p1)", rez, zestaw);
-            int ocz = Oczekujaca(rez);
+            int ocz = Oczekujaca(rez, 1, "G");
 
             DataTable dt = new ZWDokument().ZaladujPozycjeDokumentu(rez, "X", "");
 
@@ -178,9 +179,9 @@ namespace SelroTro.Tests
         [Fact]
         public void UwagiDlaOczekujacychIWszystkichPozycji()
         {
-            int rez = NowaRezerwacja("", 1, 0);
-            int poz = Pozycja(rez, 1, "F", null);
-            int ocz = Oczekujaca(rez);
+            int rez = Rezerwacja();
+            int poz = Pozycja(rez, 1, 1, "F", false);
+            int ocz = Oczekujaca(rez, 1, "G");
 
             Assert.True(new ZWSprzedaz().PrzypiszUwagiDoOczekujacych(new[] { poz, ocz }, "pilne", true));
             Assert.Equal("|False", string.Join("|", Baza.Tabela("SELECT uwagi, specjalna FROM pozycja WHERE poz_id = @p0", poz).Rows[0].ItemArray));
@@ -205,40 +206,11 @@ namespace SelroTro.Tests
             Assert.Null(zw.PobierzDodatkoweProceduryKontrahenta(1));
         }
 
-        private static int NowaRezerwacja(string uwagi, int nrMagazynu, int priorytetId)
-        {
-            return Convert.ToInt32(Baza.Wartosc("INSERT INTO dokument_mag (typ, numer, filia_id, nr_magazynu, kontr_id, nr_waluty, uwagi, priorytet_id) "
-                + "VALUES ('X', 'RZ/T', 1, @p0, 0, 1, @p1, @p2) RETURNING dokmag_id", nrMagazynu, uwagi, priorytetId));
-        }
-
-        private static int Pozycja(int dokId, int artId, string docelowo, int? idPowiazanej)
-        {
-            return Convert.ToInt32(Baza.Wartosc("INSERT INTO pozycja (dokmag_id, art_id, ilosc, cena, docelowo, uzyt_id, id_powiazanej) "
-                + "VALUES (@p0, @p1, 1, 10, @p2, 1, @p3) RETURNING poz_id", dokId, artId, docelowo, idPowiazanej));
-        }
-
-        // pozycja oczekujaca: na dokumencie 'O', powiazana z rezerwacja
-        private static int Oczekujaca(int rez)
-        {
-            int dokO = Convert.ToInt32(Baza.Wartosc("INSERT INTO dokument_mag (typ, filia_id, nr_magazynu, kontr_id, nr_waluty) VALUES ('O', 1, 1, 0, 1) RETURNING dokmag_id"));
-            return Pozycja(dokO, 1, "G", rez);
-        }
-
-        private static T Kontrolka<T>(Form form, string nazwa)
-        {
-            return (T)typeof(FmKoszyk).GetField(nazwa, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-        }
-
         // ustawienia globalne CLOgolne (wczytane raz z tabeli parametr)
         private static Dictionary<string, string> Parametry()
         {
             _ = Ogolne.CLOgolne.ZapamietajWystawianieDokumentowZKoszyka;
             return (Dictionary<string, string>)typeof(Ogolne.CLOgolne).GetField("_parametry", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-        }
-
-        private static void Wywolaj(Form form, string metoda, params object[] argumenty)
-        {
-            typeof(FmKoszyk).GetMethod(metoda, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, argumenty);
         }
     }
 }

@@ -1,4 +1,3 @@
-using System.Reflection;
 using System.Windows.Forms;
 using SelroTro.Komponenty.TreeList;
 using SelroTro.ObiektyDanych;
@@ -6,6 +5,7 @@ using SelroTro.Ogolne;
 using SelroTro.Sprzedaz;
 using SelroTro.Zwrotnica;
 using Xunit;
+using static SelroTro.Tests.Pomocnik;
 
 namespace SelroTro.Tests
 {
@@ -20,7 +20,7 @@ namespace SelroTro.Tests
             FmKoszyk koszyk = Program.UtworzKoszyk(new string[0]);
             koszyk.Show();
             Pole<ComboBox>(koszyk, "ComboboxMagazyn").SelectedValue = 1;
-            decimal rezerwacjaPrzed = StanRezerwacji();
+            decimal rezerwacjaPrzed = Stan(10);
             Pole<TextBox>(koszyk, "TextboxKod").Text = KodKlockow;
             Pole<NumericUpDown>(koszyk, "NumericUpDownIloscZeskanowana").Value = 2;
 
@@ -33,7 +33,7 @@ namespace SelroTro.Tests
             CLArtykulWKoszyku pozycja = (CLArtykulWKoszyku)lista.Items[0].Tag;
             Assert.Equal(10, pozycja.Artykul.Art_id);
             Assert.Equal(2m, pozycja.Ilosc);
-            Assert.Equal(rezerwacjaPrzed + 2, StanRezerwacji());
+            Assert.Equal(rezerwacjaPrzed + 2, Stan(10));
             Assert.Equal("", Pole<TextBox>(koszyk, "TextboxKod").Text);
             koszyk.Dispose();
         }
@@ -72,21 +72,6 @@ namespace SelroTro.Tests
             Assert.Equal("BOS|0986494034", new ZWArtykul().ZwrocPrefiksIndeksKodKreskowy(KodKlockow));
             Assert.Equal("|", new ZWArtykul().ZwrocPrefiksIndeksKodKreskowy("96385074"));
             Assert.Equal(12.50m, CLArtykul.ZwrocArtykul("NGKBKR6E", 0, 0, false, 1).CenaDetaliczna); // schowek bez kontrahenta
-        }
-
-        private static decimal StanRezerwacji()
-        {
-            return (decimal)Baza.Wartosc("SELECT stan_rezerwacji FROM stan_magazynowy WHERE art_id = 10 AND nr_magazynu = 1");
-        }
-
-        private static T Pole<T>(FmKoszyk koszyk, string nazwa)
-        {
-            return (T)typeof(FmKoszyk).GetField(nazwa, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(koszyk);
-        }
-
-        private static void Wywolaj(FmKoszyk koszyk, string metoda, params object[] argumenty)
-        {
-            typeof(FmKoszyk).GetMethod(metoda, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(koszyk, argumenty);
         }
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Linq;
-using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using SelroTro.Dokumenty;
@@ -11,6 +10,7 @@ using SelroTro.ObiektyDanych;
 using SelroTro.Sprzedaz;
 using SelroTro.Zwrotnica;
 using Xunit;
+using static SelroTro.Tests.Pomocnik;
 
 namespace SelroTro.Tests
 {
@@ -26,9 +26,8 @@ namespace SelroTro.Tests
         public void ProformaZZaznaczonychPozycji()
         {
             FmKoszyk koszyk = Koszyk(Pozycja(1, 2, false), Pozycja(2, 1, false), Pozycja(3, 4, false));
-            typeof(FmKoszyk).GetField("_kontrahentCL", BindingFlags.NonPublic | BindingFlags.Instance)
-                .SetValue(koszyk, CLKontrahent.ZaladujKontrahenta(1, 0, true));
-            ContainerListView lista = (ContainerListView)koszyk.Controls.Find("ContainerListViewKoszyk", true).Single();
+            UstawPole(koszyk, "_kontrahentCL", CLKontrahent.ZaladujKontrahenta(1, 0, true));
+            ContainerListView lista = Pole<ContainerListView>(koszyk, "ContainerListViewKoszyk");
             object ostatnia = Baza.Wartosc("SELECT max(proforma_id) FROM proforma") ?? 0;
 
             // bez zaznaczonych: komunikat, nic nie zapisano
@@ -103,8 +102,7 @@ namespace SelroTro.Tests
         {
             FmKoszyk koszyk = Program.UtworzKoszyk(new string[0]);
             foreach (CLArtykulWKoszyku poz in pozycje)
-                typeof(FmKoszyk).GetMethod("DodajArtykulDoListy", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .Invoke(koszyk, new object[] { poz, false, -1, null });
+                Pomocnik.Wywolaj(koszyk, "DodajArtykulDoListy", poz, false, -1, null);
             return koszyk;
         }
 
@@ -113,22 +111,17 @@ namespace SelroTro.Tests
         {
             List<string> okna = new List<string>();
             HashSet<Form> obsluzone = new HashSet<Form>();
-            using (Timer timer = new Timer { Interval = 50 })
+            using (Obsluguj(okno =>
             {
-                timer.Tick += (s, e) =>
-                {
-                    Form okno = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
-                    if (okno == null || !obsluzone.Add(okno))
-                        return;
-                    okna.Add(okno.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(okno) as string ?? okno.Text);
-                    if (okno is FmProforma)
-                        ((Button)okno.Controls.Find("btZapisz", true)[0]).PerformClick();
-                    else
-                        okno.DialogResult = odpowiedzi[Math.Min(okna.Count(o => o != "Faktura proforma") - 1, odpowiedzi.Length - 1)];
-                };
-                timer.Start();
-                typeof(FmKoszyk).GetMethod(metoda, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(koszyk, new object[] { null, EventArgs.Empty });
-            }
+                if (!obsluzone.Add(okno))
+                    return;
+                okna.Add(TekstOkna(okno));
+                if (okno is FmProforma)
+                    ((Button)okno.Controls.Find("btZapisz", true)[0]).PerformClick();
+                else
+                    okno.DialogResult = odpowiedzi[Math.Min(okna.Count(o => o != "Faktura proforma") - 1, odpowiedzi.Length - 1)];
+            }))
+                Pomocnik.Wywolaj(koszyk, metoda, null, EventArgs.Empty);
             return okna;
         }
 
