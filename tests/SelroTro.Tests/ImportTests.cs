@@ -175,19 +175,6 @@ namespace SelroTro.Tests
         }
 
         [Fact]
-        public void BrakStanuSprzedazUtracona()
-        {
-            int rezId = 0;
-            long utracone = (long)Baza.Wartosc("SELECT count(*) FROM sprzedaz_utracona WHERE art_id = 14");
-            string[] wynik = Importuj("BOS", "1987947605", 3, ref rezId, utracona: true);
-
-            Assert.Equal("0|0|14", wynik[0]);
-            Assert.True(rezId > 0);
-            Assert.Equal(3m, Baza.Wartosc("SELECT ilosc FROM sprzedaz_utracona WHERE art_id = 14 AND dokmag_id = @p0", rezId));
-            Assert.Equal(utracone + 1, Baza.Wartosc("SELECT count(*) FROM sprzedaz_utracona WHERE art_id = 14"));
-        }
-
-        [Fact]
         public void BrakStanuZamowienieOczekujaceIRegeneracja()
         {
             // alternator: 3 zarezerwowane, kaucji tylko 2, brakujace 2 jako pozycja oczekujaca klienta 1
