@@ -14,10 +14,13 @@ sed -i "s/Database=[^;\"]*/Database=$BAZA/" "$WYNIK/SelroTro.Tests.dll.config"
 
 XUNIT="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 LOG="$(mktemp)"
-# ustawienia lokalne i wydruki testow w katalogu tymczasowym, nie u uzytkownika
+# ustawienia lokalne i wydruki testow w katalogu tymczasowym, nie u uzytkownika; katalog domowy
+# z Pulpitem, od ktorego okna plikow Mono zaczynaja (bez niego pokazuja komunikat o braku katalogu)
 export XDG_CONFIG_HOME="$(mktemp -d)"
+DOM_TESTOW="$(mktemp -d)"
+mkdir -p "$DOM_TESTOW/Desktop"
 KOD=0
-xvfb-run -a mono "$XUNIT" "$WYNIK/SelroTro.Tests.dll" -parallel none 2>&1 | tee "$LOG" || KOD=$?
+HOME="$DOM_TESTOW" xvfb-run -a mono "$XUNIT" "$WYNIK/SelroTro.Tests.dll" -parallel none 2>&1 | tee "$LOG" || KOD=$?
 
 SUMA="$(grep -oE 'Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+, Skipped: [0-9]+' "$LOG" | tail -1 || true)"
 rm -f "$LOG"

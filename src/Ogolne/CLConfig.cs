@@ -9,7 +9,7 @@ namespace SelroTro.Ogolne
     // Ustawienia lokalne uzytkownika (plik klucz=wartosc w katalogu danych aplikacji) i globalne (tabela parametr)
     public static class CLConfig
     {
-        public static string SciezkaPliku => Path.Combine(CLOgolne.KatalogDanych, "SelroTro.cfg");
+        private static string SciezkaPliku => Path.Combine(CLOgolne.KatalogDanych, "SelroTro.cfg");
 
         public static string OdczytajWartosc(string klucz)
         {

@@ -11,7 +11,7 @@ namespace SelroTro.Zwrotnica
         [ThreadStatic] private static NpgsqlConnection _polaczenie;
         [ThreadStatic] private static NpgsqlTransaction _transakcja;
 
-        public static string ConnectionString => ConfigurationManager.AppSettings["Baza"];
+        private static string ConnectionString => ConfigurationManager.AppSettings["Baza"];
 
         // Wykonuje prace w jednej transakcji; zapytania Baza.* wewnatrz korzystaja z niej
         public static T Transakcja<T>(Func<T> praca)

@@ -1,9 +1,9 @@
 using System;
 using System.Data;
 using System.Text;
-using SelroTro.Drukarki;
 using Npgsql;
 using SelroTro.Dokumenty;
+using SelroTro.Drukarki;
 using SelroTro.ObiektyDanych;
 using SelroTro.Ogolne;
 
