@@ -13,7 +13,8 @@ namespace SelroTro.Zwrotnica
         public string[] AktualizujRezerwacjeArtykuluNaMagazynie(int artId, int pozId, int nrMagazynu, decimal iloscPoprzednia, decimal ilosc, int kontrId, decimal cena, decimal cenaPLN, string prefiks, int uzytId, int rezId, int nrWaluty, decimal rabat, char sztywnaCena, char docelowo, string zmienionaNazwa, string uwagi, bool zamowienieOczekujace, bool sprzedazUtracona, int filiaId, bool odblokowanyGotowka, bool x, bool lada)
         {
             // Zmiana pozycji RZ: wieksza ilosc rezerwuje tyle, ile jest dostepne, brak wg wyboru: pozycja oczekujaca [2]
-            // albo sprzedaz utracona; mniejsza zwalnia stan. Regeneracje zmienia klient, wiec [1] = "0|0|0". Blad "B|0|0"
+            // albo sprzedaz utracona; mniejsza zwalnia stan. Regeneracje zmienia klient, wiec [1] = "0|0|artIdReg"
+            // (jak RezerwacjaArtykuluNaMagazynie bez zarezerwowanej regeneracji; bez regeneracji "0|0|0"). Blad "B|0|0"
             try
             {
                 return Baza.Transakcja(() =>
@@ -44,7 +45,8 @@ namespace SelroTro.Zwrotnica
                         Baza.Polecenie("INSERT INTO sprzedaz_utracona (art_id, kontr_id, nr_magazynu, filia_id, ilosc, uzyt_id, dokmag_id) VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6)",
                             artId, kontrId, nrMagazynu, filiaId, brak, uzytId, rezId);
                     }
-                    return new[] { pozId + "|" + Liczba(nowa), "0|0|0", oczekujaca };
+                    int artIdReg = Baza.Wartosc("SELECT regeneracja_id FROM artykul WHERE art_id = @p0", artId).ToInt();
+                    return new[] { pozId + "|" + Liczba(nowa), "0|0|" + artIdReg, oczekujaca };
                 });
             }
             catch (Exception)

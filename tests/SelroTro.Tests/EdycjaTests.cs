@@ -38,6 +38,9 @@ namespace SelroTro.Tests
             int swiece = Pozycja(rez, 3, 4, "F");
             int akumulator = Pozycja(rez, 12, 1, "F");
             int filtr = Pozycja(rez, 1, 2, "F");
+            int alternator = Pozycja(rez, 4, 3, "F"); // z wkladem regeneracyjnym (art 5)
+            int wklad = Pozycja(rez, 5, 3, "F");
+            new ZWSprzedaz().OznaczRegIdNaPozycji(alternator, wklad);
             int dokOcz = Convert.ToInt32(Baza.Wartosc("INSERT INTO dokument_mag (typ, filia_id, nr_magazynu, kontr_id, nr_waluty) VALUES ('O', 1, 1, 1, 1) RETURNING dokmag_id"));
             int ocz = Convert.ToInt32(Baza.Wartosc("INSERT INTO pozycja (dokmag_id, art_id, ilosc, cena, docelowo, id_powiazanej) VALUES (@p0, 14, 3, 45, 'F', @p1) RETURNING poz_id", dokOcz, rez));
             FmKoszyk koszyk;
@@ -49,6 +52,7 @@ namespace SelroTro.Tests
             }
             ContainerListView lista = Pomocnik.Pole<ContainerListView>(koszyk, "ContainerListViewKoszyk");
             decimal dostepne = Dostepne(3);
+            decimal alternatory = 3 + Math.Max(0, Dostepne(4));
 
             // jedna pozycja: ilosc 4 -> 8 (ilosc sprzedazna 4)
             Wlasciwosci<FmWlasciwosciPozycji>(koszyk, lista, new[] { swiece }, fm => { fm.UstawIlosc(8); fm.Zapisz(); });
@@ -75,6 +79,19 @@ namespace SelroTro.Tests
             Assert.Equal(1, Wiersz(lista, filtr).PozIdPz);
             Assert.Equal(75m, Pole("marza_wz", filtr));
 
+            // ilosc ponad stan artykulu z wkladem regeneracyjnym: reszta jako zamowienie oczekujace
+            Wlasciwosci<FmWlasciwosciPozycji>(koszyk, lista, new[] { alternator }, fm =>
+            {
+                fm.UstawIlosc(alternatory + 2);
+                Pomocnik.Pole<RadioButton>(fm, "rbZamowienieOczekujace").Checked = true;
+                fm.Zapisz();
+            });
+            Assert.Equal(alternatory, Pole("ilosc", alternator));
+            Assert.Equal(alternatory + 2, Pole("ilosc", wklad));
+            CLArtykulWKoszyku oczekujacy = lista.Items.Cast<ContainerListViewItem>().Select(it => (CLArtykulWKoszyku)it.Tag).Single(a => a.ZamowienieOczekujace && a.Artykul.Art_id == 4);
+            Assert.Equal(2m, Pole("ilosc", oczekujacy.PozId));
+            Baza.Polecenie("UPDATE stan_magazynowy SET stan_rezerwacji = stan_rezerwacji - @p0 WHERE art_id = 4 AND nr_magazynu = 1", alternatory); // stan dla innych testow
+
             // pozycja oczekujaca: osobne okno
             Wlasciwosci<FmEdycjaPozycji>(koszyk, lista, new[] { ocz }, fm =>
             {
@@ -97,12 +114,14 @@ namespace SelroTro.Tests
             foreach (ContainerListViewItem it in lista.Items)
                 it.Selected = pozIds.Contains(((CLArtykulWKoszyku)it.Tag).PozId);
             bool obsluzone = false;
+            Exception blad = null;
             using (Obsluguj(okno =>
             {
                 if (okno is T && !obsluzone)
                 {
                     obsluzone = true;
-                    okno.BeginInvoke(akcja, okno); // po powrocie z Tick, zeby timer odpowiadal na komunikaty okna
+                    // po powrocie z Tick, zeby timer odpowiadal na komunikaty okna; wyjatek zamyka okno i konczy test bledem
+                    okno.BeginInvoke((Action)(() => { try { akcja((T)okno); } catch (Exception ex) { blad = ex; okno.Close(); } }));
                 }
                 else if (okno is FmWyborDostawy)
                     Pomocnik.Pole<Button>(okno, "btWybierz").PerformClick();
@@ -111,6 +130,7 @@ namespace SelroTro.Tests
             }))
                 Wywolaj(koszyk, "OnButtonWlasciwosciClick", null, null);
             Assert.True(obsluzone);
+            Assert.Null(blad);
         }
 
         [Fact]
@@ -127,7 +147,7 @@ namespace SelroTro.Tests
             decimal dostepne = Dostepne(4);
             string[] wynik = Aktualizuj(4, poz, rez, 1, 1 + dostepne + 2, true, 120);
             Assert.Equal(poz + "|" + (1 + dostepne).ToString("0.##"), wynik[0]);
-            Assert.Equal("0|0|0", wynik[1]);
+            Assert.Equal("0|0|5", wynik[1]);
             int ocz = int.Parse(wynik[2].Split('|')[0]);
             Assert.Equal("2", wynik[2].Split('|')[1]);
             Assert.Equal(rez, Pole("id_powiazanej", ocz));
