@@ -85,7 +85,8 @@ INSERT INTO artykul (art_id, prefiks, indeks, nazwa, rodzaj, il_sprzedazna, dost
     (15, 'BOS', 'F026400287',  'Filtr powietrza premium',       'T', 1, 101, 0,   75.00,  1, 10, false, false, NULL, NULL, true,  'T', 0,    false, 1);
 
 INSERT INTO artykul_kod_kreskowy (kod, art_id) VALUES
-    ('5901234123457', 10);
+    ('5901234123457', 10),
+    ('5901234123464', 3);
 
 INSERT INTO artykul_zamiennik (art_id, art_id_zamiennika, priorytetowy) VALUES
     (2, 15, true);

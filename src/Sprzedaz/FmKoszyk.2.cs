@@ -63,7 +63,8 @@ namespace SelroTro.Sprzedaz
             }
 
          var fmProforma = new FmProforma(_kontrahentCL, (CLDokumentSp)null, ReturnCheckedArticles(),_nrMagazynu, TextboxUwagi.Text);
-          if (fmProforma.ShowDialog() == DialogResult.OK)
+          fmProforma.ShowDialog();
+
             DeleteCheckedArticlesQuestion();
         }
 

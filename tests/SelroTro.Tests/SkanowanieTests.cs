@@ -15,13 +15,13 @@ namespace SelroTro.Tests
         private const string KodKlockow = "5901234123457"; // art 10, BOS 0986494034
 
         [Fact]
-        public void ZeskanowanyKodDodajePozycjeZeZeskanowanaIloscia()
+        public void ZeskanowanyKodDodajePozycjeWIlosciSprzedaznej()
         {
             FmKoszyk koszyk = Program.UtworzKoszyk(new string[0]);
             koszyk.Show();
             Pole<ComboBox>(koszyk, "ComboboxMagazyn").SelectedValue = 1;
-            decimal rezerwacjaPrzed = Stan(10);
-            Pole<TextBox>(koszyk, "TextboxKod").Text = KodKlockow;
+            decimal rezerwacjaPrzed = Stan(3);
+            Pole<TextBox>(koszyk, "TextboxKod").Text = "5901234123464"; // art 3, NGK BKR6E, ilosc sprzedazna 4
             Pole<NumericUpDown>(koszyk, "NumericUpDownIloscZeskanowana").Value = 2;
 
             using (Pomocnik.Odpowiadaj(DialogResult.Cancel))
@@ -31,10 +31,11 @@ namespace SelroTro.Tests
             ContainerListView lista = Pole<ContainerListView>(koszyk, "ContainerListViewKoszyk");
             Assert.Equal(1, lista.Items.Count);
             CLArtykulWKoszyku pozycja = (CLArtykulWKoszyku)lista.Items[0].Tag;
-            Assert.Equal(10, pozycja.Artykul.Art_id);
-            Assert.Equal(2m, pozycja.Ilosc);
-            Assert.Equal(rezerwacjaPrzed + 2, Stan(10));
+            Assert.Equal(3, pozycja.Artykul.Art_id);
+            Assert.Equal(4m, pozycja.Ilosc);
+            Assert.Equal(rezerwacjaPrzed + 4, Stan(3));
             Assert.Equal("", Pole<TextBox>(koszyk, "TextboxKod").Text);
+            Assert.Equal(1m, Pole<NumericUpDown>(koszyk, "NumericUpDownIloscZeskanowana").Value);
             koszyk.Dispose();
         }
 

@@ -364,6 +364,7 @@ namespace SelroTro.Sprzedaz
                 {
                     CLArtykul artykul = CLArtykul.ZwrocArtykul(prefiksIndeks.Replace("|", ""), KontrId, _nrWaluty, true, _nrMagazynu);
 
+                    NumericUpDownIloscZeskanowana.Value = artykul.IlSprzedazna;
                     if (artykul.Magazyny[artykul.NrMagazynu].StanMinusRezerwy > 0 && artykul.CenaDetaliczna != 0)
                         RobWszystko(ref artykul, false, NumericUpDownIloscZeskanowana.Value, true);
                     else RobWszystko(ref artykul, true, NumericUpDownIloscZeskanowana.Value, true);
