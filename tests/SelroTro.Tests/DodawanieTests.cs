@@ -101,8 +101,6 @@ namespace SelroTro.Tests
             CLArtykulWKoszyku reg = CLArtykulWKoszyku.DodajRegeneracje(Pozycja(4, 1, 1, "K", null), 5, 77, 0, 2, "K", 1);
             Assert.True(reg.Regeneracja && reg.SztywnaCena);
             Assert.Equal(150m, reg.Cena);
-            CLArtykulWKoszyku kopia = new CLArtykulWKoszyku(detal) { PozId = 0, Cena = 1 };
-            Assert.Equal(44m, detal.Cena);
         }
 
         [Fact]

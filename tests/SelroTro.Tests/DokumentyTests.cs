@@ -2,9 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
+using SelroTro.Drukarki;
 using SelroTro.MotoDB.LogisticMinimum.Models;
 using SelroTro.ObiektyDanych;
 using SelroTro.Ogolne;
+using SelroTro.Sprzedaz;
 using SelroTro.Zwrotnica;
 using Xunit;
 using static SelroTro.Tests.Pomocnik;
@@ -26,6 +29,36 @@ namespace SelroTro.Tests
         private static CLDokumentSp Przygotuj(string rodzaj)
         {
             return CLDokumentSp.UtworzDokumentSpPrzygotowanie(rodzaj, 1, 1, 0, 1, DateTime.Today, "N", "", "N", 0, 1, "", rodzaj == "F" ? DateTime.Today : DateTime.MinValue, "");
+        }
+
+        [Fact]
+        public void UtworzDokumentyWKoszykuWzFakturaIParagon()
+        {
+            int rez = Rezerwacja((1, 2, "F"), (3, 4, "G"));
+            decimal[] stany = { Stan(1) - 2, Stan(1, "stan_wz") + 2, Stan(3) - 4, Stan(3, "stan_wz") + 4 };
+            FmKoszyk koszyk;
+            using (Odpowiadaj(DialogResult.OK)) // uwagi kontrahenta
+            {
+                koszyk = Program.UtworzKoszyk(new[] { rez.ToString() });
+                koszyk.Show();
+                Application.DoEvents();
+            }
+            Pole<CheckBox>(koszyk, "CheckboxDrukujSp").Checked = true;
+
+            // szczegoly faktury i paragonu, rodzaj wydruku WZ: OK; "do zaplaty?": Tak
+            using (Odpowiadaj(DialogResult.OK, DialogResult.OK, DialogResult.OK, DialogResult.Yes, DialogResult.OK))
+                Wywolaj(koszyk, "OnButtonUtworzDokumentyClick", null, EventArgs.Empty);
+
+            string[] numery = Baza.Tabela("SELECT numer FROM dokument_mag WHERE typ = 'W' AND dokmag_id_zrodla = @p0 UNION ALL "
+                + "SELECT s.numer FROM dokument_sp s WHERE s.status = 'W' AND s.doksp_id IN (SELECT p.doksp_id FROM pozycja p "
+                + "JOIN dokument_mag d USING (dokmag_id) WHERE d.dokmag_id_zrodla = @p0) ORDER BY 1", rez).Rows.Cast<System.Data.DataRow>().Select(r => (string)r[0]).ToArray();
+            Assert.Equal(3, numery.Length);
+            Assert.Matches(@"^FA/\d+/\d{4}$", numery[0]);
+            Assert.Matches(@"^PG/\d+/\d{4}$", numery[1]);
+            Assert.Matches(@"^WZ/\d+/\d{4}$", numery[2]);
+            Assert.Equal(stany, new[] { Stan(1), Stan(1, "stan_wz"), Stan(3), Stan(3, "stan_wz") });
+            foreach (string numer in numery)
+                Assert.NotEmpty(Directory.GetFiles(Drukarka.Katalog, "*" + numer.Replace('/', '_') + "_*"));
         }
 
         [Fact]

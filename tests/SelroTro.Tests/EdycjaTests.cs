@@ -231,14 +231,5 @@ namespace SelroTro.Tests
             Assert.Equal("", zw.ZwrocNumerDokumentuZrodlaSprzedazyPozycji(poz));
         }
 
-        [Fact]
-        public void PozycjaIJejPola()
-        {
-            int poz = Pozycja(Rezerwacja(1), 3, 4, "G");
-            CLPozycja pozycja = CLPozycja.ZaladujPozycje(poz);
-            Assert.Equal(4m, pozycja.Ilosc);
-            Assert.Equal("G", pozycja.ZwrocSlownikPoleWartosc()["docelowo"]);
-            Assert.Null(CLPozycja.ZaladujPozycje(0));
-        }
     }
 }

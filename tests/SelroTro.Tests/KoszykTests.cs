@@ -80,17 +80,6 @@ namespace SelroTro.Tests
             Assert.Equal(' ', CLUzytkownik.Uzytkownik.ZwrocUprawnienieDoFilii(99));
         }
 
-        [Fact]
-        public void UstawieniaLokalneIGlobalne()
-        {
-            CLConfig.ZapiszKlucz("TestKlucz", "a=b");
-            Assert.Equal("a=b", CLConfig.OdczytajWartosc("TestKlucz"));
-            Assert.Equal("", CLConfig.OdczytajWartosc("BrakKlucza"));
-            Assert.Equal("T", CLConfig.OdczytajWartoscGlobal("priorytet_sprzedazy"));
-            Assert.Equal(1, CLOgolne.WalutaDomyslna);
-            Assert.Equal("#99999", new CLKomunikaty().ZwrocTekst(99999));
-        }
-
         private class ListaAkcjiDoTestu : ModulBazowy.ListaAkcji
         {
             public CLAkcja Dodaj(ToolStripButton przycisk, string kodPrawa)

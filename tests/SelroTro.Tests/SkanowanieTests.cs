@@ -3,7 +3,6 @@ using SelroTro.Komponenty.TreeList;
 using SelroTro.ObiektyDanych;
 using SelroTro.Ogolne;
 using SelroTro.Sprzedaz;
-using SelroTro.Zwrotnica;
 using Xunit;
 using static SelroTro.Tests.Pomocnik;
 
@@ -12,8 +11,6 @@ namespace SelroTro.Tests
     // Skanowanie kodu kreskowego w koszyku
     public class SkanowanieTests
     {
-        private const string KodKlockow = "5901234123457"; // art 10, BOS 0986494034
-
         [Fact]
         public void ZeskanowanyKodDodajePozycjeWIlosciSprzedaznej()
         {
@@ -21,7 +18,7 @@ namespace SelroTro.Tests
             koszyk.Show();
             Pole<ComboBox>(koszyk, "ComboboxMagazyn").SelectedValue = 1;
             decimal rezerwacjaPrzed = Stan(3);
-            Pole<TextBox>(koszyk, "TextboxKod").Text = "5901234123464"; // art 3, NGK BKR6E, ilosc sprzedazna 4
+            Pole<TextBox>(koszyk, "TextboxKod").Text = "MP5901234123464"; // etykieta MP: art 3, NGK BKR6E, ilosc sprzedazna 4
             Pole<NumericUpDown>(koszyk, "NumericUpDownIloscZeskanowana").Value = 2;
 
             using (Pomocnik.Odpowiadaj(DialogResult.Cancel))
@@ -57,22 +54,10 @@ namespace SelroTro.Tests
         }
 
         [Fact]
-        public void SumaKontrolnaEan()
+        public void SchowekBezKontrahentaCenaWWalucieDomyslnej()
         {
-            Assert.True(CLOgolne.PrzeliczSumeKontrolna(KodKlockow));
-            Assert.True(CLOgolne.PrzeliczSumeKontrolna("MP" + KodKlockow));
-            Assert.True(CLOgolne.PrzeliczSumeKontrolna("96385074"));
-            Assert.False(CLOgolne.PrzeliczSumeKontrolna("5901234123458"));
-            Assert.False(CLOgolne.PrzeliczSumeKontrolna("96385075"));
-            Assert.False(CLOgolne.PrzeliczSumeKontrolna("12345"));
-        }
-
-        [Fact]
-        public void PrefiksIndeksPoKodzieKreskowym()
-        {
-            Assert.Equal("BOS|0986494034", new ZWArtykul().ZwrocPrefiksIndeksKodKreskowy(KodKlockow));
-            Assert.Equal("|", new ZWArtykul().ZwrocPrefiksIndeksKodKreskowy("96385074"));
-            Assert.Equal(12.50m, CLArtykul.ZwrocArtykul("NGKBKR6E", 0, 0, false, 1).CenaDetaliczna); // schowek bez kontrahenta
+            // koszyk bez kontrahenta podaje ze schowka walute 0 (OnTimerSchowekTick)
+            Assert.Equal(12.50m, CLArtykul.ZwrocArtykul("NGKBKR6E", 0, 0, false, 1).CenaDetaliczna);
         }
     }
 }

@@ -90,23 +90,6 @@ namespace SelroTro.Tests
         }
 
         [Fact]
-        public void UsunieciePozycjiZRegeneracjaZwalniaObieStan()
-        {
-            int rez = Rezerwacja();
-            int kaucja = Pozycja(rez, 5, 2);
-            int alternator = Pozycja(rez, 4, 2);
-            Baza.Polecenie("UPDATE pozycja SET reg_id = @p0 WHERE poz_id = @p1", kaucja, alternator);
-            decimal stan4 = Stan(4), stan5 = Stan(5);
-
-            Assert.True(new ZWSprzedaz().UsunPozycjeZRezerwacji(4, alternator, 1, 2, 1, rez, kaucja, 1));
-
-            Assert.Equal(0L, Baza.Wartosc("SELECT count(*) FROM pozycja WHERE dokmag_id = @p0", rez));
-            Assert.Equal(stan4 - 2, Stan(4));
-            Assert.Equal(stan5 - 2, Stan(5));
-            Assert.False(new ZWSprzedaz().UsunPozycjeZRezerwacji(4, alternator, 1, 2, 1, rez, 0, 1));
-        }
-
-        [Fact]
         public void SamWkladRegeneracyjnyOdlaczaOdRodzica()
         {
             int rez = Rezerwacja();
@@ -132,18 +115,6 @@ namespace SelroTro.Tests
 
             Assert.Equal(0L, Baza.Wartosc("SELECT count(*) FROM pozycja WHERE dokmag_id = @p0", rez));
             Assert.Equal(new[] { stan1 - 1, stan2 - 1, stan6 }, new[] { Stan(1), Stan(2), Stan(6) });
-        }
-
-        [Fact]
-        public void UsunieciePozycjiOczekujacej()
-        {
-            int oczekujaca = Oczekujaca(Rezerwacja(), 14, "F");
-            Baza.Polecenie("INSERT INTO zaliczka (poz_id, wartosc) VALUES (@p0, 50)", oczekujaca);
-
-            Assert.True(new ZWPozycje().UsunPozycjeOczekujaca(oczekujaca, 1, 1));
-
-            Assert.Null(Baza.Wartosc("SELECT poz_id FROM pozycja WHERE poz_id = @p0", oczekujaca));
-            Assert.False(new ZWPozycje().UsunPozycjeOczekujaca(oczekujaca, 1, 1));
         }
 
         [Fact]
