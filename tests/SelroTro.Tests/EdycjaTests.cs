@@ -230,6 +230,5 @@ namespace SelroTro.Tests
             Assert.Equal(0, zw.OdczytajPowiazanieZDostawa(poz));
             Assert.Equal("", zw.ZwrocNumerDokumentuZrodlaSprzedazyPozycji(poz));
         }
-
     }
 }
