@@ -62,6 +62,8 @@ namespace SelroTro.Tests
             // trzy pozycje: docelowo paragon, akumulator (tylko na fakture) zostaje na fakturze
             Wlasciwosci<FmWlasciwosciPozycji>(koszyk, lista, new[] { swiece, akumulator, filtr }, fm =>
             {
+                for (int i = 0; i < 2; i++) // Ctrl+A: marza/narzut i z powrotem, bez ceny w oknie kilku pozycji
+                    Wywolaj(fm, "FmWlasciwosciPozycji_KeyDown", null, new KeyEventArgs(Keys.Control | Keys.A));
                 Pomocnik.Pole<RadioButton>(fm, "rbPrzymiarka").Checked = true;
                 fm.Zapisz();
             });

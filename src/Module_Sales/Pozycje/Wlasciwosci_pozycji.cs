@@ -692,7 +692,7 @@ namespace SelroTro.Sprzedaz
 
                     wynik = zws.RezerwacjaArtykuluNaMagazynie(Artykul.Art_id, Artykul.NrMagazynu, ilosc, rbSprzedazUtracona.Checked, rbZamowienieOczekujace.Checked, kontr_id, Artk.Cena, Artk.ZwrocCenePLN(), rez_id, Artk.NrWaluty, Artk.Rabat, Artk.SztywnaCena ? 'T' : 'N', CLOgolne.UzytkownikSprzedazyId, Artk.Docelowo, Artk.ZmienionaNazwa, Uwagi, filia_id, odblokowanyGotowka, false, Artk.CenaBezWyprzedazy, cbLada.Checked, this.GetPurchasePrice());
 
-                    if (Artk.PozIdPz > 0 && wynik.Length > 0)
+                    if (Artk.PozIdPz > 0 && wynik != null && wynik.Length > 0)
                     {
                         int pierwszaPozycja = 0;
                         pierwszaPozycja = wynik[0].Split('|')[0].ToInt();
@@ -1274,7 +1274,7 @@ namespace SelroTro.Sprzedaz
         /// </summary>
         private void PrzeliczMarze()
         {
-            if (Reklamowy) return;
+            if (Reklamowy || multiselect) return;
 
             var price = decimal.Parse(edCena.Text.Replace(" ", ""));
             var costPrice = this.GetPurchasePrice();
@@ -1533,6 +1533,7 @@ namespace SelroTro.Sprzedaz
 
                     FmError errorForm = new FmError(Resources.Message_Error_FailedToAssociateItemIWithDelivery, ex, this);
                     ((Form)errorForm).ShowDialog();
+                    return;
                 }
             }
             else
@@ -1575,6 +1576,8 @@ namespace SelroTro.Sprzedaz
             {
                 btWyborDost.Enabled = false;
             }
+            else
+                btWyborDost.Enabled = anWyborDostawy.Enabled;
         }
 
 
@@ -1660,6 +1663,7 @@ namespace SelroTro.Sprzedaz
                 nuDiscount.Value = Artk.Rabat;
                 PrzeliczMarze();
                 this.rabat_old = Artk.Rabat;
+                this.rabatB_old = Artk.RabatBrutto;
                 this.cena_old = Artk.Cena;
                 this.cenaB_old = Artk.CenaBrutto;
                 this.marza_old = _calculatedMargin;
