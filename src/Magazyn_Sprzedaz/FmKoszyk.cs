@@ -120,7 +120,7 @@ namespace SelroTro.Sprzedaz
                                     if (RezerwacjaId > 0)
                                     {
                                         var nUt = clsprzedaz.RozdzielRezerwacje(RezerwacjaId,
-                                        CLOgolne.UzytkownikSprzedazyId, (int)ComboboxPriorytetWz.SelectedValue);
+                                        CLOgolne.UzytkownikSprzedazyId, ((int?)ComboboxPriorytetWz.SelectedValue).GetValueOrDefault());
                                         if (nUt == null)
                                         {
                                             Teksty.Blad(702);
@@ -345,7 +345,7 @@ namespace SelroTro.Sprzedaz
                     {
                         if (item.SubItems[0].Item.Id == selItem.SubItems[0].Item.Id)
                         {
-                            selItem.Selected = true;
+                            item.Selected = true;
                             break;
                         }
                     }

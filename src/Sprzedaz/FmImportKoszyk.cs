@@ -179,8 +179,8 @@ namespace SelroTro.Sprzedaz {
                 string[] te = linia.Replace("\"", "").Split(';');
 
                 // pobranie wartosci z linii na podstawie indeksow kolumn w naglowku
-                string pref = te[pref_ind].ToUpper();
-                string ind = te[ind_ind].ToUpper();
+                string pref = te.Length > pref_ind ? te[pref_ind].ToUpper() : "";
+                string ind = te.Length > ind_ind ? te[ind_ind].ToUpper() : "";
 
                 try {
                     Decimal ilosc = (te[ilosc_ind]).ToDecimal();

@@ -52,20 +52,23 @@ namespace SelroTro.Sprzedaz
 
             if (_kontrahentCL == null)
             {
-                FmWyborKontr fikontr = new FmWyborKontr(0);
+                using (FmWyborKontr fikontr = new FmWyborKontr(0))
+                {
+                    if (fikontr.ShowDialog() != DialogResult.OK)
+                        return;
 
-                if (fikontr.ShowDialog() != DialogResult.OK)
-                    return;
-
-                SelroTro.ObiektyDanych.CLKontrahent kontrCL = fikontr.ZwrocWybranegoKontrahenta();
-                _kontrahentCL = CLKontrahent.ZaladujKontrahenta(kontrCL.Kontr_id, 0, true);
+                    SelroTro.ObiektyDanych.CLKontrahent kontrCL = fikontr.ZwrocWybranegoKontrahenta();
+                    _kontrahentCL = CLKontrahent.ZaladujKontrahenta(kontrCL.Kontr_id, 0, true);
+                }
 
             }
 
          var fmProforma = new FmProforma(_kontrahentCL, (CLDokumentSp)null, ReturnCheckedArticles(),_nrMagazynu, TextboxUwagi.Text);
           fmProforma.ShowDialog();
+            fmProforma.Dispose();
 
-            DeleteCheckedArticlesQuestion();
+            if (fmProforma.DialogResult == DialogResult.OK)
+                DeleteCheckedArticlesQuestion();
         }
 
         private List<CLArtykulWKoszyku> ReturnCheckedArticles()
@@ -123,6 +126,7 @@ namespace SelroTro.Sprzedaz
             bool anNaglWzr = CLAkcja.SprawdzPrawo("WZR");
             bool anSkKAW = CLAkcja.SprawdzPrawo("KAW");
             bool nieMogeUsunacNiektorychArtykulow = false;
+            bool pominietoWkladRegeneracyjny = false;
             ContainerListViewKoszyk.BeginUpdate();
 
             if (ContainerListViewKoszyk.SelectedItems.Count < 1)
@@ -145,6 +149,7 @@ namespace SelroTro.Sprzedaz
 
                 if(artKos.Artykul.Rodzaj == 'K' && !anNaglWzr)
                 {
+                    pominietoWkladRegeneracyjny = true;
                     continue;
                 }
 
@@ -206,7 +211,7 @@ namespace SelroTro.Sprzedaz
                 _reklamowy = false;
                 _rezerwacjaId = 0;
             }
-            if (!anNaglWzr) Teksty.Uwaga(1752);
+            if (pominietoWkladRegeneracyjny) Teksty.Uwaga(1752);
             if (nieMogeUsunacNiektorychArtykulow)
             {
                 Teksty.Uwaga(1997);

@@ -412,6 +412,7 @@ namespace SelroTro.Sprzedaz
             finally
             {
                 _sprawdzajSchowek = true;
+                fmKontr.Dispose();
             }
         }
 

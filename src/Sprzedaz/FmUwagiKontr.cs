@@ -65,7 +65,7 @@ namespace SelroTro.Sprzedaz
             if(!CLOgolne.PokazUwagiKontrahenta)
             {
             	edUwagi.Visible=false;
-            	this.Height=205;
+            	this.Height=CLOgolne.PokazZadluzenieKontrahenta ? 230 : 205;
             }
         }
         //----------------------------------------------------------

@@ -50,6 +50,19 @@ namespace SelroTro.Tests
         }
 
         [Fact]
+        public void DodanieBezOknaNiezapisanejPozycjiNieDodajeDoListy()
+        {
+            FmKoszyk koszyk = Program.UtworzKoszyk(new string[0]);
+            CLArtykul filtr = CLArtykul.ZwrocArtykul(2, 0, 1, true, 1);
+            using (Pomocnik.Odpowiadaj(DialogResult.No)) // "posiada priorytetowe zamienniki, czy napewno dodac?": Nie
+                Assert.False(koszyk.RobWszystkoBezWyswietlaniaOkien(ref filtr, false, 1, false, false));
+
+            Assert.Contains("Wybrany artykuł posiada priorytetowe zamienniki, czy napewno chcesz dodać artykuł do koszyka?", Pomocnik.Okna);
+            Assert.Empty(Pole<ContainerListView>(koszyk, "ContainerListViewKoszyk").Items);
+            koszyk.Dispose();
+        }
+
+        [Fact]
         public void CenaPozycjiZRabatuKontrahentaProfiluIWaluty()
         {
             CLArtykulWKoszyku detal = Pozycja(1, 0, 1, "K", null);

@@ -35,6 +35,7 @@ namespace SelroTro.Tests
         public void UtworzDokumentyWKoszykuWzFakturaIParagon()
         {
             int rez = Rezerwacja((1, 2, "F"), (3, 4, "G"));
+            Baza.Polecenie("UPDATE dokument_mag SET external_id = 'BL-' || dokmag_id WHERE dokmag_id = @p0", rez);
             decimal[] stany = { Stan(1) - 2, Stan(1, "stan_wz") + 2, Stan(3) - 4, Stan(3, "stan_wz") + 4 };
             FmKoszyk koszyk;
             using (Odpowiadaj(DialogResult.OK)) // uwagi kontrahenta
@@ -45,9 +46,17 @@ namespace SelroTro.Tests
             }
             Pole<CheckBox>(koszyk, "CheckboxDrukujSp").Checked = true;
 
-            // szczegoly faktury i paragonu, rodzaj wydruku WZ: OK; "do zaplaty?": Tak
-            using (Odpowiadaj(DialogResult.OK, DialogResult.OK, DialogResult.OK, DialogResult.Yes, DialogResult.OK))
-                Wywolaj(koszyk, "OnButtonUtworzDokumentyClick", null, EventArgs.Empty);
+            // szczegoly faktury i paragonu, rodzaj wydruku WZ: OK; "do zaplaty?": Tak; kopia WZ bez dodatkowej kopii dla trasy
+            Parametry()["DrukujKopieWz"] = "T";
+            try
+            {
+                using (Odpowiadaj(DialogResult.OK, DialogResult.OK, DialogResult.OK, DialogResult.Yes, DialogResult.OK))
+                    Wywolaj(koszyk, "OnButtonUtworzDokumentyClick", null, EventArgs.Empty);
+            }
+            finally
+            {
+                Parametry()["DrukujKopieWz"] = "N";
+            }
 
             string[] numery = Baza.Tabela("SELECT numer FROM dokument_mag WHERE typ = 'W' AND dokmag_id_zrodla = @p0 UNION ALL "
                 + "SELECT s.numer FROM dokument_sp s WHERE s.status = 'W' AND s.doksp_id IN (SELECT p.doksp_id FROM pozycja p "
@@ -59,6 +68,9 @@ namespace SelroTro.Tests
             Assert.Equal(stany, new[] { Stan(1), Stan(1, "stan_wz"), Stan(3), Stan(3, "stan_wz") });
             foreach (string numer in numery)
                 Assert.NotEmpty(Directory.GetFiles(Drukarka.Katalog, "*" + numer.Replace('/', '_') + "_*"));
+            // numer WZ odeslany do zamowienia internetowego (BaseLinker) zaraz po wydruku WZ
+            Assert.Contains(File.ReadAllLines(Path.Combine(CLOgolne.KatalogDanych, "baselinker.txt")),
+                l => l.Contains("zamowienie BL-" + rez + "\t") && l.Contains("\tWZ " + numery[2]) && l.EndsWith("dokument sprzedazy "));
         }
 
         [Fact]

@@ -28,7 +28,8 @@ namespace SelroTro.Tests
                 if (okno is FmImportKoszyk import)
                 {
                     ustaw?.Invoke(import);
-                    import.BeginInvoke((Action)(() => Wykonaj(import)));
+                    // wyjatek zamyka okno importu: test konczy sie bledem, zamiast czekac na okno
+                    import.BeginInvoke((Action)(() => { try { Wykonaj(import); } catch (TargetInvocationException) { import.Close(); } }));
                     return;
                 }
                 if (okno.GetType().GetField("owner", Prywatne)?.GetValue(okno) is FileDialog dialog)
@@ -78,8 +79,8 @@ namespace SelroTro.Tests
         [Fact]
         public void ImportKoszykaDodajeWierszeIZapisujeRoznice()
         {
-            // pasek klinowy (14) nie ma stanu
-            string plik = Plik("PREFIKS;INDEKS;ILOŚĆ", "BOS;0986452041;2", "NGK;BKR6E;4", "XXX;NIEMA;1", "BOS;1987947605;5");
+            // pasek klinowy (14) nie ma stanu; linia urwana po prefiksie
+            string plik = Plik("PREFIKS;INDEKS;ILOŚĆ", "BOS;0986452041;2", "NGK;BKR6E;4", "XXX;NIEMA;1", "URW", "BOS;1987947605;5");
             List<string> okna = new List<string>();
             FmKoszyk koszyk = Program.UtworzKoszyk(new string[0]);
             using (Odpowiadaj(okna, plik))
@@ -91,6 +92,7 @@ namespace SelroTro.Tests
             Assert.Equal(5m, Baza.Wartosc("SELECT ilosc FROM sprzedaz_utracona WHERE art_id = 14 AND dokmag_id = @p0", rezId));
             string[] roznice = PlikRoznic(okna);
             Assert.Contains("XXX;NIEMA;1;0;Nie znaleziono kartoteki artykułu", roznice);
+            Assert.Contains("URW;;0;0;Prawdopodobny błąd konwersji", roznice);
             Assert.Contains("BOS;1987947605;5;0;Brak wystarczającej ilości artykułu", roznice);
             Assert.Equal(2, Pole<Komponenty.TreeList.ContainerListView>(koszyk, "ContainerListViewKoszyk").Items.Count);
         }

@@ -64,6 +64,13 @@ namespace SelroTro.Tests
             obiekt.GetType().GetMethod(metoda, Prywatne).Invoke(obiekt, argumenty);
         }
 
+        // Parametry globalne (tabela parametr) wczytane przez CLOgolne; zmiana dziala do konca testow
+        public static Dictionary<string, string> Parametry()
+        {
+            _ = Ogolne.CLOgolne.ZapamietajWystawianieDokumentowZKoszyka;
+            return (Dictionary<string, string>)typeof(Ogolne.CLOgolne).GetField("_parametry", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        }
+
         // Rezerwacja (RZ) w magazynie nrMagazynu
         public static int Rezerwacja(int kontrId = 0, string uwagi = "", int nrMagazynu = 1, int priorytetId = 0, string drukowanieUwag = "N")
         {

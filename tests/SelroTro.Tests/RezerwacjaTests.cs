@@ -75,6 +75,15 @@ namespace SelroTro.Tests
             FmKoszyk koszyk = Program.UtworzKoszyk(new[] { rez.ToString() });
             UstawPole(koszyk, "_czySprawdzamyPoleUwagi", true);
             koszyk.Show();
+
+            // zamkniecie bez uwag oczekujacej (2259): koszyk zostaje otwarty z rezerwacja do edycji i schowkiem
+            using (Pomocnik.Odpowiadaj(DialogResult.OK))
+                koszyk.Close();
+            Assert.Equal(new[] { "Pozycje zamówienia oczekującego muszą mieć uzupełnione uwagi!" }, Pomocnik.Okna);
+            Assert.False(koszyk.IsDisposed);
+            Assert.Equal(1, Baza.Wartosc("SELECT edycja_uzyt_id FROM dokument_mag WHERE dokmag_id = @p0", rez));
+            Assert.True(Pole<Timer>(koszyk, "TimerSchowek").Enabled);
+
             Pole<TextBox>(koszyk, "TextboxUwagi").Text = "dzwonic";
 
             using (Pomocnik.Odpowiadaj(DialogResult.OK))
@@ -83,6 +92,22 @@ namespace SelroTro.Tests
             Assert.Empty(Pomocnik.Okna);
             Assert.True(koszyk.IsDisposed);
             Assert.Equal("dzwonic", Baza.Wartosc("SELECT uwagi FROM pozycja WHERE poz_id = @p0", ocz));
+        }
+
+        [Fact]
+        public void ZapisRozdzielonejRezerwacjiBezWybranegoPriorytetu()
+        {
+            int rez = Rezerwacja(priorytetId: 2);
+            Pozycja(rez, 1, 1, "F", false);
+            Pozycja(rez, 2, 1, "G", false);
+            FmKoszyk koszyk = Program.UtworzKoszyk(new[] { rez.ToString() });
+            Pole<CheckBox>(koszyk, "CheckboxRozdziel").Checked = true;
+            for (int i = 0; i < 2; i++) // bez wybranego priorytetu (Mono przy pierwszym -1 wraca na pozycje 0)
+                Pole<ComboBox>(koszyk, "ComboboxPriorytetWz").SelectedIndex = -1;
+
+            Wywolaj(koszyk, "OnButtonZapiszRezerwacjeClick", null, EventArgs.Empty);
+
+            Assert.Equal(new object[] { 0, 0 }, Baza.Tabela("SELECT priorytet_id FROM dokument_mag WHERE @p0 IN (dokmag_id, dokmag_id_zrodla)", rez).Rows.Cast<DataRow>().Select(r => r[0]));
         }
 
         [Fact]
@@ -204,13 +229,6 @@ namespace SelroTro.Tests
             Assert.Equal(new[] { 13 }, zw.GetArticlesIdWithEE(new[] { 1, 13 }));
             Assert.Equal("T", zw.PobierzDodatkoweProceduryKontrahenta(6).EE);
             Assert.Null(zw.PobierzDodatkoweProceduryKontrahenta(1));
-        }
-
-        // ustawienia globalne CLOgolne (wczytane raz z tabeli parametr)
-        private static Dictionary<string, string> Parametry()
-        {
-            _ = Ogolne.CLOgolne.ZapamietajWystawianieDokumentowZKoszyka;
-            return (Dictionary<string, string>)typeof(Ogolne.CLOgolne).GetField("_parametry", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
         }
     }
 }

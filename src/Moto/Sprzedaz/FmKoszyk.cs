@@ -221,7 +221,7 @@ namespace SelroTro.Sprzedaz
 					}
 					else
 					{
-						rezIdyRaport = zw.RozdzielRezerwacje(RezerwacjaId, CLOgolne.UzytkownikSprzedazyId, (int)ComboboxPriorytetWz.SelectedValue);
+						rezIdyRaport = zw.RozdzielRezerwacje(RezerwacjaId, CLOgolne.UzytkownikSprzedazyId, ((int?)ComboboxPriorytetWz.SelectedValue).GetValueOrDefault());
 						_rezerwacjaId = 0; // zeruje _rezerwacjaId bo chce by domyslnie nową rezerwacje zakładało na "Koszyk"
 					}
 					if (rezIdyRaport == null)
@@ -341,7 +341,7 @@ namespace SelroTro.Sprzedaz
 								});
 						}
 
-						if ((int)ComboboxPriorytetWz.SelectedValue > 0)
+						if (((int?)ComboboxPriorytetWz.SelectedValue).GetValueOrDefault() > 0)
 						{
 							zwdok.AktualizujPrioryrtetIdWz(rezId, (int)ComboboxPriorytetWz.SelectedValue);
 						}
@@ -521,6 +521,7 @@ namespace SelroTro.Sprzedaz
 					{
 						FmKalkulatorReszty fmkal = new FmKalkulatorReszty(sumaZaliczek, wartoscDoZaplaty - sumaZaliczek, roznica, sumaDodatkowychPlatnosci);
 						fmkal.ShowDialog(this);
+						fmkal.Dispose();
 					}
 
 					if (!string.IsNullOrEmpty(orderProcessingNumbers.ExternalId))
@@ -530,8 +531,10 @@ namespace SelroTro.Sprzedaz
 					}
 				}
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				Teksty.Blad(ex.Message);
+				return;
 			}
 			finally
 			{

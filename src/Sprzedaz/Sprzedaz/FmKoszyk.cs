@@ -444,6 +444,13 @@ namespace SelroTro.Sprzedaz
 
         private void OnFormKoszykFormClosing(object sender, FormClosingEventArgs e)
         {
+            //KSC2
+            if (_czySprawdzamyPoleUwagi && !SprawdzPoleUwagiWRzOczekujacych())
+            {
+                e.Cancel = true;
+                return;
+            }
+            //KSC2-end
             TimerSchowek.Stop();
             ZWDokument zwd = new ZWDokument();
             ZWSprzedaz zwd2 = new ZWSprzedaz();
@@ -459,10 +466,6 @@ namespace SelroTro.Sprzedaz
             if (!czyZwolnil)
                 Teksty.Blad(702);
 
-            //KSC2
-            if (_czySprawdzamyPoleUwagi && !SprawdzPoleUwagiWRzOczekujacych())
-                e.Cancel = true;
-            //KSC2-end
             ContainerListViewKoszyk.ZapiszKonfigKolumn();
         }
         #endregion

@@ -313,14 +313,14 @@ namespace SelroTro.Sprzedaz
                 if (wynikOpracowaniaDobkiWZ == "B")
                     Teksty.Blad(594);
 
-                if (!CLOgolne.DrukujDodatkowaKopieWZTrasa || CzyJestUstawionyOdbiorOsobistyAsReadonly) //nie drukujemy dodatkowej kopii WZ dla odbioru osobistego
-                    return dokwz_id;
+                if (CLOgolne.DrukujDodatkowaKopieWZTrasa && !CzyJestUstawionyOdbiorOsobistyAsReadonly) //nie drukujemy dodatkowej kopii WZ dla odbioru osobistego
+                {
+                    wynikOpracowaniaDobkiWZ = zwDok.ZmienStanWydrukuDok(dokwz_id, true, true, CLUzytkownik.Uzytkownik.Uzyt_id, CLOgolne.NazwaKomputera,
+                        CLOgolne.DrukarkaIglowa ? "" : "Z", rodzajWydrukuWz, _filiaId);
 
-                wynikOpracowaniaDobkiWZ = zwDok.ZmienStanWydrukuDok(dokwz_id, true, true, CLUzytkownik.Uzytkownik.Uzyt_id, CLOgolne.NazwaKomputera,
-                    CLOgolne.DrukarkaIglowa ? "" : "Z", rodzajWydrukuWz, _filiaId);
-
-                if (wynikOpracowaniaDobkiWZ == "B")
-                    Teksty.Blad(594);
+                    if (wynikOpracowaniaDobkiWZ == "B")
+                        Teksty.Blad(594);
+                }
             }
 
             if (!string.IsNullOrEmpty(orderProcessingNumbers.ExternalId))
@@ -505,9 +505,10 @@ namespace SelroTro.Sprzedaz
             string yesString = "1";
             string noString = "0";
 
+            StreamReader sr = null;
             try
             {
-                StreamReader sr = new StreamReader(Basket_Prop_File);
+                sr = new StreamReader(Basket_Prop_File);
 
                 string line = sr.ReadLine();//1
                 if (line.Equals(yesString))
@@ -559,6 +560,10 @@ namespace SelroTro.Sprzedaz
             {
                 //cichy katch jeśli nie znajdzie pliku propertis lub jego zawartość będzie niekompatybilna
                 //lepiej ustawić domyślne wartoście w ucPrintLz i kontynuować
+            }
+            finally
+            {
+                sr?.Close();
             }
         }
 

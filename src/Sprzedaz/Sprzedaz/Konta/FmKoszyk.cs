@@ -592,6 +592,7 @@ namespace SelroTro.Sprzedaz {
                     AppendProductOnUI(artkOcz);
                 }
             }
+            fmWlasciwosci.Dispose();
 
             PrzeliczKoszyk();
             Update();
@@ -646,6 +647,11 @@ namespace SelroTro.Sprzedaz {
             if (RezerwacjaId == 0)
             {
                 _koszykViewPresenter.StworzRezerwacje();
+                if (RezerwacjaId == 0)
+                {
+                    Teksty.Blad(702); //Nie wykonano tworzenia rezerwacji. Nie utworzono koszyka. Pozycje nie zostaną dodane do koszyka.
+                    return false;
+                }
             }
 
             FmWlasciwosciPozycji fmWlasciwosci = new FmWlasciwosciPozycji(artykulWKoszyku, _kontrahentCL, false, false, "", TextboxUwagi.Text, RezerwacjaId, _reklamowy, _filiaId, false);
@@ -675,6 +681,8 @@ namespace SelroTro.Sprzedaz {
                 fmWlasciwosci.Zapisz();
                 var _ = fmWlasciwosci.DialogResult;
             }
+            if (fmWlasciwosci.DialogResult != DialogResult.OK)
+                return false;
 
             ContainerListViewKoszyk.SelectedItems.Clear();
             artykulWKoszyku.MarzaWz = fmWlasciwosci.MarzaWz;
