@@ -67,7 +67,7 @@ namespace SelroTro.ObiektyDanych
 
         public static CLArtykul ZwrocArtykul(int artId, int kontrId, int nrWaluty, bool jestKontr, int nrMagazynu)
         {
-            return Zaladuj("a.art_id = @p0", artId, nrWaluty, nrMagazynu);
+            return Zaladuj("a.art_id = @p0", artId, jestKontr ? nrWaluty : CLOgolne.WalutaDomyslna, nrMagazynu);
         }
 
         // Wyszukanie po polaczonym prefiksie i indeksie; null gdy brak. Bez kontrahenta (schowek w detalu) ceny w walucie domyslnej

@@ -69,6 +69,8 @@ namespace SelroTro.Zwrotnica
                     decimal nowa = ilosc;
                     if (ilosc > stara)
                     {
+                        // stany skladnikow czytane z blokada wierszy, jak w Dostepne
+                        Baza.Tabela("SELECT 1 FROM stan_magazynowy s JOIN zestaw_skladnik z ON z.art_id_skladnika = s.art_id WHERE z.art_id_zestawu = @p0 AND s.nr_magazynu = @p1 FOR UPDATE OF s", artId, nrMagazynu);
                         object mozliwe = Baza.Wartosc("SELECT min(floor(COALESCE(s.stan_calkowity - s.stan_rezerwacji - s.stan_wz, 0) / z.ilosc)) FROM zestaw_skladnik z " +
                             "LEFT JOIN stan_magazynowy s ON s.art_id = z.art_id_skladnika AND s.nr_magazynu = @p1 WHERE z.art_id_zestawu = @p0", artId, nrMagazynu);
                         nowa = Math.Min(ilosc, stara + Math.Max(0, mozliwe.ToDecimal()));
@@ -95,7 +97,7 @@ namespace SelroTro.Zwrotnica
             // Import jednej linii pliku do koszyka: rezerwacja (dokument 'X') jak RezerwacjaArtykuluNaMagazynie
             if (Baza.Wartosc("SELECT wartosc FROM parametr WHERE klucz = 'CENNIKI'") == null)
                 return new[] { "B" };
-            System.Data.DataRow art = Artykul("upper(prefiks) = @p0 AND upper(indeks) = @p1", prefiks.Trim(), indeks.Trim());
+            System.Data.DataRow art = Artykul("upper(prefiks) = @p0 AND upper(indeks) = @p1", prefiks.Trim().ToUpper(), indeks.Trim().ToUpper());
             if (art == null)
                 return new[] { "R" };
             string rodzaj = art["rodzaj"].ToString();
@@ -188,13 +190,13 @@ namespace SelroTro.Zwrotnica
                 return t.Rows.Count == 0 ? null : t.Rows[0];
             }
 
-            // pozycja z pliku; stan rezerwuje tylko pozycja RZ (pozycja oczekujaca ma id_powiazanej)
+            // pozycja z pliku; stan rezerwuje tylko pozycja RZ (pozycja oczekujaca ma id_powiazanej); nazwa z pliku nie dla regeneracji
             int DodajZPliku(int dokmagId, int id, decimal il, decimal c, decimal rab, bool sztywnaCena, int? idPowiazanej)
             {
                 decimal cenaZakupu = Math.Round(Baza.Wartosc("SELECT cena_zakupu_fifo FROM stan_magazynowy WHERE art_id = @p0 AND nr_magazynu = @p1", id, nrMagazynu).ToDecimal() / kurs, 2);
                 if (idPowiazanej == null)
                     Zarezerwuj(id, nrMagazynu, il);
-                return DodajPozycje(dokmagId, id, il, c, Math.Round(c * kurs, 2), rab, sztywnaCena ? 'T' : 'N', uzytId, dokument[0], nazwa, "", 0, c, cenaZakupu, idPowiazanej);
+                return DodajPozycje(dokmagId, id, il, c, Math.Round(c * kurs, 2), rab, sztywnaCena ? 'T' : 'N', uzytId, dokument[0], id == artId ? nazwa : "", "", 0, c, cenaZakupu, idPowiazanej);
             }
         }
 
@@ -310,6 +312,8 @@ namespace SelroTro.Zwrotnica
             {
                 return Baza.Transakcja(() =>
                 {
+                    // stany skladnikow czytane z blokada wierszy, jak w Dostepne
+                    Baza.Tabela("SELECT 1 FROM stan_magazynowy s JOIN zestaw_skladnik z ON z.art_id_skladnika = s.art_id WHERE z.art_id_zestawu = @p0 AND s.nr_magazynu = @p1 FOR UPDATE OF s", artId, nrMagazynu);
                     DataTable skladniki = Baza.Tabela("SELECT z.art_id_skladnika, z.ilosc, COALESCE(s.stan_calkowity - s.stan_rezerwacji - s.stan_wz, 0) AS dostepne, "
                         + "COALESCE(s.cena_zakupu_fifo, 0) AS cena_zakupu FROM zestaw_skladnik z "
                         + "LEFT JOIN stan_magazynowy s ON s.art_id = z.art_id_skladnika AND s.nr_magazynu = @p1 WHERE z.art_id_zestawu = @p0", artId, nrMagazynu);

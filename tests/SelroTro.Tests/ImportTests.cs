@@ -70,9 +70,9 @@ namespace SelroTro.Tests
         }
 
         private string[] Importuj(string prefiks, string indeks, decimal ilosc, ref int rezId, string dokument = "G", int kontrId = 0,
-            bool zamOcz = false, bool utracona = false, bool uzupelnij = false, int nrMag = 1)
+            bool zamOcz = false, bool utracona = false, bool uzupelnij = false, int nrMag = 1, string nazwa = "")
         {
-            return _ws.ImportujArtykulDoKoszyka(prefiks, indeks, ilosc, "", 0, 0, dokument, 1, kontrId, kontrId, 1, 1, nrMag, 1, zamOcz, utracona, false, ref rezId, uzupelnij, "");
+            return _ws.ImportujArtykulDoKoszyka(prefiks, indeks, ilosc, nazwa, 0, 0, dokument, 1, kontrId, kontrId, 1, 1, nrMag, 1, zamOcz, utracona, false, ref rezId, uzupelnij, "");
         }
 
         [Fact]
@@ -154,6 +154,7 @@ namespace SelroTro.Tests
             int rezId = 0;
             Assert.Equal("R", Importuj("XXX", "NIEMA", 1, ref rezId)[0]);
             Assert.Equal("K", Importuj("REG", "KAUCJA-ALT", 1, ref rezId)[0]);
+            Assert.Equal("K", Importuj("reg", "kaucja-alt", 1, ref rezId)[0]);
             Assert.Equal("T", Importuj("BOS", "0092S50070", 1, ref rezId)[0]);
             Assert.Equal("F", Importuj("INN", "REKLAMA-01", 1, ref rezId)[0]);
             Assert.Equal(0, rezId);
@@ -180,12 +181,14 @@ namespace SelroTro.Tests
             // alternator: 3 zarezerwowane, kaucji tylko 2, brakujace 2 jako pozycja oczekujaca klienta 1
             StanyMagazynu2();
             int rezId = 0;
-            string[] wynik = Importuj("BOS", "0986041510", 5, ref rezId, "F", 1, zamOcz: true, nrMag: 2);
+            string[] wynik = Importuj("BOS", "0986041510", 5, ref rezId, "F", 1, zamOcz: true, nrMag: 2, nazwa: "ALTERNATOR");
 
             string[] poz = wynik[0].Split('|'), reg = wynik[1].Split('|'), ocz = wynik[2].Split('|');
             Assert.Equal(new[] { "3", "4", "2", "5", "2" }, new[] { poz[1], poz[2], reg[1], reg[2], ocz[1] });
             Assert.Equal(new[] { 0m, 0m }, new[] { Dostepne(4, 2), Dostepne(5, 2) });
             Assert.Equal(int.Parse(reg[0]), Baza.Wartosc("SELECT reg_id FROM pozycja WHERE poz_id = @p0", int.Parse(poz[0])));
+            Assert.Equal("ALTERNATOR", Baza.Wartosc("SELECT zmieniona_nazwa FROM pozycja WHERE poz_id = @p0", int.Parse(poz[0])));
+            Assert.Equal("", Baza.Wartosc("SELECT zmieniona_nazwa FROM pozycja WHERE poz_id = @p0", int.Parse(reg[0])));
             System.Data.DataRow oczekujaca = Baza.Tabela("SELECT p.id_powiazanej, d.typ, d.kontr_id FROM pozycja p JOIN dokument_mag d USING (dokmag_id) WHERE poz_id = @p0", int.Parse(ocz[0])).Rows[0];
             Assert.Equal(new object[] { rezId, "O", 1 }, oczekujaca.ItemArray);
         }

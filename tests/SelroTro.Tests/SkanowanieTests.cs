@@ -58,6 +58,7 @@ namespace SelroTro.Tests
         {
             // koszyk bez kontrahenta podaje ze schowka walute 0 (OnTimerSchowekTick)
             Assert.Equal(12.50m, CLArtykul.ZwrocArtykul("NGKBKR6E", 0, 0, false, 1).CenaDetaliczna);
+            Assert.Equal(12.50m, CLArtykul.ZwrocArtykul(3, 0, 0, false, 1).CenaDetaliczna);
         }
     }
 }

@@ -22,7 +22,10 @@ namespace SelroTro.Komponenty.TreeList
         public void Clear()
         {
             foreach (ContainerListViewItem item in _elementy)
+            {
                 item.Lista = null;
+                item.Wiersz = null;
+            }
             _elementy.Clear();
             _lista.Odswiez();
         }
