@@ -126,7 +126,6 @@ namespace SelroTro.Sprzedaz
             bool anNaglWzr = CLAkcja.SprawdzPrawo("WZR");
             bool anSkKAW = CLAkcja.SprawdzPrawo("KAW");
             bool nieMogeUsunacNiektorychArtykulow = false;
-            bool pominietoWkladRegeneracyjny = false;
             ContainerListViewKoszyk.BeginUpdate();
 
             if (ContainerListViewKoszyk.SelectedItems.Count < 1)
@@ -149,7 +148,6 @@ namespace SelroTro.Sprzedaz
 
                 if(artKos.Artykul.Rodzaj == 'K' && !anNaglWzr)
                 {
-                    pominietoWkladRegeneracyjny = true;
                     continue;
                 }
 
@@ -211,7 +209,7 @@ namespace SelroTro.Sprzedaz
                 _reklamowy = false;
                 _rezerwacjaId = 0;
             }
-            if (pominietoWkladRegeneracyjny) Teksty.Uwaga(1752);
+            if (!anNaglWzr) Teksty.Uwaga(1752);
             if (nieMogeUsunacNiektorychArtykulow)
             {
                 Teksty.Uwaga(1997);

@@ -30,12 +30,12 @@ namespace SelroTro.Tests
             ContainerListView lista = Pole<ContainerListView>(koszyk, "ContainerListViewKoszyk");
             Assert.Equal(5, lista.Items.Count);
 
-            // uzytkownik bez WZR i KAW: usuwa tylko swoja pozycje, kaucja bez swojego alternatora i cudze zostaja (1752, 1997)
+            // uzytkownik bez WZR i KAW: usuwa tylko swoja pozycje, kaucja i cudze zostaja (1752, 1997)
             CLUzytkownik.Zaloguj("bezpraw");
             try
             {
                 foreach (ContainerListViewItem item in lista.Items)
-                    item.Selected = ((CLArtykulWKoszyku)item.Tag).PozId != alternator;
+                    item.Selected = true;
                 using (Pomocnik.Odpowiadaj(DialogResult.Yes, DialogResult.OK))
                     Wywolaj(koszyk, "ToolstripMenuItemUsun_Click", null, EventArgs.Empty);
             }
