@@ -69,8 +69,7 @@ namespace SelroTro.Zwrotnica
                     decimal nowa = ilosc;
                     if (ilosc > stara)
                     {
-                        // stany skladnikow czytane z blokada wierszy, jak w Dostepne
-                        Baza.Tabela("SELECT 1 FROM stan_magazynowy s JOIN zestaw_skladnik z ON z.art_id_skladnika = s.art_id WHERE z.art_id_zestawu = @p0 AND s.nr_magazynu = @p1 FOR UPDATE OF s", artId, nrMagazynu);
+                        ZablokujStanySkladnikow(artId, nrMagazynu);
                         object mozliwe = Baza.Wartosc("SELECT min(floor(COALESCE(s.stan_calkowity - s.stan_rezerwacji - s.stan_wz, 0) / z.ilosc)) FROM zestaw_skladnik z " +
                             "LEFT JOIN stan_magazynowy s ON s.art_id = z.art_id_skladnika AND s.nr_magazynu = @p1 WHERE z.art_id_zestawu = @p0", artId, nrMagazynu);
                         nowa = Math.Min(ilosc, stara + Math.Max(0, mozliwe.ToDecimal()));
@@ -312,8 +311,7 @@ namespace SelroTro.Zwrotnica
             {
                 return Baza.Transakcja(() =>
                 {
-                    // stany skladnikow czytane z blokada wierszy, jak w Dostepne
-                    Baza.Tabela("SELECT 1 FROM stan_magazynowy s JOIN zestaw_skladnik z ON z.art_id_skladnika = s.art_id WHERE z.art_id_zestawu = @p0 AND s.nr_magazynu = @p1 FOR UPDATE OF s", artId, nrMagazynu);
+                    ZablokujStanySkladnikow(artId, nrMagazynu);
                     DataTable skladniki = Baza.Tabela("SELECT z.art_id_skladnika, z.ilosc, COALESCE(s.stan_calkowity - s.stan_rezerwacji - s.stan_wz, 0) AS dostepne, "
                         + "COALESCE(s.cena_zakupu_fifo, 0) AS cena_zakupu FROM zestaw_skladnik z "
                         + "LEFT JOIN stan_magazynowy s ON s.art_id = z.art_id_skladnika AND s.nr_magazynu = @p1 WHERE z.art_id_zestawu = @p0", artId, nrMagazynu);
@@ -362,6 +360,12 @@ namespace SelroTro.Zwrotnica
         private static decimal Dostepne(int artId, int nrMagazynu)
         {
             return Baza.Wartosc("SELECT stan_calkowity - stan_rezerwacji - stan_wz FROM stan_magazynowy WHERE art_id = @p0 AND nr_magazynu = @p1 FOR UPDATE", artId, nrMagazynu).ToDecimal();
+        }
+
+        // Blokada wierszy stanow skladnikow zestawu przed ich odczytem (jak w Dostepne)
+        private static void ZablokujStanySkladnikow(int artIdZestawu, int nrMagazynu)
+        {
+            Baza.Tabela("SELECT 1 FROM stan_magazynowy s JOIN zestaw_skladnik z ON z.art_id_skladnika = s.art_id WHERE z.art_id_zestawu = @p0 AND s.nr_magazynu = @p1 FOR UPDATE OF s", artIdZestawu, nrMagazynu);
         }
 
         private static void Zarezerwuj(int artId, int nrMagazynu, decimal ilosc)
