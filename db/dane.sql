@@ -351,7 +351,7 @@ INSERT INTO rodzaj_wydruku_wz (kod, nazwa) VALUES
     ('R', 'Z cenami i wartościami'),
     ('P', 'Bez cen')
 ON CONFLICT DO NOTHING;
--- ===== i4b: remanent czesciowy (swieca NGK w magazynie 2), lada domyslna swiecy w magazynie 1 =====
+-- ===== remanent czesciowy (swieca NGK w magazynie 2), lada domyslna swiecy w magazynie 1 =====
 INSERT INTO remanent_czesciowy (art_id, nr_magazynu, aktywny) VALUES (3, 2, true) ON CONFLICT DO NOTHING;
 INSERT INTO artykul_lokalizacja (art_id, nr_magazynu, lokalizacja, ilosc, lada, domyslna) VALUES
     (3, 1, 'LADA', 50, true, true),

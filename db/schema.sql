@@ -454,12 +454,12 @@ CREATE TABLE IF NOT EXISTS proforma_pozycja (
     wartosc_brutto  numeric(14,2) NOT NULL
 );
 
--- ===== dokumenty: wystawianie, fiskalizacja, rodzaje wydruku WZ (issue 10) =====
+-- ===== dokumenty: wystawianie, fiskalizacja, rodzaje wydruku WZ =====
 ALTER TABLE dokument_sp ADD COLUMN IF NOT EXISTS do_zaplaty char(1) NOT NULL DEFAULT 'N';      -- 'T' = wystawiony "do zaplaty"
 ALTER TABLE dokument_sp ADD COLUMN IF NOT EXISTS fiskalizowany boolean NOT NULL DEFAULT false;
 CREATE TABLE IF NOT EXISTS rodzaj_wydruku_wz (
     kod    varchar(2) PRIMARY KEY,                                  -- kontrahent.rodzaj_wydruku_wz, dokument_mag.rodzaj_wydruku_wz
     nazwa  varchar(60) NOT NULL
 );
--- i9: znak "specjalna" pozycji oczekujacej (ZWSprzedaz.PrzypiszUwagiDoOczekujacych)
+-- Znak "specjalna" pozycji oczekujacej (ZWSprzedaz.PrzypiszUwagiDoOczekujacych)
 ALTER TABLE pozycja ADD COLUMN IF NOT EXISTS specjalna boolean NOT NULL DEFAULT false;

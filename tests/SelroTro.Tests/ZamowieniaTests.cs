@@ -14,7 +14,7 @@ using static SelroTro.Tests.Pomocnik;
 
 namespace SelroTro.Tests
 {
-    // Issue 11: proforma z zaznaczonych pozycji, zamowienia do dostawcow z oczekujacych
+    // Proforma z zaznaczonych pozycji, zamowienia do dostawcow z oczekujacych
     public class ZamowieniaTests
     {
         public ZamowieniaTests()
