@@ -193,7 +193,7 @@ CREATE TABLE kontrahent (
     dostawa_kurier              boolean NOT NULL DEFAULT false,  -- SprawdzDostaweKurier
     motoprofit_segment          varchar(20),
     motoprofit_mnoznik          numeric(8,4),
-    minimum_logistyczne         numeric(14,2)                    -- CheckLogiticsMinimum (null = brak)
+    minimum_logistyczne         numeric(14,2)                    -- CheckLogisticsMinimum (null = brak)
 );
 
 CREATE TABLE kontrahent_zadluzenie (

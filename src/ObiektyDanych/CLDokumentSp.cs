@@ -17,7 +17,7 @@ namespace SelroTro.ObiektyDanych
 
         public DateTime DataWprowadzenia { get; private set; }
 
-        public ClDokumentDodSpPlatnosci DodatkowySposobPlatnosc { get; set; }
+        public ClDokumentDodSpPlatnosci DodatkowySposobPlatnosci { get; set; }
 
         public int DokId { get; private set; }
 

@@ -9,7 +9,7 @@ namespace SelroTro.ObiektyDanych
 {
     public class CLListaFilii
     {
-        public static CLFilia AkutalnaFilia => ZwrocSlownikIdFilia(false)[CLOgolne.AktualnieWybranaFilia];
+        public static CLFilia AktualnaFilia => ZwrocSlownikIdFilia(false)[CLOgolne.AktualnieWybranaFilia];
 
         public static string ZwrocPrawoDoAktualnejFiliiUzytkownika()
         {

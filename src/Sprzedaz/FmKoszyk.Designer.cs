@@ -342,7 +342,7 @@ namespace SelroTro.Sprzedaz
             this.CheckboxOdbiorOsobisty.Text = "Czy odbiór osobisty";
             this.CheckboxOdbiorOsobisty.UseVisualStyleBackColor = true;
             this.CheckboxOdbiorOsobisty.Visible = false;
-            this.CheckboxOdbiorOsobisty.CheckedChanged += new System.EventHandler(this.OnCheckboxOdbiorOsobityCheckedChanged);
+            this.CheckboxOdbiorOsobisty.CheckedChanged += new System.EventHandler(this.OnCheckboxOdbiorOsobistyCheckedChanged);
             // 
             // PanelSkanowanie
             // 

@@ -66,7 +66,7 @@ namespace SelroTro.Sprzedaz
 				_addEE = true;
 			}
 
-			var czySaOczekujaceWKoszyku = SprawdzCzySaOcekujace();
+			var czySaOczekujaceWKoszyku = SprawdzCzySaOczekujace();
 			bool checkIfItIsABaselinkerOrder = CheckIfItIsABaselinkerOrder();
 			if (czySaOczekujaceWKoszyku && checkIfItIsABaselinkerOrder)
 			{
@@ -270,7 +270,7 @@ namespace SelroTro.Sprzedaz
 						if (dodSpPlatnostiPg != null)
 						{
 							dodSpPlatnostiPg.DokspId = objDokumentSpPG.DokId;
-							objDokumentSpPG.DodatkowySposobPlatnosc = dodSpPlatnostiPg;
+							objDokumentSpPG.DodatkowySposobPlatnosci = dodSpPlatnostiPg;
 							ZapiszDodatkowaFormyPlatnosc(objDokumentSpPG);
 						}
 					}
@@ -301,7 +301,7 @@ namespace SelroTro.Sprzedaz
 						if (dodSpPlatnostiFa != null)
 						{
 							dodSpPlatnostiFa.DokspId = objDokumentSpFA.DokId;
-							objDokumentSpFA.DodatkowySposobPlatnosc = dodSpPlatnostiFa;
+							objDokumentSpFA.DodatkowySposobPlatnosci = dodSpPlatnostiFa;
 							ZapiszDodatkowaFormyPlatnosc(objDokumentSpFA);
 						}
 
@@ -343,7 +343,7 @@ namespace SelroTro.Sprzedaz
 
 						if (((int?)ComboboxPriorytetWz.SelectedValue).GetValueOrDefault() > 0)
 						{
-							zwdok.AktualizujPrioryrtetIdWz(rezId, (int)ComboboxPriorytetWz.SelectedValue);
+							zwdok.AktualizujPriorytetIdWz(rezId, (int)ComboboxPriorytetWz.SelectedValue);
 						}
 
 						if (rezydtab[1] == "F" && objDokumentSpFA != null )
@@ -561,7 +561,7 @@ namespace SelroTro.Sprzedaz
 			if (_objdok != null)
 				input.DocumentNumber = _objdok.Numer;
 
-			var response = delivery.CheckLogiticsMinimum(input);
+			var response = delivery.CheckLogisticsMinimum(input);
 			if (response == MinLogicResponse.Failure)
 			{
 				if (CLAkcja.SprawdzPrawo("SPM"))

@@ -420,13 +420,13 @@ namespace SelroTro.Sprzedaz
         private void UstawBlokowanieWyboruProfilowRabatowych(bool czyZablokowac)
         {
             ComboBoxProfilRabatowy.Enabled = !czyZablokowac;
-            NrProfiluRabatowego = czyZablokowac ? null : ZwrocWybranyPorfilRabatowy();
+            NrProfiluRabatowego = czyZablokowac ? null : ZwrocWybranyProfilRabatowy();
         }
 
         /// <summary>
         /// Użytkownik ma mozliwosc zmiany ustawien profil rabatowego bazowego (wybor z combo) czasowego (przycisk koloru)
         /// </summary>
-        public int? ZwrocWybranyPorfilRabatowy()
+        public int? ZwrocWybranyProfilRabatowy()
         {
             if ((int)ComboBoxProfilRabatowy.SelectedValue != 0) 
                 return (int)ComboBoxProfilRabatowy.SelectedValue;

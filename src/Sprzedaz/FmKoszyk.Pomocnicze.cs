@@ -230,7 +230,7 @@ namespace SelroTro.Sprzedaz
             return false;
         }
 
-        private bool SprawdzCzySaOcekujace()
+        private bool SprawdzCzySaOczekujace()
         {
             bool ZawieraArtykuOczek = ContainerListViewKoszyk.Items.Cast<ContainerListViewItem>()
                 .Select(lvi => (CLArtykulWKoszyku)lvi.Tag).Any(artk => artk.ZamowienieOczekujace);
@@ -446,10 +446,10 @@ namespace SelroTro.Sprzedaz
 
         private void ZapiszDodatkowaFormyPlatnosc(CLDokumentSp dokumentsp)
         {
-            if (dokumentsp.DodatkowySposobPlatnosc == null)
+            if (dokumentsp.DodatkowySposobPlatnosci == null)
                 return;
 
-            dokumentsp.DodatkowySposobPlatnosc.ZapiszDodatkowaFormePlatnosci();
+            dokumentsp.DodatkowySposobPlatnosci.ZapiszDodatkowaFormePlatnosci();
         }
 
         #region Load&Save Properties
@@ -599,7 +599,7 @@ namespace SelroTro.Sprzedaz
             }
         }
 
-        public bool CzyComboboxTraskontrahentaJestAktywny
+        public bool CzyComboboxTrasaKontrahentaJestAktywny
         {
             set => this.ComboboxTrasaKontrahenta.Enabled = value;
             get { return this.ComboboxTrasaKontrahenta.Enabled; }
@@ -621,7 +621,7 @@ namespace SelroTro.Sprzedaz
 
         public bool CzyMajaBycDrukowaneUwagiNaDokumencieAsReadonly => this.CheckboxDrukowanieUwag.Checked;
 
-        private void OnCheckboxOdbiorOsobityCheckedChanged(object sender, EventArgs e)
+        private void OnCheckboxOdbiorOsobistyCheckedChanged(object sender, EventArgs e)
         {
             this._koszykViewPresenter.LadujTrasyKontrahenta();
         }
@@ -630,7 +630,7 @@ namespace SelroTro.Sprzedaz
         {
             if (this.ComboBoxProfilRabatowy.SelectedValue is int)
             {
-                this.NrProfiluRabatowego = this.ZwrocWybranyPorfilRabatowy();
+                this.NrProfiluRabatowego = this.ZwrocWybranyProfilRabatowy();
             }
 
             if (this.ContainerListViewKoszyk.Items.Count > 0)

@@ -535,7 +535,7 @@ namespace SelroTro.Sprzedaz {
                 0,
                 0,
                 0,
-                ZwrocWybranyPorfilRabatowy());
+                ZwrocWybranyProfilRabatowy());
 
             if (this.KontrId == 0)
             {
@@ -637,7 +637,7 @@ namespace SelroTro.Sprzedaz {
                 0,
                 0,
                 0,
-                ZwrocWybranyPorfilRabatowy());
+                ZwrocWybranyProfilRabatowy());
 
             if (this.KontrId == 0)
             {

@@ -25,7 +25,7 @@ namespace SelroTro.Sprzedaz
             DodatkoweProceduryVATKontrahent proceduryVAT = zws.PobierzDodatkoweProceduryKontrahenta(KontrId);
             int[] arttIdOnInvoice = GetArtIdOnInvoice();
 
-            if (!zws.CheckAtriclesAreEE(arttIdOnInvoice))
+            if (!zws.CheckArticlesAreEE(arttIdOnInvoice))
             {
                 return false;
             }

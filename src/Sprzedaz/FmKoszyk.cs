@@ -392,7 +392,7 @@ namespace SelroTro.Sprzedaz
 
         private Dictionary<int, string> MagazynyFilii()
         {
-            var listaMagazynow = CLListaFilii.AkutalnaFilia.ListaMagazynow.Where(x => x.Aktywny).ToList();
+            var listaMagazynow = CLListaFilii.AktualnaFilia.ListaMagazynow.Where(x => x.Aktywny).ToList();
             var slownikMagazynow = new Dictionary<int, string>();
             foreach (var mag in listaMagazynow)
             {

@@ -224,7 +224,7 @@ namespace SelroTro.Sprzedaz
         private void SetDiscountRangeValue()
         {
             decimal? pozDiscount = null;
-            DiscoutGroupPosition discountGroup = (new ZWArtykul()).GetPositionForArticleBiId(Artk.Artykul.Art_id, -1);
+            DiscoutGroupPosition discountGroup = (new ZWArtykul()).GetPositionForArticleById(Artk.Artykul.Art_id, -1);
             DiscountRange discountRange = (new ZWInne()).GetPositionDiscountRange(discountGroup);
 
             bool insideGiantBase = CLAkcja.SprawdzPrawo("GWP");
@@ -707,7 +707,7 @@ namespace SelroTro.Sprzedaz
                         }
                         catch (Exception ex)
                         {
-                            FmError errorForm = new FmError(Resources.Message_Error_FailedToAssociateItemIWithDelivery, ex, this);
+                            FmError errorForm = new FmError(Resources.Message_Error_FailedToAssociateItemWithDelivery, ex, this);
                             ((Form)errorForm).ShowDialog();
                         }
                     }
@@ -1531,7 +1531,7 @@ namespace SelroTro.Sprzedaz
                 catch (Exception ex)
                 {
 
-                    FmError errorForm = new FmError(Resources.Message_Error_FailedToAssociateItemIWithDelivery, ex, this);
+                    FmError errorForm = new FmError(Resources.Message_Error_FailedToAssociateItemWithDelivery, ex, this);
                     ((Form)errorForm).ShowDialog();
                     return;
                 }

@@ -11,7 +11,7 @@ namespace SelroTro.Sprzedaz
 
         TrasaKontrahentaViewModel ZaznaczonaTrasaKontrahenta { get; set; }
 
-        bool CzyComboboxTraskontrahentaJestAktywny { get; set; }
+        bool CzyComboboxTrasaKontrahentaJestAktywny { get; set; }
 
         int RezerwacjaId { get; set; }
 

@@ -46,7 +46,7 @@ namespace SelroTro.Sprzedaz
         // Trase mozna wybrac tylko dla kontrahenta z trasami, gdy nie ma odbioru osobistego
         public void UstawWidocznoscTras()
         {
-            _view.CzyComboboxTraskontrahentaJestAktywny = _view.KontrahentIdAsReadonly != 0
+            _view.CzyComboboxTrasaKontrahentaJestAktywny = _view.KontrahentIdAsReadonly != 0
                 && !_view.CzyJestUstawionyOdbiorOsobistyAsReadonly && _view.TrasyKontrahenta.Count > 0;
         }
     }

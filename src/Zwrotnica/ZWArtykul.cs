@@ -20,7 +20,7 @@ namespace SelroTro.Zwrotnica
         }
 
         // Grupa rabatowa artykulu (null gdy artykul nie ma grupy); drugi argument (-1) = dowolna filia
-        public DiscoutGroupPosition GetPositionForArticleBiId(int artId, int x)
+        public DiscoutGroupPosition GetPositionForArticleById(int artId, int x)
         {
             object grupaId = Baza.Wartosc("SELECT grupa_rabatowa_id FROM artykul WHERE art_id = @p0", artId);
             if (grupaId == null)

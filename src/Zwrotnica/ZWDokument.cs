@@ -11,7 +11,7 @@ namespace SelroTro.Zwrotnica
 {
     public class ZWDokument
     {
-        public void AktualizujPrioryrtetIdWz(int dokId, int priorytetId)
+        public void AktualizujPriorytetIdWz(int dokId, int priorytetId)
         {
             Baza.Polecenie("UPDATE dokument_mag SET priorytet_id = @p0 WHERE dokmag_id = @p1", priorytetId, dokId);
         }

@@ -8,7 +8,7 @@ namespace SelroTro.Zwrotnica
     public class ZWDostawa
     {
         // Minimum logistyczne kontrahenta: wartosc netto jego dzisiejszych WZ razem z biezacym dokumentem musi je osiagnac (brak minimum = spelnione)
-        public MinLogicResponse CheckLogiticsMinimum(MinLogicInput input)
+        public MinLogicResponse CheckLogisticsMinimum(MinLogicInput input)
         {
             object minimum = Baza.Wartosc("SELECT minimum_logistyczne FROM kontrahent WHERE kontr_id = @p0", input.ContractorId);
             if (minimum == null)

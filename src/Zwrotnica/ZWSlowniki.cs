@@ -8,7 +8,7 @@ namespace SelroTro.Zwrotnica
     public class ZWSlowniki
     {
         // Czy ktorykolwiek z artykulow ma znacznik EE
-        public bool CheckAtriclesAreEE(int[] artIds)
+        public bool CheckArticlesAreEE(int[] artIds)
         {
             return (bool)Baza.Wartosc("SELECT EXISTS (SELECT 1 FROM artykul WHERE art_id = ANY(@p0) AND znacznik_ee)", artIds);
         }

@@ -22,10 +22,10 @@ namespace SelroTro.Tests
         public void ZakresRabatuZGrupyArtykulu()
         {
             // filtr oleju (art 1) w grupie "Filtry" 0-15 %, kaucja (art 5) bez grupy
-            var zakres = new ZWInne().GetPositionDiscountRange(new ZWArtykul().GetPositionForArticleBiId(1, -1));
+            var zakres = new ZWInne().GetPositionDiscountRange(new ZWArtykul().GetPositionForArticleById(1, -1));
             Assert.Equal(0m, zakres.Minimum);
             Assert.Equal(15m, zakres.Maximum);
-            Assert.Null(new ZWInne().GetPositionDiscountRange(new ZWArtykul().GetPositionForArticleBiId(5, -1)));
+            Assert.Null(new ZWInne().GetPositionDiscountRange(new ZWArtykul().GetPositionForArticleById(5, -1)));
         }
     }
 }

@@ -156,14 +156,14 @@ namespace SelroTro.Tests
             Baza.Polecenie("UPDATE kontrahent SET minimum_logistyczne = 500 WHERE kontr_id = 5");
             try
             {
-                Assert.Equal(MinLogicResponse.Failure, zw.CheckLogiticsMinimum(new MinLogicInput { ContractorId = 5, CurrentDate = DateTime.Now, CurrentDocumentValueForCheck = 499 }));
-                Assert.Equal(MinLogicResponse.Success, zw.CheckLogiticsMinimum(new MinLogicInput { ContractorId = 5, CurrentDate = DateTime.Now, CurrentDocumentValueForCheck = 500 }));
+                Assert.Equal(MinLogicResponse.Failure, zw.CheckLogisticsMinimum(new MinLogicInput { ContractorId = 5, CurrentDate = DateTime.Now, CurrentDocumentValueForCheck = 499 }));
+                Assert.Equal(MinLogicResponse.Success, zw.CheckLogisticsMinimum(new MinLogicInput { ContractorId = 5, CurrentDate = DateTime.Now, CurrentDocumentValueForCheck = 500 }));
             }
             finally
             {
                 Baza.Polecenie("UPDATE kontrahent SET minimum_logistyczne = NULL WHERE kontr_id = 5");
             }
-            Assert.Equal(MinLogicResponse.Success, zw.CheckLogiticsMinimum(new MinLogicInput { ContractorId = 1, CurrentDate = DateTime.Now }));
+            Assert.Equal(MinLogicResponse.Success, zw.CheckLogisticsMinimum(new MinLogicInput { ContractorId = 1, CurrentDate = DateTime.Now }));
 
             // dostawa 1: wtorek 8:00
             Assert.Equal(new DateTime(2026, 12, 8, 8, 0, 0), zw.GenerateExpectedShipmentDate(1, 7, new DateTime(2026, 12, 7, 10, 0, 0)));

@@ -30,7 +30,7 @@ namespace SelroTro.Tests
             Assert.Equal("Koszyk [CEN] - TRASA-KLIENT (Warsztat na trasie, Myślenice)", koszyk.Text);
             Assert.Equal("PLN", Pole<Label>(koszyk, "LabelWaluta").Text);
             Assert.Equal(new[] { "Trasa Myślenice" }, koszyk.TrasyKontrahenta.Select(t => t.Trasa));
-            Assert.True(koszyk.CzyComboboxTraskontrahentaJestAktywny);
+            Assert.True(koszyk.CzyComboboxTrasaKontrahentaJestAktywny);
             Assert.False(Pole<ComboBox>(koszyk, "ComboBoxProfilRabatowy").Enabled);
 
             // odbior osobisty: bez tras

@@ -224,8 +224,8 @@ namespace SelroTro.Tests
         {
             ZWSlowniki zw = new ZWSlowniki();
 
-            Assert.True(zw.CheckAtriclesAreEE(new[] { 1, 13 }));
-            Assert.False(zw.CheckAtriclesAreEE(new[] { 1, 2 }));
+            Assert.True(zw.CheckArticlesAreEE(new[] { 1, 13 }));
+            Assert.False(zw.CheckArticlesAreEE(new[] { 1, 2 }));
             Assert.Equal(new[] { 13 }, zw.GetArticlesIdWithEE(new[] { 1, 13 }));
             Assert.Equal("T", zw.PobierzDodatkoweProceduryKontrahenta(6).EE);
             Assert.Null(zw.PobierzDodatkoweProceduryKontrahenta(1));

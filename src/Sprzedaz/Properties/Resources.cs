@@ -3,6 +3,6 @@ namespace SelroTro.Sprzedaz.Properties
 {
     public static class Resources
     {
-        public static string Message_Error_FailedToAssociateItemIWithDelivery => "Nie udało się powiązać pozycji z dostawą.";
+        public static string Message_Error_FailedToAssociateItemWithDelivery => "Nie udało się powiązać pozycji z dostawą.";
     }
 }
