@@ -21,48 +21,47 @@ namespace SelroTro.ObiektyDanych
         private CLArtykulWKoszyku _artkReg;
         private decimal _staraCena, _staraCenaBrutto, _staryRabat;
 
-        public CLArtykulWKoszyku(CLArtykulWKoszyku artykulWKoszyku)
+        public CLArtykulWKoszyku(CLArtykulWKoszyku zrodlo)
         {
-            CLArtykulWKoszyku z = artykulWKoszyku;
-            Artykul = z.Artykul;
-            Ilosc = z.Ilosc;
-            Docelowo = z.Docelowo;
-            ZmienionaNazwa = z.ZmienionaNazwa;
-            NrWaluty = z.NrWaluty;
-            PozId = z.PozId;
-            PozIdPz = z.PozIdPz;
-            PozIdReg = z.PozIdReg;
-            Regeneracja = z.Regeneracja;
-            ZamowienieOczekujace = z.ZamowienieOczekujace;
-            ZOczekujacej = z.ZOczekujacej;
-            Promocja = z.Promocja;
-            Lada = z.Lada;
-            SztywnaCena = z.SztywnaCena;
-            Uwagi = z.Uwagi;
-            NrPrzekierowanego = z.NrPrzekierowanego;
-            MarzaWz = z.MarzaWz;
-            Zaliczka = z.Zaliczka;
-            Skonto = z.Skonto;
-            Uzyt_id = z.Uzyt_id;
-            Uzytkownik = z.Uzytkownik;
-            Data_utworzenia = z.Data_utworzenia;
-            StanCalkowity = z.StanCalkowity;
-            StanRezerwacji = z.StanRezerwacji;
-            StanWz = z.StanWz;
-            CenaZakupuDostawa = z.CenaZakupuDostawa;
-            ZaokraglanieBrutto = z.ZaokraglanieBrutto;
-            _cena = z._cena;
-            _cenaBrutto = z._cenaBrutto;
-            _rabat = z._rabat;
-            _rabatKontrahenta = z._rabatKontrahenta;
-            _stawkaVat = z._stawkaVat;
-            _nrStawkiVat = z._nrStawkiVat;
-            _rodzajKraj = z._rodzajKraj;
-            _wyliczanieUjemnegoRabatu = z._wyliczanieUjemnegoRabatu;
-            _kontrId = z._kontrId;
+            Artykul = zrodlo.Artykul;
+            Ilosc = zrodlo.Ilosc;
+            Docelowo = zrodlo.Docelowo;
+            ZmienionaNazwa = zrodlo.ZmienionaNazwa;
+            NrWaluty = zrodlo.NrWaluty;
+            PozId = zrodlo.PozId;
+            PozIdPz = zrodlo.PozIdPz;
+            PozIdReg = zrodlo.PozIdReg;
+            Regeneracja = zrodlo.Regeneracja;
+            ZamowienieOczekujace = zrodlo.ZamowienieOczekujace;
+            ZOczekujacej = zrodlo.ZOczekujacej;
+            Promocja = zrodlo.Promocja;
+            Lada = zrodlo.Lada;
+            SztywnaCena = zrodlo.SztywnaCena;
+            Uwagi = zrodlo.Uwagi;
+            NrPrzekierowanego = zrodlo.NrPrzekierowanego;
+            MarzaWz = zrodlo.MarzaWz;
+            Zaliczka = zrodlo.Zaliczka;
+            Skonto = zrodlo.Skonto;
+            Uzyt_id = zrodlo.Uzyt_id;
+            Uzytkownik = zrodlo.Uzytkownik;
+            Data_utworzenia = zrodlo.Data_utworzenia;
+            StanCalkowity = zrodlo.StanCalkowity;
+            StanRezerwacji = zrodlo.StanRezerwacji;
+            StanWz = zrodlo.StanWz;
+            CenaZakupuDostawa = zrodlo.CenaZakupuDostawa;
+            ZaokraglanieBrutto = zrodlo.ZaokraglanieBrutto;
+            _cena = zrodlo._cena;
+            _cenaBrutto = zrodlo._cenaBrutto;
+            _rabat = zrodlo._rabat;
+            _rabatKontrahenta = zrodlo._rabatKontrahenta;
+            _stawkaVat = zrodlo._stawkaVat;
+            _nrStawkiVat = zrodlo._nrStawkiVat;
+            _rodzajKraj = zrodlo._rodzajKraj;
+            _wyliczanieUjemnegoRabatu = zrodlo._wyliczanieUjemnegoRabatu;
+            _kontrId = zrodlo._kontrId;
             // wiersz regeneracji kopiowany osobno, zeby kopia nie zmieniala wiersza koszyka
-            if (z._artkReg != null)
-                _artkReg = new CLArtykulWKoszyku(z._artkReg);
+            if (zrodlo._artkReg != null)
+                _artkReg = new CLArtykulWKoszyku(zrodlo._artkReg);
         }
 
         public CLArtykulWKoszyku(CLArtykul artykul, decimal ilosc, char docelowo, string zmienionaNazwa, int nrWaluty, string wyliczanieUjemnegoRabatu, int pozId, int nrStawkiVat, string rodzajKraj, DateTime dataUtworzenia, string uzytkownik, int uzytId, int pozIdPz, int kontrId, decimal stanCalkowity, decimal stanRezerwacji, decimal stanWz, int? nrProfiluRabatowego = null)
@@ -165,9 +164,8 @@ namespace SelroTro.ObiektyDanych
         }
 
         // Wiersz regeneracji (kaucji): cena detaliczna, bez rabatu, sztywna cena, docelowo jak rodzic
-        public static CLArtykulWKoszyku DodajRegeneracje(CLArtykulWKoszyku artykulWKoszyku, int artIdRegeneracji, int pozIdRegeneracji, int x, decimal ilosc, string rodzajKraj, int kontrId)
+        public static CLArtykulWKoszyku DodajRegeneracje(CLArtykulWKoszyku rodzic, int artIdRegeneracji, int pozIdRegeneracji, int x, decimal ilosc, string rodzajKraj, int kontrId)
         {
-            CLArtykulWKoszyku rodzic = artykulWKoszyku;
             CLArtykul artykul = CLArtykul.ZwrocArtykul(artIdRegeneracji, kontrId, rodzic.NrWaluty, true, rodzic.Artykul.NrMagazynu);
             CLArtykulWKoszyku reg = new CLArtykulWKoszyku(artykul, ilosc, rodzic.Docelowo, "", rodzic.NrWaluty, rodzic._wyliczanieUjemnegoRabatu, pozIdRegeneracji, 0, rodzajKraj,
                 DateTime.Now, rodzic.Uzytkownik, rodzic.Uzyt_id, 0, kontrId, 0, 0, 0);
@@ -190,7 +188,7 @@ namespace SelroTro.ObiektyDanych
         public int NrWaluty { get; private set; }
 
         // Ponownie czyta artykul dla kontrahenta (waluta, stany); z przeliczeniem ustawia cene kontrahenta lub profilu rabatowego
-        public void OdswiezDaneArtykulu(CLKontrahent kontrahent, bool x, int? nrProfiluRabatowego = null)
+        public void OdswiezDaneArtykulu(CLKontrahent kontrahent, bool przeliczCene, int? nrProfiluRabatowego = null)
         {
             _kontrId = kontrahent == null ? 0 : kontrahent.Kontr_id;
             NrWaluty = kontrahent == null ? CLOgolne.WalutaDomyslna : kontrahent.Nr_waluty;
@@ -199,7 +197,7 @@ namespace SelroTro.ObiektyDanych
             Artykul = CLArtykul.ZwrocArtykul(Artykul.Art_id, _kontrId, NrWaluty, true, Artykul.NrMagazynu);
             decimal cena = _cena;
             UstawCeny(nrProfiluRabatowego);
-            if (!x || SztywnaCena)
+            if (!przeliczCene || SztywnaCena)
                 Cena = cena;
         }
 

@@ -23,13 +23,13 @@ namespace SelroTro.ObiektyDanych
 
         public int NrSposobuPlatnosci { get; private set; }
 
-        // terminSp = termin platnosci, terminPlatnosci = numer faktora; dataTransakcji MinValue = data wprowadzenia
-        public static CLDokumentSp UtworzDokumentSpPrzygotowanie(string rodzaj, int kontrId, int nrWaluty, decimal skonto, int sposobPlatnosci, DateTime terminSp, string fakturaElektroniczna, string uwagi, string drukowanieUwag, int terminPlatnosci, int filiaId, string adnotacje, DateTime dataTransakcji, string numerPrzewozowy)
+        // dataTransakcji MinValue = data wprowadzenia
+        public static CLDokumentSp UtworzDokumentSpPrzygotowanie(string rodzaj, int kontrId, int nrWaluty, decimal skonto, int sposobPlatnosci, DateTime terminPlatnosci, string fakturaElektroniczna, string uwagi, string drukowanieUwag, int nrFaktora, int filiaId, string adnotacje, DateTime dataTransakcji, string numerPrzewozowy)
         {
             DataRow dr = Baza.Tabela("INSERT INTO dokument_sp (typ, kontr_id, nr_waluty, skonto, nr_sposobu_platnosci, termin_platnosci, faktura_elektroniczna, uwagi, drukowanie_uwag, " +
                 "nr_faktora, filia_id, adnotacje, data_transakcji, numer_przewozowy) VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8, @p9, @p10, @p11, @p12, @p13) " +
                 "RETURNING doksp_id, data_wprowadzenia, data_transakcji",
-                rodzaj, kontrId, nrWaluty, skonto, sposobPlatnosci, terminSp.Date, fakturaElektroniczna, uwagi, drukowanieUwag, terminPlatnosci, filiaId, adnotacje,
+                rodzaj, kontrId, nrWaluty, skonto, sposobPlatnosci, terminPlatnosci.Date, fakturaElektroniczna, uwagi, drukowanieUwag, nrFaktora, filiaId, adnotacje,
                 dataTransakcji == DateTime.MinValue ? (object)null : dataTransakcji.Date, numerPrzewozowy).Rows[0];
             DateTime wprowadzenie = Convert.ToDateTime(dr["data_wprowadzenia"]);
             return new CLDokumentSp
@@ -42,35 +42,35 @@ namespace SelroTro.ObiektyDanych
             };
         }
 
-        // a = drukarka graficzna (nie iglowa), b = drukarka fiskalna, c = "Y" wydruk do PDF
-        public void WydrukujDokument(bool a, bool b, string c = null)
+        // pdf = "Y" wydruk do PDF
+        public void WydrukujDokument(bool graficzna, bool fiskalna, string pdf = null)
         {
             string tresc = TrescWydruku();
-            if (b)
+            if (fiskalna)
             {
                 DrukarkaFiskalna.Fiskalizuj(Numer, tresc);
                 Baza.Polecenie("UPDATE dokument_sp SET fiskalizowany = true WHERE doksp_id = @p0", DokId);
             }
-            if (c == "Y")
+            if (pdf == "Y")
                 Drukarka.Drukuj(Numer + "_pdf", tresc);
-            else if (!b)
-                Drukarka.Drukuj(Numer + (a ? "" : "_iglowa"), tresc);
+            else if (!fiskalna)
+                Drukarka.Drukuj(Numer + (graficzna ? "" : "_iglowa"), tresc);
         }
 
-        // b: "Z" = do zaplaty, "F" = fiskalizuj; d = "Y" wydruk do PDF
-        public int WystawDokumentSp(bool a, string b, bool c, string d, DateTime dataTransakcji, bool f, int filiaId, bool h, bool i)
+        // tryb: "Z" = do zaplaty, "F" = fiskalizuj; pdf = "Y" wydruk do PDF
+        public int WystawDokumentSp(bool drukuj, string tryb, bool c, string pdf, DateTime dataTransakcji, bool f, int filiaId, bool h, bool i)
         {
-            return Wystaw(a, b, d == "Y", dataTransakcji, filiaId);
+            return Wystaw(drukuj, tryb, pdf == "Y", dataTransakcji, filiaId);
         }
 
-        public int WystawDokumentSp(bool a, string b, bool c, DateTime dataTransakcji, bool e, int filiaId, bool g)
+        public int WystawDokumentSp(bool drukuj, string tryb, bool c, DateTime dataTransakcji, bool e, int filiaId, bool g)
         {
-            return Wystaw(a, b, false, dataTransakcji, filiaId);
+            return Wystaw(drukuj, tryb, false, dataTransakcji, filiaId);
         }
 
-        public int WystawDokumentSp(bool a, string b, bool c, DateTime dataTransakcji, int filiaId, bool f)
+        public int WystawDokumentSp(bool drukuj, string tryb, bool c, DateTime dataTransakcji, int filiaId, bool f)
         {
-            return Wystaw(a, b, false, dataTransakcji, filiaId);
+            return Wystaw(drukuj, tryb, false, dataTransakcji, filiaId);
         }
 
         // Nadaje numer (FA/n/rok, PG/n/rok) i wystawia; drukuje (tryb "F" na drukarce fiskalnej). 0 = dokument bez pozycji

@@ -239,10 +239,10 @@ namespace SelroTro.Sprzedaz
 				CLDokumentSp objDokumentSpFA = null;
 				CLDokumentSp objDokumentSpPG = null;
 				char faktElektroniczna = 'N';
-				int terminPlatnosci = 0;
+				int nrFaktora = 0;
 				decimal skonto = 0;
 				int sposobPlatnosci = 0;
-				DateTime terminSp = DateTime.Now;
+				DateTime terminPlatnosci = DateTime.Now;
 				string uwagi = "";
 				char drukowanieUwag = 'N';
 
@@ -255,12 +255,12 @@ namespace SelroTro.Sprzedaz
 						uwagi = fmdpg.ZwrocUwagi("G");
 						drukowanieUwag = fmdpg.ZwrocDrukowanieUwag("G");
 						sposobPlatnosci = fmdpg.ZwrocSposobPlatnosci("G");
-						terminSp = fmdpg.ZwrocTerminPlatnosci("G");
-						terminPlatnosci = fmdpg.ZwrocNrFaktora("G");
+						terminPlatnosci = fmdpg.ZwrocTerminPlatnosci("G");
+						nrFaktora = fmdpg.ZwrocNrFaktora("G");
 						objDokumentSpPG = CLDokumentSp.UtworzDokumentSpPrzygotowanie("G", KontrId, _nrWaluty, skonto,
-							sposobPlatnosci, terminSp,
+							sposobPlatnosci, terminPlatnosci,
 							faktElektroniczna.ToString(), uwagi, drukowanieUwag.ToString(),
-							terminPlatnosci, _filiaId, fmdpg.ZwrocAdnotacje(), DateTime.MinValue, fmdpg.ZwrocNumerPrzewozowy());
+							nrFaktora, _filiaId, fmdpg.ZwrocAdnotacje(), DateTime.MinValue, fmdpg.ZwrocNumerPrzewozowy());
 
 						if (objDokumentSpPG == null)
 						{
@@ -279,18 +279,18 @@ namespace SelroTro.Sprzedaz
 					if (_ileFaktura > 0)
 					{
 						faktElektroniczna = char.Parse(_kontrahentCL.Faktura_elektroniczna[0].ToString());
-						terminPlatnosci = fmdfa.ZwrocNrFaktora("F");
+						nrFaktora = fmdfa.ZwrocNrFaktora("F");
 						skonto = fmdfa.ZwrocSkonto();
 						uwagi = fmdfa.ZwrocUwagi("F");
 						drukowanieUwag = fmdfa.ZwrocDrukowanieUwag("F");
 						sposobPlatnosci = fmdfa.ZwrocSposobPlatnosci("F");
-						terminSp = fmdfa.ZwrocTerminPlatnosci("F");
+						terminPlatnosci = fmdfa.ZwrocTerminPlatnosci("F");
 						var dateFa = fmdfa.ZwrocDateTransakcji();
 
 						objDokumentSpFA = CLDokumentSp.UtworzDokumentSpPrzygotowanie("F", KontrId, _nrWaluty, skonto,
-							sposobPlatnosci, terminSp,
+							sposobPlatnosci, terminPlatnosci,
 							faktElektroniczna.ToString(), uwagi, drukowanieUwag.ToString(),
-							terminPlatnosci, _filiaId, fmdfa.ZwrocAdnotacje(), dateFa, fmdfa.ZwrocNumerPrzewozowy());
+							nrFaktora, _filiaId, fmdfa.ZwrocAdnotacje(), dateFa, fmdfa.ZwrocNumerPrzewozowy());
 						
 						if (objDokumentSpFA == null)
 						{

@@ -446,8 +446,8 @@ namespace SelroTro.Zwrotnica
         }
 
         // Usuwa rezerwacje (pozycje i naglowek) i zwalnia jej stany; odmawia, gdy z rezerwacji powstaly juz dokumenty.
-        // x = true: uzytkownik anulowal koszyk, usuwane sa tez powiazane pozycje oczekujace (inaczej zostaja, bez powiazania)
-        public bool SkasujRezerwacje(int rezerwacjaId, int uzytId, int filiaId, bool x)
+        // anulowanie = true: uzytkownik anulowal koszyk, usuwane sa tez powiazane pozycje oczekujace (inaczej zostaja, bez powiazania)
+        public bool SkasujRezerwacje(int rezerwacjaId, int uzytId, int filiaId, bool anulowanie)
         {
             if (rezerwacjaId == 0)
                 return true;
@@ -457,7 +457,7 @@ namespace SelroTro.Zwrotnica
                     "EXISTS (SELECT 1 FROM pozycja WHERE dokmag_id = @p0 AND doksp_id IS NOT NULL)", rezerwacjaId).Equals(true))
                     return false;
                 ZwolnijStan("p.dokmag_id = @p0", rezerwacjaId);
-                Baza.Polecenie(x ? "DELETE FROM pozycja WHERE id_powiazanej = @p0" : "UPDATE pozycja SET id_powiazanej = NULL WHERE id_powiazanej = @p0", rezerwacjaId);
+                Baza.Polecenie(anulowanie ? "DELETE FROM pozycja WHERE id_powiazanej = @p0" : "UPDATE pozycja SET id_powiazanej = NULL WHERE id_powiazanej = @p0", rezerwacjaId);
                 Baza.Polecenie("DELETE FROM pozycja WHERE dokmag_id = @p0", rezerwacjaId);
                 Baza.Polecenie("DELETE FROM dokument_mag WHERE dokmag_id = @p0 AND typ = 'X'", rezerwacjaId);
                 return true;
