@@ -55,11 +55,11 @@ namespace SelroTro.Sprzedaz
             _addEE = false;
 			if (_ileFaktura > 0 && CheckTagArtAndContrEE() == true)
 			{
-				var articleIdsPowner = new ZWSC().GetArticlesIdWithEE(GetArtIdOnInvoice());
-				var articles = new ZWArtykul().GetArticlesShortInfo(articleIdsPowner);
-				string listArticlesPowner = string.Join("\n", articles);
+				var articleIdsWithEE = new ZWSC().GetArticlesIdWithEE(GetArtIdOnInvoice());
+				var articles = new ZWArtykul().GetArticlesShortInfo(articleIdsWithEE);
+				string listArticlesWithEE = string.Join("\n", articles);
 				if (Teksty.Pytanie("Kontrahent nie posiada znacznika EE.Czy napewno chcesz utworzyć dokument?" +
-						" \n Lista wybranych atrykułów, posiadających znacznik EE: \n" + listArticlesPowner) != DialogResult.Yes)
+						" \n Lista wybranych atrykułów, posiadających znacznik EE: \n" + listArticlesWithEE) != DialogResult.Yes)
 				{
 					return;
 				}
@@ -152,7 +152,7 @@ namespace SelroTro.Sprzedaz
 				decimal sumaDodatkowychPlatnosci = 0;
 				decimal roznica = 0;
 
-				ClDokumentDodSpPlatnosci dodSpPlatnostiFa = null, dodSpPlatnostiPg = null;
+				ClDokumentDodSpPlatnosci dodSpPlatnosciFa = null, dodSpPlatnosciPg = null;
 
 				// jeżeli rezerwacja nie reklamowa
 				if (!_reklamowy)
@@ -161,7 +161,7 @@ namespace SelroTro.Sprzedaz
 
 					if (czyWystawiacDokumentSp)
 					{
-						bool czyAktualizowacKasa_Y = false, czyAktualizowacKasa_P = false;
+						bool czyAktualizowacKasaFa = false, czyAktualizowacKasaPg = false;
 
 						if (_ileFaktura > 0)
 						{
@@ -178,12 +178,12 @@ namespace SelroTro.Sprzedaz
 							}
 
 							int sposobPlatnosciIdFA = fmdfa.ZwrocSposobPlatnosci("F");
-							czyAktualizowacKasa_Y = SposobPlatnosci.ZwrocSposobPlatnosci()[sposobPlatnosciIdFA].AktualizacjaKasy == 'T';
+							czyAktualizowacKasaFa = SposobPlatnosci.ZwrocSposobPlatnosci()[sposobPlatnosciIdFA].AktualizacjaKasy == 'T';
 
-							dodSpPlatnostiFa = fmdfa.ZwrocDodatkowaFormePlatnosci();
+							dodSpPlatnosciFa = fmdfa.ZwrocDodatkowaFormePlatnosci();
 
-							if (dodSpPlatnostiFa != null)
-								sumaDodatkowychPlatnosci += dodSpPlatnostiFa.Wartosc;
+							if (dodSpPlatnosciFa != null)
+								sumaDodatkowychPlatnosci += dodSpPlatnosciFa.Wartosc;
 						}
 						if (_ileParagon > 0)
 						{
@@ -195,14 +195,14 @@ namespace SelroTro.Sprzedaz
 							}
 
 							int sposobPlatnosciIdPG = fmdpg.ZwrocSposobPlatnosci("F");
-							czyAktualizowacKasa_P = SposobPlatnosci.ZwrocSposobPlatnosci()[sposobPlatnosciIdPG].AktualizacjaKasy == 'T';
+							czyAktualizowacKasaPg = SposobPlatnosci.ZwrocSposobPlatnosci()[sposobPlatnosciIdPG].AktualizacjaKasy == 'T';
 
-							dodSpPlatnostiPg = fmdpg.ZwrocDodatkowaFormePlatnosci();
-							if (dodSpPlatnostiPg != null)
-								sumaDodatkowychPlatnosci += dodSpPlatnostiPg.Wartosc;
+							dodSpPlatnosciPg = fmdpg.ZwrocDodatkowaFormePlatnosci();
+							if (dodSpPlatnosciPg != null)
+								sumaDodatkowychPlatnosci += dodSpPlatnosciPg.Wartosc;
 						}
 
-						wartoscDoZaplaty = ObliczWartoscDoZaplaty(czyAktualizowacKasa_Y, czyAktualizowacKasa_P);
+						wartoscDoZaplaty = ObliczWartoscDoZaplaty(czyAktualizowacKasaFa, czyAktualizowacKasaPg);
 
 						roznica = wartoscDoZaplaty - sumaDodatkowychPlatnosci;
 					}
@@ -267,10 +267,10 @@ namespace SelroTro.Sprzedaz
 							Teksty.Blad(631);
 							return;
 						}
-						if (dodSpPlatnostiPg != null)
+						if (dodSpPlatnosciPg != null)
 						{
-							dodSpPlatnostiPg.DokspId = objDokumentSpPG.DokId;
-							objDokumentSpPG.DodatkowySposobPlatnosci = dodSpPlatnostiPg;
+							dodSpPlatnosciPg.DokspId = objDokumentSpPG.DokId;
+							objDokumentSpPG.DodatkowySposobPlatnosci = dodSpPlatnosciPg;
 							ZapiszDodatkowaFormyPlatnosc(objDokumentSpPG);
 						}
 					}
@@ -298,10 +298,10 @@ namespace SelroTro.Sprzedaz
 							return;
 						}
 
-						if (dodSpPlatnostiFa != null)
+						if (dodSpPlatnosciFa != null)
 						{
-							dodSpPlatnostiFa.DokspId = objDokumentSpFA.DokId;
-							objDokumentSpFA.DodatkowySposobPlatnosci = dodSpPlatnostiFa;
+							dodSpPlatnosciFa.DokspId = objDokumentSpFA.DokId;
+							objDokumentSpFA.DodatkowySposobPlatnosci = dodSpPlatnosciFa;
 							ZapiszDodatkowaFormyPlatnosc(objDokumentSpFA);
 						}
 
@@ -351,7 +351,7 @@ namespace SelroTro.Sprzedaz
 							if (ZwrocDrukujSp())
 							{
 								if (!zw.PodepnijPozycjeDokMagDoSp(new int[] { rezId }, objDokumentSpFA.DokId,
-									"F", (int)CLOgolne.SposobPodsumowania, false,
+									"F", CLOgolne.SposobPodsumowania, false,
 									CLUzytkownik.Uzytkownik.Uzyt_id))
 								{
 									Teksty.Blad(631);
@@ -371,7 +371,7 @@ namespace SelroTro.Sprzedaz
 						if (rezydtab[1] == "G" && objDokumentSpPG != null && (ZwrocDrukujSp() || _kontrahentCL == null))
 						{
 							if (!zw.PodepnijPozycjeDokMagDoSp(new int[] { rezId }, objDokumentSpPG.DokId,
-								"G", (int)CLOgolne.SposobPodsumowania, false,
+								"G", CLOgolne.SposobPodsumowania, false,
 								CLUzytkownik.Uzytkownik.Uzyt_id))
 							{
 								Teksty.Blad(631);
@@ -394,7 +394,7 @@ namespace SelroTro.Sprzedaz
 								if (objDokumentSpPG != null)
 								{
 									if (!zw.PodepnijPozycjeDokMagDoSp(new int[] { rezId }, objDokumentSpPG.DokId,
-										"G", (int)CLOgolne.SposobPodsumowania, false,
+										"G", CLOgolne.SposobPodsumowania, false,
 										CLUzytkownik.Uzytkownik.Uzyt_id))
 									{
 										Teksty.Blad(631);
@@ -413,7 +413,7 @@ namespace SelroTro.Sprzedaz
 								if (objDokumentSpFA != null)
 								{
 									if (!zw.PodepnijPozycjeDokMagDoSp(new int[] { rezId }, objDokumentSpFA.DokId,
-										"F", (int)CLOgolne.SposobPodsumowania, false,
+										"F", CLOgolne.SposobPodsumowania, false,
 										CLUzytkownik.Uzytkownik.Uzyt_id))
 									{
 										Teksty.Blad(631);
@@ -555,7 +555,7 @@ namespace SelroTro.Sprzedaz
 			{
 				ContractorId = _kontrahentCL.Kontr_id,
 				CurrentDate = DateTime.Now,
-				CurrentDocumentValueForCheck = Convert.ToDecimal(_sumaNettoBezOczekujacych)
+				CurrentDocumentValueForCheck = _sumaNettoBezOczekujacych
 			};
 
 			if (_objdok != null)
@@ -669,13 +669,13 @@ namespace SelroTro.Sprzedaz
 						// Dodawanie artykułu regenerowanego z danej pozycji
 						if (aw.ArtkReg != null)
 						{
-							Komponenty.TreeList.ContainerListViewItem ListMainArt = null;
-							foreach (Komponenty.TreeList.ContainerListViewItem itta in ContainerListViewKoszyk.Items)
+							Komponenty.TreeList.ContainerListViewItem wierszArtykuluReg = null;
+							foreach (Komponenty.TreeList.ContainerListViewItem wiersz in ContainerListViewKoszyk.Items)
 							{
-								if ((CLArtykulWKoszyku) itta.Tag == aw.ArtkReg)
+								if ((CLArtykulWKoszyku) wiersz.Tag == aw.ArtkReg)
 								{
-									ListMainArt = itta;
-									indeksNowegoReg = ListMainArt.Lp;
+									wierszArtykuluReg = wiersz;
+									indeksNowegoReg = wierszArtykuluReg.Lp;
 
 									if (aw.ArtkReg.Ilosc == 0)
 									{
@@ -685,7 +685,7 @@ namespace SelroTro.Sprzedaz
 									break;
 								}
 							}
-							if (ListMainArt != null) ContainerListViewKoszyk.Items.Remove(ListMainArt);
+							if (wierszArtykuluReg != null) ContainerListViewKoszyk.Items.Remove(wierszArtykuluReg);
 							if (aw.ArtkReg != null)
 							{
 								if (anWybranaDostawa.Enabled) // patrzymy czy magazyn obsluguje dostawy

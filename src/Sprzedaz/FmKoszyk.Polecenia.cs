@@ -172,7 +172,7 @@ namespace SelroTro.Sprzedaz
             CLKomunikaty komListW = new CLKomunikaty();
 
             
-            Dictionary<int, CLZamowienie> listaDostawcow = new Dictionary<int, CLZamowienie>();
+            Dictionary<int, CLZamowienie> zamowieniaDostawcow = new Dictionary<int, CLZamowienie>();
 
             if (_listaZamowien.Count > 0)
             {
@@ -191,7 +191,7 @@ namespace SelroTro.Sprzedaz
                 }
             }
 
-            List<string> _listaNumerow = new List<string>();
+            List<string> listaNumerow = new List<string>();
 
             for (int i = 0; i < ContainerListViewKoszyk.Items.Count; ++i)
             {
@@ -207,11 +207,11 @@ namespace SelroTro.Sprzedaz
                     int zamNrId;
 
                     // zamowienie dostawcy dla iewrsza jeszcz nie iostnieje?
-                    if (!listaDostawcow.ContainsKey(artWKoszyku.Artykul.DostawcaId))
+                    if (!zamowieniaDostawcow.ContainsKey(artWKoszyku.Artykul.DostawcaId))
                     {
                         CLZamowienie zam = new CLZamowienie(kon.Kontr_id, kon.Skrot, CLUzytkownik.Uzytkownik);
 
-                        listaDostawcow.Add(artWKoszyku.Artykul.DostawcaId, zam);
+                        zamowieniaDostawcow.Add(artWKoszyku.Artykul.DostawcaId, zam);
 
                         _listaZamowien.Add(zam);
 
@@ -219,18 +219,18 @@ namespace SelroTro.Sprzedaz
 
                         string dostawca = (String.IsNullOrEmpty(kon.Skrot)) ? "Brak dostawcy" : kon.Skrot;
 
-                        _listaNumerow.Add(zam.Numer + " do dostawcy " + dostawca);
+                        listaNumerow.Add(zam.Numer + " do dostawcy " + dostawca);
                     }
                     else
                     {
-                        zamNrId = listaDostawcow[artWKoszyku.Artykul.DostawcaId].Zam_id;
+                        zamNrId = zamowieniaDostawcow[artWKoszyku.Artykul.DostawcaId].Zam_id;
                     }
 
                     // Dodajemy pozycje do zamówienia dostawcy…
                     CLZamowienie.DodajPozycjeDoZamowienia(
                         artWKoszyku.Artykul.Art_id,
                         artWKoszyku.Ilosc,
-                        artWKoszyku.Artykul.Magazyny[listaDostawcow[artWKoszyku.Artykul.DostawcaId].MagazynGlowny].CenaZakupuSrednia,
+                        artWKoszyku.Artykul.Magazyny[zamowieniaDostawcow[artWKoszyku.Artykul.DostawcaId].MagazynGlowny].CenaZakupuSrednia,
                         "A",
                         "",
                         -1,
@@ -240,19 +240,19 @@ namespace SelroTro.Sprzedaz
                 }
             }
 
-            if (_listaNumerow.Count == 0)
+            if (listaNumerow.Count == 0)
                 return;
 
             String opisWynikuOperacji;
 
-            if (_listaNumerow.Count == 1)
+            if (listaNumerow.Count == 1)
                 opisWynikuOperacji = ProfiResource.UtworzonoZamowienieONumerze;
             else
                 opisWynikuOperacji = ProfiResource.UtworzonoZamowieniaONumerach;
 
             StringBuilder sb = new StringBuilder();
 
-            foreach (String str in _listaNumerow)
+            foreach (String str in listaNumerow)
             {
 
                 sb.Append(str);
@@ -344,7 +344,7 @@ namespace SelroTro.Sprzedaz
                 string skrotKont = "";
                 string nazwaFiksowana = "";
                 CLKontrahent kontr = null;
-                ZWDokument docKasa = new ZWDokument();
+                ZWDokument zwDokument = new ZWDokument();
                 if (fmKontr.DialogResult == DialogResult.OK)
                 {
                     CLKontrahent kontrahent = fmKontr.ZwrocWybranegoKontrahenta();
@@ -372,7 +372,7 @@ namespace SelroTro.Sprzedaz
 
                 if (RezerwacjaId > 0)
                 {
-                    if (!docKasa.ZmienKontrahentaDokumentu(RezerwacjaId, "X", false, IdKont, CLUzytkownik.Uzytkownik.Uzyt_id, CLOgolne.KontrKasaPG))
+                    if (!zwDokument.ZmienKontrahentaDokumentu(RezerwacjaId, "X", false, IdKont, CLUzytkownik.Uzytkownik.Uzyt_id, CLOgolne.KontrKasaPG))
                         Teksty.Blad(644);
 
                     List<int> tabPozRZOczekujace = new List<int>();
@@ -389,7 +389,7 @@ namespace SelroTro.Sprzedaz
 
                     if (tabPozRZOczekujace.Count > 0 && kontr != null)
                     {
-                        if (!docKasa.ZmienKontrahentaNaRZOczek(tabPozRZOczekujace.ToArray(), IdKont, kontr.Nr_waluty, CLOgolne.AktualnieWybranaFilia, _nrMagazynu, CLUzytkownik.Uzytkownik.Uzyt_id, false))
+                        if (!zwDokument.ZmienKontrahentaNaRZOczek(tabPozRZOczekujace.ToArray(), IdKont, kontr.Nr_waluty, CLOgolne.AktualnieWybranaFilia, _nrMagazynu, CLUzytkownik.Uzytkownik.Uzyt_id, false))
                             Teksty.Blad(644);
                     }
 

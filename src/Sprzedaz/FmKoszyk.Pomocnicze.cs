@@ -26,23 +26,23 @@ namespace SelroTro.Sprzedaz
     {
         private bool UpewnijCzyOferujemyZastepczyArtykul(CLArtykul wybranyArtykul)
         {
-            var zwrocWybranyArtykul = false;
+            var uzyjZastepnika = false;
 
             if (wybranyArtykul.IdZastepnika > 0)
             {
                 if (wybranyArtykul.CzyJestNaStanie())
                 {
                     if (Teksty.Pytanie("Artykuł ma ustawiony zastępnik, ale jest jeszcze na stanie. Czy chcesz przejść do zastępnika?") == DialogResult.Yes)
-                        zwrocWybranyArtykul = true;
+                        uzyjZastepnika = true;
                 }
                 else
                 {
                     if (Teksty.Pytanie("Artykuł ma ustawiony zastępnik i nie ma go na stanie. Czy chcesz przejść do zastępnika?") == DialogResult.Yes)
-                        zwrocWybranyArtykul = true;
+                        uzyjZastepnika = true;
                 }
             }
 
-            return zwrocWybranyArtykul;
+            return uzyjZastepnika;
         }
 
         private void UstawKontrahenta()
@@ -201,10 +201,9 @@ namespace SelroTro.Sprzedaz
                 }
             }
 
-            var filiaID = _filiaId;
             _fmArtykuly = new FmArtykuly(new object());
-            ((FmModulBazowy)_fmArtykuly).UstawKontekstKontrahenta(_kontrahentCL.Kontr_id, _kontrahentCL.Skrot + " (" + _kontrahentCL.Fiks + ")");
-            _fmArtykuly.UstawMagazynFilie(filiaID, _nrMagazynu);
+            _fmArtykuly.UstawKontekstKontrahenta(_kontrahentCL.Kontr_id, _kontrahentCL.Skrot + " (" + _kontrahentCL.Fiks + ")");
+            _fmArtykuly.UstawMagazynFilie(_filiaId, _nrMagazynu);
 
             _anKontrahent.Checked = true;
             UstawKontrahenta();
@@ -222,32 +221,24 @@ namespace SelroTro.Sprzedaz
 
         private bool CheckIfItIsABaselinkerOrder()
         {
-            bool isAbaselinkerOrder = ContainerListViewKoszyk.Items.Cast<ContainerListViewItem>()
+            return ContainerListViewKoszyk.Items.Cast<ContainerListViewItem>()
                 .Select(dtl => (CLArtykulWKoszyku)dtl.Tag).Any(artk => artk.Uzyt_id == 1000);
-
-            if (isAbaselinkerOrder)
-                return true;
-            return false;
         }
 
         private bool SprawdzCzySaOczekujace()
         {
-            bool ZawieraArtykuOczek = ContainerListViewKoszyk.Items.Cast<ContainerListViewItem>()
+            return ContainerListViewKoszyk.Items.Cast<ContainerListViewItem>()
                 .Select(lvi => (CLArtykulWKoszyku)lvi.Tag).Any(artk => artk.ZamowienieOczekujace);
-
-            if (ZawieraArtykuOczek)
-                return true;
-            else return false;
         }
 
         private void PrzypiszUwagiDoOczek()
         {
-            var zPolsprz = new ZWSprzedaz();
+            var zwSprzedaz = new ZWSprzedaz();
             var pozIds = new List<int>();
 
             foreach (var tagitem in ContainerListViewKoszyk.Items)
             {
-                var poz = (CLArtykulWKoszyku)((ContainerListViewItem)tagitem).Tag;
+                var poz = (CLArtykulWKoszyku)tagitem.Tag;
                 if (poz.ZamowienieOczekujace)
                 {
                     pozIds.Add(poz.PozId);
@@ -255,7 +246,7 @@ namespace SelroTro.Sprzedaz
                 }
             }
 
-            if (pozIds.Count > 0 && !zPolsprz.PrzypiszUwagiDoOczekujacych(pozIds.ToArray(), TextboxUwagi.Text, CheckboxSpecjalna.Checked))
+            if (pozIds.Count > 0 && !zwSprzedaz.PrzypiszUwagiDoOczekujacych(pozIds.ToArray(), TextboxUwagi.Text, CheckboxSpecjalna.Checked))
                 Teksty.Blad(644);
         }
 
@@ -308,17 +299,17 @@ namespace SelroTro.Sprzedaz
 
             if (CLOgolne.DrukujKopieWz && ucPrintLZ.Checked)
             {
-                var wynikOpracowaniaDobkiWZ = zwDok.ZmienStanWydrukuDok(dokwz_id, true, true, CLUzytkownik.Uzytkownik.Uzyt_id, CLOgolne.NazwaKomputera, CLOgolne.DrukarkaIglowa ? "" : "Z", rodzajWydrukuWz, _filiaId);
+                var wynikDrukuKopiiWZ = zwDok.ZmienStanWydrukuDok(dokwz_id, true, true, CLUzytkownik.Uzytkownik.Uzyt_id, CLOgolne.NazwaKomputera, CLOgolne.DrukarkaIglowa ? "" : "Z", rodzajWydrukuWz, _filiaId);
 
-                if (wynikOpracowaniaDobkiWZ == "B")
+                if (wynikDrukuKopiiWZ == "B")
                     Teksty.Blad(594);
 
                 if (CLOgolne.DrukujDodatkowaKopieWZTrasa && !CzyJestUstawionyOdbiorOsobistyAsReadonly) //nie drukujemy dodatkowej kopii WZ dla odbioru osobistego
                 {
-                    wynikOpracowaniaDobkiWZ = zwDok.ZmienStanWydrukuDok(dokwz_id, true, true, CLUzytkownik.Uzytkownik.Uzyt_id, CLOgolne.NazwaKomputera,
+                    wynikDrukuKopiiWZ = zwDok.ZmienStanWydrukuDok(dokwz_id, true, true, CLUzytkownik.Uzytkownik.Uzyt_id, CLOgolne.NazwaKomputera,
                         CLOgolne.DrukarkaIglowa ? "" : "Z", rodzajWydrukuWz, _filiaId);
 
-                    if (wynikOpracowaniaDobkiWZ == "B")
+                    if (wynikDrukuKopiiWZ == "B")
                         Teksty.Blad(594);
                 }
             }
@@ -336,8 +327,8 @@ namespace SelroTro.Sprzedaz
         {
             if ((k.Uwagi.Trim() != "" && CLOgolne.PokazUwagiKontrahenta) || CLOgolne.PokazZadluzenieKontrahenta)
             {
-                FmUwagiKontr swu = new FmUwagiKontr(k);
-                swu.ShowDialog();
+                FmUwagiKontr fmUwagiKontr = new FmUwagiKontr(k);
+                fmUwagiKontr.ShowDialog();
             }
         }
 
@@ -655,10 +646,8 @@ namespace SelroTro.Sprzedaz
 
         private void WyswietlMenuZArtykulamiPonizejCenyMarzy(List<CLArtykul> listaArtykulowZCenaPonizejMarzy)
         {
-            string infoONiesprzedawalnychArtykurach = "Po zmianie rabatu: " + listaArtykulowZCenaPonizejMarzy.Count + " " +
-                                                      "pozycji spadło poniżej ceny zakupu / minimalnej marży";
-    
-            Teksty.Informacja(infoONiesprzedawalnychArtykurach);
+            Teksty.Informacja("Po zmianie rabatu: " + listaArtykulowZCenaPonizejMarzy.Count + " " +
+                "pozycji spadło poniżej ceny zakupu / minimalnej marży");
         }
 
         private void ButtonZastosujDoWszystkichArtykulow_Click(object sender, EventArgs e)

@@ -127,7 +127,7 @@ namespace SelroTro.Sprzedaz {
                 ContainerListViewKoszyk.SelectedItems.First().CheckBoxState = CheckState.Checked;
             }
 
-            var updatedItem = new List<ContainerListViewItem>();
+            var wierszeDoUsuniecia = new List<ContainerListViewItem>();
             foreach (ContainerListViewItem item in ContainerListViewKoszyk.CheckedItems)
             {
                 if (fmProgress.Anuluj)
@@ -136,7 +136,7 @@ namespace SelroTro.Sprzedaz {
                 }
 
                 fmProgress.Krok();
-                if (updatedItem.Contains(item)) continue; // wklad regeneracyjny usuniety juz razem ze swoim artykulem
+                if (wierszeDoUsuniecia.Contains(item)) continue; // wklad regeneracyjny usuniety juz razem ze swoim artykulem
                 CLArtykulWKoszyku artykulWKoszyku = (CLArtykulWKoszyku)item.Tag;
                 if (artykulWKoszyku.Regeneracja && ContainerListViewKoszyk.CheckedItems.Any(i => ((CLArtykulWKoszyku)i.Tag).ArtkReg == artykulWKoszyku)) continue; // usuniety zostanie razem ze swoim artykulem
                 if (artykulWKoszyku.Artykul.Rodzaj != 'K' || wzrSprawdzPrawo)
@@ -150,7 +150,7 @@ namespace SelroTro.Sprzedaz {
                         if (artykulWKoszyku.Regeneracja)
                         {
                             fmProgress.Zamknij();
-                            ContainerListViewKoszyk.Items.RemoveRange(updatedItem);
+                            ContainerListViewKoszyk.Items.RemoveRange(wierszeDoUsuniecia);
                             Teksty.Uwaga("Nie można usunąć wkładu regerenacyjnego. Usuń artykuł powiązany z danym wkładem regerenacyjnym.");
                             PrzeliczKoszyk();
                             ContainerListViewKoszyk.EndUpdate();
@@ -158,10 +158,10 @@ namespace SelroTro.Sprzedaz {
                             return;
                         }
 
-                        if (!DeleteItemFromListHelper(artykulWKoszyku, ref updatedItem))
+                        if (!DeleteItemFromListHelper(artykulWKoszyku, ref wierszeDoUsuniecia))
                         {
                             fmProgress.Zamknij();
-                            ContainerListViewKoszyk.Items.RemoveRange(updatedItem);
+                            ContainerListViewKoszyk.Items.RemoveRange(wierszeDoUsuniecia);
                             Teksty.Blad(701);
                             PrzeliczKoszyk();
                             ContainerListViewKoszyk.EndUpdate();
@@ -169,12 +169,12 @@ namespace SelroTro.Sprzedaz {
                             return;
                         }
 
-                        updatedItem.Add(item);
+                        wierszeDoUsuniecia.Add(item);
                     }
                 }
             }
 
-            ContainerListViewKoszyk.Items.RemoveRange(updatedItem.ToList());
+            ContainerListViewKoszyk.Items.RemoveRange(wierszeDoUsuniecia.ToList());
             ContainerListViewKoszyk.CheckedItems.Clear(); // zapewnienie, że lista zaznaczonych jest pusta, bez tego jest przekazywana pusta lista do Drukowania faktur 
             ContainerListViewKoszyk.EndUpdate();
             fmProgress.Zamknij();
@@ -297,38 +297,38 @@ namespace SelroTro.Sprzedaz {
 
         private void WypelnijPodsumowanieZaznaczone()
         {
-            decimal tbWypelnijIlosc, tbWypelnijSuma, tbWypelnijVAT, tbWypelnijDetalBrutto, tbWypelnijWartoscBrutto, suma_poZaok, suma_poZaokFA, suma_poZaokPg;
-            tbWypelnijIlosc = tbWypelnijSuma = tbWypelnijVAT = tbWypelnijDetalBrutto = tbWypelnijWartoscBrutto = suma_poZaok = suma_poZaokFA = suma_poZaokPg = 0;
+            decimal sumaIlosc, sumaNetto, sumaVat, sumaDetalBrutto, sumaBrutto, suma_poZaok, suma_poZaokFA, suma_poZaokPg;
+            sumaIlosc = sumaNetto = sumaVat = sumaDetalBrutto = sumaBrutto = suma_poZaok = suma_poZaokFA = suma_poZaokPg = 0;
             for (int i = 0; i < ContainerListViewKoszyk.CheckedItems.Count; i++)
             {
                 CLArtykulWKoszyku artykulWKoszyku = ((CLArtykulWKoszyku)ContainerListViewKoszyk.CheckedItems[i].Tag);
                 suma_poZaok += artykulWKoszyku.WartoscBrutto(CLOgolne.PrzeliczanieDokumentow);
                 if (artykulWKoszyku.Docelowo == 'F') suma_poZaokFA += artykulWKoszyku.WartoscBrutto(CLOgolne.PrzeliczanieDokumentow);
                 if (artykulWKoszyku.Docelowo == 'G') suma_poZaokPg += artykulWKoszyku.WartoscBrutto(CLOgolne.PrzeliczanieDokumentow);
-                tbWypelnijIlosc += artykulWKoszyku.Ilosc;
-                tbWypelnijSuma += artykulWKoszyku.Cena * artykulWKoszyku.Ilosc;
-                tbWypelnijVAT += artykulWKoszyku.WartoscVAT(CLOgolne.PrzeliczanieDokumentow);
-                tbWypelnijDetalBrutto += artykulWKoszyku.WartoscDetalBrutto(CLOgolne.PrzeliczanieDokumentow);
-                tbWypelnijWartoscBrutto += artykulWKoszyku.WartoscBrutto(CLOgolne.PrzeliczanieDokumentow);
+                sumaIlosc += artykulWKoszyku.Ilosc;
+                sumaNetto += artykulWKoszyku.Cena * artykulWKoszyku.Ilosc;
+                sumaVat += artykulWKoszyku.WartoscVAT(CLOgolne.PrzeliczanieDokumentow);
+                sumaDetalBrutto += artykulWKoszyku.WartoscDetalBrutto(CLOgolne.PrzeliczanieDokumentow);
+                sumaBrutto += artykulWKoszyku.WartoscBrutto(CLOgolne.PrzeliczanieDokumentow);
             }
 
-            decimal tbWypelnijWartoscBruttoPLN = Math.Round(tbWypelnijWartoscBrutto * _kurs, 2, MidpointRounding.AwayFromZero);
-            decimal tbWypelnijSumaPLN = Math.Round(tbWypelnijSuma * _kurs, 2, MidpointRounding.AwayFromZero);
-            tbIloscZaznaczona.Text = tbWypelnijIlosc.ToString();
+            decimal sumaBruttoPLN = Math.Round(sumaBrutto * _kurs, 2, MidpointRounding.AwayFromZero);
+            decimal sumaNettoPLN = Math.Round(sumaNetto * _kurs, 2, MidpointRounding.AwayFromZero);
+            tbIloscZaznaczona.Text = sumaIlosc.ToString();
             tbLiczbaPozycjiZaznaczonych.Text = ContainerListViewKoszyk.CheckedItems.Count.ToString();
-            tbNettoWalZaznaczone.Text = tbWypelnijSuma.ToString("# ### ##0.00");
-            tbNettoPLNZaznaczone.Text = tbWypelnijSumaPLN.ToString("# ### ##0.00");
-            tbBruttoZaznaczone.Text = tbWypelnijWartoscBruttoPLN.ToString("# ### ##0.00");
-            tbSumaDetalZaznaczone.Text = tbWypelnijDetalBrutto.ToString("# ### ##0.00");
-            decimal rabatZaznaczone = Math.Round(tbWypelnijDetalBrutto * _kurs - tbWypelnijWartoscBrutto * _kurs, 2);
+            tbNettoWalZaznaczone.Text = sumaNetto.ToString("# ### ##0.00");
+            tbNettoPLNZaznaczone.Text = sumaNettoPLN.ToString("# ### ##0.00");
+            tbBruttoZaznaczone.Text = sumaBruttoPLN.ToString("# ### ##0.00");
+            tbSumaDetalZaznaczone.Text = sumaDetalBrutto.ToString("# ### ##0.00");
+            decimal rabatZaznaczone = Math.Round(sumaDetalBrutto * _kurs - sumaBrutto * _kurs, 2);
             if (rabatZaznaczone >= 0) tbRabatZaznaczone.Text = rabatZaznaczone.ToString("# ### ##0.00");
             else tbRabatZaznaczone.Text = "0";
         }
 
         private void WypelnijPodsumowanieDostepne()
         {
-            decimal tbWypelnijIlosc, tbWypelnijSuma, tbWypelnijVAT, tbWypelnijDetalBrutto, tbWypelnijWartoscBrutto, suma_poZaok, suma_poZaokFA, suma_poZaokPg;
-            tbWypelnijIlosc = tbWypelnijSuma = tbWypelnijVAT = tbWypelnijDetalBrutto = tbWypelnijWartoscBrutto = suma_poZaok = suma_poZaokFA = suma_poZaokPg = 0;
+            decimal sumaIlosc, sumaNetto, sumaVat, sumaDetalBrutto, sumaBrutto, suma_poZaok, suma_poZaokFA, suma_poZaokPg;
+            sumaIlosc = sumaNetto = sumaVat = sumaDetalBrutto = sumaBrutto = suma_poZaok = suma_poZaokFA = suma_poZaokPg = 0;
             int liczbaPozycji = 0;
             for (int i = 0; i < ContainerListViewKoszyk.Items.Count; i++)
             {
@@ -361,11 +361,11 @@ namespace SelroTro.Sprzedaz {
                     if (artykulWKoszyku.Docelowo == '5') _ileReklama++;
                     DodajArtykulDoListy(artykulWKoszyku, false, -1, item);
                     liczbaPozycji += 1;
-                    tbWypelnijIlosc += artykulWKoszyku.Ilosc;
-                    tbWypelnijSuma += artykulWKoszyku.Cena * artykulWKoszyku.Ilosc;
-                    tbWypelnijVAT += artykulWKoszyku.WartoscVAT(CLOgolne.PrzeliczanieDokumentow);
-                    tbWypelnijDetalBrutto += artykulWKoszyku.WartoscDetalBrutto(CLOgolne.PrzeliczanieDokumentow);
-                    tbWypelnijWartoscBrutto += artykulWKoszyku.WartoscBrutto(CLOgolne.PrzeliczanieDokumentow);
+                    sumaIlosc += artykulWKoszyku.Ilosc;
+                    sumaNetto += artykulWKoszyku.Cena * artykulWKoszyku.Ilosc;
+                    sumaVat += artykulWKoszyku.WartoscVAT(CLOgolne.PrzeliczanieDokumentow);
+                    sumaDetalBrutto += artykulWKoszyku.WartoscDetalBrutto(CLOgolne.PrzeliczanieDokumentow);
+                    sumaBrutto += artykulWKoszyku.WartoscBrutto(CLOgolne.PrzeliczanieDokumentow);
                     sumaZaliczek += artykulWKoszyku.Zaliczka;
                     _sumaNettoBezOczekujacych += artykulWKoszyku.Cena * artykulWKoszyku.Ilosc;
                 }
@@ -374,16 +374,16 @@ namespace SelroTro.Sprzedaz {
             _bruttoSumaFa = suma_poZaokFA;
             _bruttoSumaPg = suma_poZaokPg;
 
-            decimal tbWypelnijWartoscBruttoPLN = Math.Round(tbWypelnijWartoscBrutto * _kurs, 2, MidpointRounding.AwayFromZero);
-            decimal tbWypelnijSumaPLN = Math.Round(tbWypelnijSuma * _kurs, 2, MidpointRounding.AwayFromZero);
+            decimal sumaBruttoPLN = Math.Round(sumaBrutto * _kurs, 2, MidpointRounding.AwayFromZero);
+            decimal sumaNettoPLN = Math.Round(sumaNetto * _kurs, 2, MidpointRounding.AwayFromZero);
 
-            tbIloscDostepne.Text = tbWypelnijIlosc.ToString();
+            tbIloscDostepne.Text = sumaIlosc.ToString();
             tbLiczbaPozycjiDostepne.Text = liczbaPozycji.ToString();
-            tbNettoWalDostepne.Text = tbWypelnijSuma.ToString("# ### ##0.00");
-            tbNettoPLNDostepne.Text = tbWypelnijSumaPLN.ToString("# ### ##0.00");
-            tbBruttoDostepne.Text = tbWypelnijWartoscBruttoPLN.ToString("# ### ##0.00");
-            tbDetalDostepne.Text = tbWypelnijDetalBrutto.ToString("# ### ##0.00");
-            decimal rabatDostepne = Math.Round(tbWypelnijDetalBrutto * _kurs - tbWypelnijWartoscBrutto * _kurs, 2);
+            tbNettoWalDostepne.Text = sumaNetto.ToString("# ### ##0.00");
+            tbNettoPLNDostepne.Text = sumaNettoPLN.ToString("# ### ##0.00");
+            tbBruttoDostepne.Text = sumaBruttoPLN.ToString("# ### ##0.00");
+            tbDetalDostepne.Text = sumaDetalBrutto.ToString("# ### ##0.00");
+            decimal rabatDostepne = Math.Round(sumaDetalBrutto * _kurs - sumaBrutto * _kurs, 2);
             if (rabatDostepne >= 0) tbRabatDostepne.Text = rabatDostepne.ToString("# ### ##0.00");
             else tbRabatDostepne.Text = "0";
         }
@@ -679,7 +679,6 @@ namespace SelroTro.Sprzedaz {
             else
             {
                 fmWlasciwosci.Zapisz();
-                var _ = fmWlasciwosci.DialogResult;
             }
             if (fmWlasciwosci.DialogResult != DialogResult.OK)
                 return false;

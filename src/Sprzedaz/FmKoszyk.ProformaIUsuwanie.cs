@@ -23,9 +23,9 @@ namespace SelroTro.Sprzedaz
             if (KontrId == 0) return false;
             ZWSlowniki zws = new ZWSlowniki();
             DodatkoweProceduryVATKontrahent proceduryVAT = zws.PobierzDodatkoweProceduryKontrahenta(KontrId);
-            int[] arttIdOnInvoice = GetArtIdOnInvoice();
+            int[] artIdOnInvoice = GetArtIdOnInvoice();
 
-            if (!zws.CheckArticlesAreEE(arttIdOnInvoice))
+            if (!zws.CheckArticlesAreEE(artIdOnInvoice))
             {
                 return false;
             }
@@ -52,12 +52,12 @@ namespace SelroTro.Sprzedaz
 
             if (_kontrahentCL == null)
             {
-                using (FmWyborKontr fikontr = new FmWyborKontr(0))
+                using (FmWyborKontr fmWyborKontr = new FmWyborKontr(0))
                 {
-                    if (fikontr.ShowDialog() != DialogResult.OK)
+                    if (fmWyborKontr.ShowDialog() != DialogResult.OK)
                         return;
 
-                    SelroTro.ObiektyDanych.CLKontrahent kontrCL = fikontr.ZwrocWybranegoKontrahenta();
+                    SelroTro.ObiektyDanych.CLKontrahent kontrCL = fmWyborKontr.ZwrocWybranegoKontrahenta();
                     _kontrahentCL = CLKontrahent.ZaladujKontrahenta(kontrCL.Kontr_id, 0, true);
                 }
 
@@ -123,8 +123,8 @@ namespace SelroTro.Sprzedaz
             if (KoszykJestPusty()) return;
             FmProgress progress = new FmProgress(Teksty.ZwrocTekst(1695), ContainerListViewKoszyk.SelectedItems.Count, 1);
             progress.Pokaz();
-            bool anNaglWzr = CLAkcja.SprawdzPrawo("WZR");
-            bool anSkKAW = CLAkcja.SprawdzPrawo("KAW");
+            bool wzrSprawdzPrawo = CLAkcja.SprawdzPrawo("WZR");
+            bool kawSprawdzPrawo = CLAkcja.SprawdzPrawo("KAW");
             bool nieMogeUsunacNiektorychArtykulow = false;
             ContainerListViewKoszyk.BeginUpdate();
 
@@ -146,12 +146,12 @@ namespace SelroTro.Sprzedaz
                 CLArtykulWKoszyku artKos = ((CLArtykulWKoszyku)item.Tag);
                 if (artKos.Regeneracja && ContainerListViewKoszyk.SelectedItems.Any(i => ((CLArtykulWKoszyku)i.Tag).ArtkReg == artKos)) continue; // usuniety zostanie razem ze swoim artykulem
 
-                if(artKos.Artykul.Rodzaj == 'K' && !anNaglWzr)
+                if(artKos.Artykul.Rodzaj == 'K' && !wzrSprawdzPrawo)
                 {
                     continue;
                 }
 
-                if (artKos.Uzyt_id != CLUzytkownik.Uzytkownik.Uzyt_id && !anSkKAW)
+                if (artKos.Uzyt_id != CLUzytkownik.Uzytkownik.Uzyt_id && !kawSprawdzPrawo)
                 {
                     nieMogeUsunacNiektorychArtykulow = true;
                     continue;
@@ -209,7 +209,7 @@ namespace SelroTro.Sprzedaz
                 _reklamowy = false;
                 _rezerwacjaId = 0;
             }
-            if (!anNaglWzr) Teksty.Uwaga(1752);
+            if (!wzrSprawdzPrawo) Teksty.Uwaga(1752);
             if (nieMogeUsunacNiektorychArtykulow)
             {
                 Teksty.Uwaga(1997);

@@ -244,22 +244,22 @@ namespace SelroTro.Sprzedaz
                     _nrWaluty = _kontrahentCL.Nr_waluty;
                 }
 
-                int rabColIdx = 0;
+                int trybReklamowy = 0;
                 if (ContainerListViewKoszyk.Items.Count > 0 && _reklamowy)
                 {
-                    rabColIdx = 1;
+                    trybReklamowy = 1;
                 }
                 else if (ContainerListViewKoszyk.Items.Count > 0 && !_reklamowy)
                 {
-                    rabColIdx = 2;
+                    trybReklamowy = 2;
                 }
                 var fmImKoszyk = new FmImportKoszyk(
                     list.ToArray(), _nrWaluty, _kontrahentCL, _kontrahentCL == null ? "" : _kontrahentCL.Wyliczanie_ujemnego_rabatu,
-                    prefix, _nrMagazynu, RezerwacjaId, rabColIdx);
+                    prefix, _nrMagazynu, RezerwacjaId, trybReklamowy);
                 // Utworzenie formatki importu czesci z kolekcji
                 fmImKoszyk.ShowDialog();
 
-                if (rabColIdx == 0)
+                if (trybReklamowy == 0)
                 {
                     _reklamowy = fmImKoszyk.ZwrocReklama();
                 }
@@ -288,8 +288,7 @@ namespace SelroTro.Sprzedaz
             _sprawdzajSchowek = false;
             CLExport inp = new CLExport();
 
-            string name = "zam_";
-            name = inp.Export_SciezkaCSV(name, true);
+            string name = inp.Export_SciezkaCSV("zam_", true);
 
             if (string.IsNullOrEmpty(name))
             {
@@ -394,7 +393,7 @@ namespace SelroTro.Sprzedaz
 
             if (ContainerListViewKoszyk.SelectedItems == null || ContainerListViewKoszyk.SelectedItems.Count == 0)
             {
-                UcOpcjePodgladuArtykuluPodglad.UstawArtykulObslugiwany((CLArtykul)null);
+                UcOpcjePodgladuArtykuluPodglad.UstawArtykulObslugiwany(null);
                 return;
             }
 
@@ -554,10 +553,10 @@ namespace SelroTro.Sprzedaz
                 return;
             }
 
-            bool wszystKrokietowe = _ileFaktura == 0 && _ileNieokreslone == 0 && _ileParagon == 0
+            bool brakPozycjiDoDokumentow = _ileFaktura == 0 && _ileNieokreslone == 0 && _ileParagon == 0
                 && _ileReklama == 0;
             
-            ButtonUtworzDokumenty.Enabled = !wszystKrokietowe;
+            ButtonUtworzDokumenty.Enabled = !brakPozycjiDoDokumentow;
         }
 
         private void BlokadaSprzedazy()

@@ -129,10 +129,10 @@ namespace SelroTro.Sprzedaz
             ucPrintLZ.SetControl();
 
             //magazyn
-            string nrWybEnova = CLConfig.OdczytajWartosc("WybMagKoszyk");
-            if (nrWybEnova.IsNotEmpty())
+            string nrWybTekst = CLConfig.OdczytajWartosc("WybMagKoszyk");
+            if (nrWybTekst.IsNotEmpty())
             {
-                int nrWyb = nrWybEnova.ToInt();
+                int nrWyb = nrWybTekst.ToInt();
                 if (ComboboxMagazyn.Items.Count > nrWyb)
                 {
                     ComboboxMagazyn.SelectedIndex = nrWyb;
@@ -186,10 +186,10 @@ namespace SelroTro.Sprzedaz
 
                 foreach (ContainerListViewItem item in ContainerListViewKoszyk.Items)
                 {
-                    CLArtykulWKoszyku co = item.Tag as CLArtykulWKoszyku;
-                    if (co.Docelowo != _kontrahentCL.Dokument_sprzedazy[0] && co.Docelowo != 'N' && _kontrahentCL.Dokument_sprzedazy[0] != 'A')
-                        co.Docelowo = _kontrahentCL.Dokument_sprzedazy[0];
-                    item.SubItems[4].Text = co.DocelowoTekst();
+                    CLArtykulWKoszyku artWKoszyku = item.Tag as CLArtykulWKoszyku;
+                    if (artWKoszyku.Docelowo != _kontrahentCL.Dokument_sprzedazy[0] && artWKoszyku.Docelowo != 'N' && _kontrahentCL.Dokument_sprzedazy[0] != 'A')
+                        artWKoszyku.Docelowo = _kontrahentCL.Dokument_sprzedazy[0];
+                    item.SubItems[4].Text = artWKoszyku.DocelowoTekst();
                 }
                 PoWyborzeKontrahenta();
             }
@@ -200,10 +200,10 @@ namespace SelroTro.Sprzedaz
                 _fmArtykuly = null; // lista artykulow bez kontekstu poprzedniego kontrahenta
                 foreach (ContainerListViewItem item in ContainerListViewKoszyk.Items)
                 {
-                    CLArtykulWKoszyku co = item.Tag as CLArtykulWKoszyku;
-                    if (co.Docelowo == 'F')
-                        co.Docelowo = 'G';
-                    item.SubItems[4].Text = co.DocelowoTekst();
+                    CLArtykulWKoszyku artWKoszyku = item.Tag as CLArtykulWKoszyku;
+                    if (artWKoszyku.Docelowo == 'F')
+                        artWKoszyku.Docelowo = 'G';
+                    item.SubItems[4].Text = artWKoszyku.DocelowoTekst();
                 }
                 UstawKontrahenta();
                 PrzeliczKoszyk();
@@ -287,15 +287,15 @@ namespace SelroTro.Sprzedaz
                 List<CLArtykulWKoszyku> lstkomplety = new List<CLArtykulWKoszyku>();
                 foreach (DataRow dr in dt.Rows)
                 {
-                    int nr = 0;
+                    int kontrId = 0;
                     if (_kontrahentCL != null)
-                        nr = _kontrahentCL.Kontr_id;
-                    CLArtykul ar = CLArtykul.ZwrocArtykul(int.Parse(dr["art_id"].ToString()), nr, _nrWaluty, true, nrMagKoszyka);
+                        kontrId = _kontrahentCL.Kontr_id;
+                    CLArtykul ar = CLArtykul.ZwrocArtykul(int.Parse(dr["art_id"].ToString()), kontrId, _nrWaluty, true, nrMagKoszyka);
                     if (ar.Rodzaj == 'R') //pobranie informacji czy dokument zawiera towary reklamowe 
                     {
                         _reklamowy = true;
                     }
-                    int poz_wzor_dok = int.Parse(dr["poz_id"].ToString());
+                    int pozId = int.Parse(dr["poz_id"].ToString());
                     CLArtykulWKoszyku artWKoszyku = new CLArtykulWKoszyku(
                        ar,
                        ar.IlSprzedazna > 0 ? ar.IlSprzedazna : 1,
@@ -303,14 +303,14 @@ namespace SelroTro.Sprzedaz
                        dr["zmieniona_nazwa"].ToString(),
                        _nrWaluty,
                        _kontrahentCL == null ? "" : _kontrahentCL.Wyliczanie_ujemnego_rabatu,
-                       poz_wzor_dok,
+                       pozId,
                        int.Parse(dr["nr_stawki_vat"].ToString()),
                        _kontrahentCL == null ? "K" : _kontrahentCL.Rodzaj_kraj,
                        DateTime.Parse(dr["data_modyfikacji"].ToString()),
                        dr["nazwisko_imie"].ToString(),
                        dr["uzyt_id"].ToInt(),
                        dr["poz_id_pz"].ToInt(),
-                       nr,
+                       kontrId,
                        dr["stan_calkowity"].ToDecimal(),
                        dr["stan_rezerwacji"].ToDecimal(),
                        dr["stan_wz"].ToDecimal(), null); 
@@ -351,11 +351,11 @@ namespace SelroTro.Sprzedaz
                         CLArtykulWKoszyku artWKoszyku = (CLArtykulWKoszyku)li.Tag;
                         if (artWKoszyku.PozIdReg > 0)
                         {
-                            foreach (CLArtykulWKoszyku lstWKoszyku in lstkomplety)
+                            foreach (CLArtykulWKoszyku komplet in lstkomplety)
                             {
-                                if (lstWKoszyku.PozId == artWKoszyku.PozIdReg)
+                                if (komplet.PozId == artWKoszyku.PozIdReg)
                                 {
-                                    artWKoszyku.ArtkReg = lstWKoszyku;
+                                    artWKoszyku.ArtkReg = komplet;
                                     break;
                                 }
                             }
