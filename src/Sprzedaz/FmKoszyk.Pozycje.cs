@@ -27,25 +27,25 @@ namespace SelroTro.Sprzedaz {
                     viewItem = ContainerListViewKoszyk.Items.Insert(indeks, "");
             }
 
-            viewItem.SubItems[0].Text = artykulWKoszyku.ZmienionaNazwa == String.Empty ? artykulWKoszyku.Artykul.Nazwa : artykulWKoszyku.ZmienionaNazwa;
-            viewItem.SubItems[1].Text = artykulWKoszyku.Artykul.Prefiks;
-            viewItem.SubItems[2].Text = artykulWKoszyku.Artykul.Indeks;
-            viewItem.SubItems[3].Text = artykulWKoszyku.Ilosc.ToString();
-            viewItem.SubItems[4].Text = artykulWKoszyku.DocelowoTekst();
-            viewItem.SubItems[5].Text = artykulWKoszyku.CenaTekst();
-            viewItem.SubItems[6].Text = artykulWKoszyku.CenaBruttoText();
-            viewItem.SubItems[7].Text = artykulWKoszyku.WartoscNettoTekst();
-            viewItem.SubItems[8].Text = artykulWKoszyku.WartoscBruttoTekst(CLOgolne.PrzeliczanieDokumentow);
-            viewItem.SubItems[9].Text = artykulWKoszyku.Rabat.ToDefaultUiFormat();
-            viewItem.SubItems[10].Text = artykulWKoszyku.Artykul.Kaucja.ToString();
-            viewItem.SubItems[11].Text = artykulWKoszyku.Data_utworzenia.ToString();
-            viewItem.SubItems[12].Text = artykulWKoszyku.Uzytkownik;
-            viewItem.SubItems[13].Text = artykulWKoszyku.Uwagi;
-            viewItem.SubItems[14].Text = artykulWKoszyku.NrPrzekierowanego;
-            viewItem.SubItems[15].Text = artykulWKoszyku.MarzaWz.ToDefaultUiFormat();
-            viewItem.SubItems[17].Text = artykulWKoszyku.Artykul.Magazyny[_nrMagazynu].Lokalizacja;
-            viewItem.SubItems[18].Text = artykulWKoszyku.CenaDetalBrutto.ToString();
-            viewItem.SubItems[19].Text = "Nie";
+            viewItem.SubItems[(int)KoszykColumnOrder.NAZWA].Text = artykulWKoszyku.ZmienionaNazwa == String.Empty ? artykulWKoszyku.Artykul.Nazwa : artykulWKoszyku.ZmienionaNazwa;
+            viewItem.SubItems[(int)KoszykColumnOrder.PREFIKS].Text = artykulWKoszyku.Artykul.Prefiks;
+            viewItem.SubItems[(int)KoszykColumnOrder.INDEKS].Text = artykulWKoszyku.Artykul.Indeks;
+            viewItem.SubItems[(int)KoszykColumnOrder.ILOSC].Text = artykulWKoszyku.Ilosc.ToString();
+            viewItem.SubItems[(int)KoszykColumnOrder.DOCELOWO].Text = artykulWKoszyku.DocelowoTekst();
+            viewItem.SubItems[(int)KoszykColumnOrder.CENA_NETTO].Text = artykulWKoszyku.CenaTekst();
+            viewItem.SubItems[(int)KoszykColumnOrder.CENA_BRUTTO].Text = artykulWKoszyku.CenaBruttoText();
+            viewItem.SubItems[(int)KoszykColumnOrder.NETTO].Text = artykulWKoszyku.WartoscNettoTekst();
+            viewItem.SubItems[(int)KoszykColumnOrder.BRUTTO].Text = artykulWKoszyku.WartoscBruttoTekst(CLOgolne.PrzeliczanieDokumentow);
+            viewItem.SubItems[(int)KoszykColumnOrder.RABAT].Text = artykulWKoszyku.Rabat.ToDefaultUiFormat();
+            viewItem.SubItems[(int)KoszykColumnOrder.KAUCJA].Text = artykulWKoszyku.Artykul.Kaucja.ToString();
+            viewItem.SubItems[(int)KoszykColumnOrder.DATA_UTWORZENIA].Text = artykulWKoszyku.Data_utworzenia.ToString();
+            viewItem.SubItems[(int)KoszykColumnOrder.UZYTKOWNIK].Text = artykulWKoszyku.Uzytkownik;
+            viewItem.SubItems[(int)KoszykColumnOrder.UWAGI].Text = artykulWKoszyku.Uwagi;
+            viewItem.SubItems[(int)KoszykColumnOrder.NR_PRZEKIER].Text = artykulWKoszyku.NrPrzekierowanego;
+            viewItem.SubItems[(int)KoszykColumnOrder.MARZA].Text = artykulWKoszyku.MarzaWz.ToDefaultUiFormat();
+            viewItem.SubItems[(int)KoszykColumnOrder.LOKALIZACJA].Text = artykulWKoszyku.Artykul.Magazyny[_nrMagazynu].Lokalizacja;
+            viewItem.SubItems[(int)KoszykColumnOrder.CENA_DETAL].Text = artykulWKoszyku.CenaDetalBrutto.ToString();
+            viewItem.SubItems[(int)KoszykColumnOrder.WyslaneZamowienie].Text = "Nie";
             viewItem.CheckBoxState = CheckState.Checked;
             if (artykulWKoszyku.ZamowienieOczekujace) viewItem.ForeColor = Color.Gray;
             if (artykulWKoszyku.Artykul.Kaucja > 0) viewItem.ForeColor = Color.DarkGreen;
@@ -56,7 +56,7 @@ namespace SelroTro.Sprzedaz {
             if (anWybranaDostawa.Enabled && artykulWKoszyku.PozIdPz > 0)
             {
                 string dostawaNr = new ZWPozycje().ZwrocNumerDokumentuZrodlaSprzedazyPozycji(artykulWKoszyku.PozId);
-                viewItem.SubItems[16].Text = dostawaNr;
+                viewItem.SubItems[(int)KoszykColumnOrder.DOSTAWA].Text = dostawaNr;
             }
         }
 

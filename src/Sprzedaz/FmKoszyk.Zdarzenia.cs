@@ -302,9 +302,9 @@ namespace SelroTro.Sprzedaz
             for (int i = 0; i < ContainerListViewKoszyk.Items.Count; i++)
             {
                 ContainerListViewItem item = ContainerListViewKoszyk.Items[i];
-                string opis = item.SubItems[1].Text + ";";
-                opis = opis + item.SubItems[2].Text + ";";
-                opis = opis + item.SubItems[3].Text;
+                string opis = item.SubItems[(int)KoszykColumnOrder.PREFIKS].Text + ";";
+                opis = opis + item.SubItems[(int)KoszykColumnOrder.INDEKS].Text + ";";
+                opis = opis + item.SubItems[(int)KoszykColumnOrder.ILOSC].Text;
                 sw.WriteLine(opis);
             }
             sw.Close();
@@ -474,7 +474,7 @@ namespace SelroTro.Sprzedaz
             if (ContainerListViewKoszyk.SelectedItems.Count == 0)
                 return;
 
-            Clipboard.SetText(ContainerListViewKoszyk.SelectedItems[0].SubItems[2].Text);
+            Clipboard.SetText(ContainerListViewKoszyk.SelectedItems[0].SubItems[(int)KoszykColumnOrder.INDEKS].Text);
         }
 
         private void OnTimerSchowekTick(object sender, EventArgs e)
@@ -665,33 +665,33 @@ namespace SelroTro.Sprzedaz
 
 
 
-            ContainerListViewKoszyk.Columns[0].SortDataType = SortDataType.DateTime;
-            ContainerListViewKoszyk.Columns[1].SortDataType = SortDataType.DateTime;
-            ContainerListViewKoszyk.Columns[2].SortDataType = SortDataType.DateTime;
-            ContainerListViewKoszyk.Columns[3].SortDataType = SortDataType.Integer;
-            ContainerListViewKoszyk.Columns[4].SortDataType = SortDataType.DateTime;
-            ContainerListViewKoszyk.Columns[5].SortDataType = SortDataType.Float;
-            ContainerListViewKoszyk.Columns[6].SortDataType = SortDataType.Float;
-            ContainerListViewKoszyk.Columns[7].SortDataType = SortDataType.Float;
-            ContainerListViewKoszyk.Columns[8].SortDataType = SortDataType.Float;
-            ContainerListViewKoszyk.Columns[9].SortDataType = SortDataType.Float;
-            ContainerListViewKoszyk.Columns[12].SortDataType = SortDataType.DateTime;
-            ContainerListViewKoszyk.Columns[11].SortDataType = SortDataType.Memory;
-            ContainerListViewKoszyk.Columns[10].SortDataType = SortDataType.Float;
-            ContainerListViewKoszyk.Columns[13].SortDataType = SortDataType.DateTime;
-            ContainerListViewKoszyk.Columns[14].SortDataType = SortDataType.DateTime;
-            ContainerListViewKoszyk.Columns[15].SortDataType = SortDataType.Float;
-            ContainerListViewKoszyk.Columns[16].SortDataType = SortDataType.DateTime;
+            ContainerListViewKoszyk.Columns[(int)KoszykColumnOrder.NAZWA].SortDataType = SortDataType.DateTime;
+            ContainerListViewKoszyk.Columns[(int)KoszykColumnOrder.PREFIKS].SortDataType = SortDataType.DateTime;
+            ContainerListViewKoszyk.Columns[(int)KoszykColumnOrder.INDEKS].SortDataType = SortDataType.DateTime;
+            ContainerListViewKoszyk.Columns[(int)KoszykColumnOrder.ILOSC].SortDataType = SortDataType.Integer;
+            ContainerListViewKoszyk.Columns[(int)KoszykColumnOrder.DOCELOWO].SortDataType = SortDataType.DateTime;
+            ContainerListViewKoszyk.Columns[(int)KoszykColumnOrder.CENA_NETTO].SortDataType = SortDataType.Float;
+            ContainerListViewKoszyk.Columns[(int)KoszykColumnOrder.CENA_BRUTTO].SortDataType = SortDataType.Float;
+            ContainerListViewKoszyk.Columns[(int)KoszykColumnOrder.NETTO].SortDataType = SortDataType.Float;
+            ContainerListViewKoszyk.Columns[(int)KoszykColumnOrder.BRUTTO].SortDataType = SortDataType.Float;
+            ContainerListViewKoszyk.Columns[(int)KoszykColumnOrder.RABAT].SortDataType = SortDataType.Float;
+            ContainerListViewKoszyk.Columns[(int)KoszykColumnOrder.UZYTKOWNIK].SortDataType = SortDataType.DateTime;
+            ContainerListViewKoszyk.Columns[(int)KoszykColumnOrder.DATA_UTWORZENIA].SortDataType = SortDataType.Memory;
+            ContainerListViewKoszyk.Columns[(int)KoszykColumnOrder.KAUCJA].SortDataType = SortDataType.Float;
+            ContainerListViewKoszyk.Columns[(int)KoszykColumnOrder.UWAGI].SortDataType = SortDataType.DateTime;
+            ContainerListViewKoszyk.Columns[(int)KoszykColumnOrder.NR_PRZEKIER].SortDataType = SortDataType.DateTime;
+            ContainerListViewKoszyk.Columns[(int)KoszykColumnOrder.MARZA].SortDataType = SortDataType.Float;
+            ContainerListViewKoszyk.Columns[(int)KoszykColumnOrder.DOSTAWA].SortDataType = SortDataType.DateTime;
 
-            ContainerListViewKoszyk.Columns[14].Visible = false;
-            ContainerListViewKoszyk.Columns[19].Visible = false;
+            ContainerListViewKoszyk.Columns[(int)KoszykColumnOrder.NR_PRZEKIER].Visible = false;
+            ContainerListViewKoszyk.Columns[(int)KoszykColumnOrder.WyslaneZamowienie].Visible = false;
 
-            ContainerListViewKoszyk.Columns[15].Visible = false;
+            ContainerListViewKoszyk.Columns[(int)KoszykColumnOrder.MARZA].Visible = false;
             if (CLAkcja.SprawdzPrawo("PRC"))
-                ContainerListViewKoszyk.Columns[15].Visible = true;
+                ContainerListViewKoszyk.Columns[(int)KoszykColumnOrder.MARZA].Visible = true;
 
             if(!CLAkcja.SprawdzPrawo("SWD"))
-                ContainerListViewKoszyk.Columns[16].Visible = false;
+                ContainerListViewKoszyk.Columns[(int)KoszykColumnOrder.DOSTAWA].Visible = false;
 
             ContainerListViewKoszyk.EndUpdate();
             ContainerListViewKoszyk.UstawKolumny();

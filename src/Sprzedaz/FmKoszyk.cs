@@ -189,7 +189,7 @@ namespace SelroTro.Sprzedaz
                     CLArtykulWKoszyku artWKoszyku = item.Tag as CLArtykulWKoszyku;
                     if (artWKoszyku.Docelowo != _kontrahentCL.Dokument_sprzedazy[0] && artWKoszyku.Docelowo != 'N' && _kontrahentCL.Dokument_sprzedazy[0] != 'A')
                         artWKoszyku.Docelowo = _kontrahentCL.Dokument_sprzedazy[0];
-                    item.SubItems[4].Text = artWKoszyku.DocelowoTekst();
+                    item.SubItems[(int)KoszykColumnOrder.DOCELOWO].Text = artWKoszyku.DocelowoTekst();
                 }
                 PoWyborzeKontrahenta();
             }
@@ -203,7 +203,7 @@ namespace SelroTro.Sprzedaz
                     CLArtykulWKoszyku artWKoszyku = item.Tag as CLArtykulWKoszyku;
                     if (artWKoszyku.Docelowo == 'F')
                         artWKoszyku.Docelowo = 'G';
-                    item.SubItems[4].Text = artWKoszyku.DocelowoTekst();
+                    item.SubItems[(int)KoszykColumnOrder.DOCELOWO].Text = artWKoszyku.DocelowoTekst();
                 }
                 UstawKontrahenta();
                 PrzeliczKoszyk();
