@@ -104,7 +104,7 @@ namespace SelroTro.Sprzedaz {
             }
 
             // okreSlenie indeksów kolumn z naglowka importu
-            string[] tns = naglowek.Split(';');
+            string[] kolumny = naglowek.Split(';');
             if(naglowek != "") {
                 // jeśli podany jest nagłówek, kolumny opcjonalne
                 // [nazwa], [cena], [rabat], [docelowo] są zerowane
@@ -115,26 +115,26 @@ namespace SelroTro.Sprzedaz {
                 docel_ind = 0;
             }
 
-            for(int i = 0; i < tns.Length; i++) {
-                if(tns[i].ToUpper() == "PREFIKS" || tns[i].ToUpper() == "\"PREFIKS\"") {
+            for(int i = 0; i < kolumny.Length; i++) {
+                if(kolumny[i].ToUpper() == "PREFIKS" || kolumny[i].ToUpper() == "\"PREFIKS\"") {
                     pref_ind = i;
                 }
-                if(tns[i].ToUpper() == "INDEKS" || tns[i].ToUpper() == "\"INDEKS\"") {
+                if(kolumny[i].ToUpper() == "INDEKS" || kolumny[i].ToUpper() == "\"INDEKS\"") {
                     ind_ind = i;
                 }
-                if(tns[i].ToUpper() == "ILOŚĆ" || tns[i].ToUpper() == "\"ILOŚĆ\"") {
+                if(kolumny[i].ToUpper() == "ILOŚĆ" || kolumny[i].ToUpper() == "\"ILOŚĆ\"") {
                     ilosc_ind = i;
                 }
-                if(tns[i].ToUpper() == "NAZWA" || tns[i].ToUpper() == "\"NAZWA\"") {
+                if(kolumny[i].ToUpper() == "NAZWA" || kolumny[i].ToUpper() == "\"NAZWA\"") {
                     nazwa_ind = i;
                 }
-                if(tns[i].ToUpper() == "CENA" || tns[i].ToUpper() == "\"CENA\"") {
+                if(kolumny[i].ToUpper() == "CENA" || kolumny[i].ToUpper() == "\"CENA\"") {
                     cena_ind = i;
                 }
-                if(tns[i].ToUpper() == "RABAT" || tns[i].ToUpper() == "\"RABAT\"") {
+                if(kolumny[i].ToUpper() == "RABAT" || kolumny[i].ToUpper() == "\"RABAT\"") {
                     rabat_ind = i;
                 }
-                if(tns[i].ToUpper() == "DOCELOWO" || tns[i].ToUpper() == "\"DOCELOWO\"") {
+                if(kolumny[i].ToUpper() == "DOCELOWO" || kolumny[i].ToUpper() == "\"DOCELOWO\"") {
                     docel_ind = i;
                 }
             }
@@ -176,14 +176,14 @@ namespace SelroTro.Sprzedaz {
                 if(linia.Trim() == "") {
                     continue;
                 }
-                string[] te = linia.Replace("\"", "").Split(';');
+                string[] pola = linia.Replace("\"", "").Split(';');
 
                 // pobranie wartosci z linii na podstawie indeksow kolumn w naglowku
-                string pref = te.Length > pref_ind ? te[pref_ind].ToUpper() : "";
-                string ind = te.Length > ind_ind ? te[ind_ind].ToUpper() : "";
+                string pref = pola.Length > pref_ind ? pola[pref_ind].ToUpper() : "";
+                string ind = pola.Length > ind_ind ? pola[ind_ind].ToUpper() : "";
 
                 try {
-                    Decimal ilosc = (te[ilosc_ind]).ToDecimal();
+                    Decimal ilosc = (pola[ilosc_ind]).ToDecimal();
                     
                     if(ilosc <= 0) {
                         continue;
@@ -201,17 +201,17 @@ namespace SelroTro.Sprzedaz {
                     if(rbReklama.Checked) {
                         dokument = "5";
                     }
-                    if(nazwa_ind > 0 && te.Length > nazwa_ind) {
-                        nazwa = te[nazwa_ind].ToUpper();
+                    if(nazwa_ind > 0 && pola.Length > nazwa_ind) {
+                        nazwa = pola[nazwa_ind].ToUpper();
                     }
-                    if(cena_ind > 0 && te.Length > cena_ind) {
-                        decimal.TryParse(te[cena_ind],NumberStyles.Any,nfi,out cena);
+                    if(cena_ind > 0 && pola.Length > cena_ind) {
+                        decimal.TryParse(pola[cena_ind],NumberStyles.Any,nfi,out cena);
                     }
-                    if(rabat_ind > 0 && te.Length > rabat_ind) {
-                        decimal.TryParse(te[rabat_ind],NumberStyles.Any,nfi,out rabat);
+                    if(rabat_ind > 0 && pola.Length > rabat_ind) {
+                        decimal.TryParse(pola[rabat_ind],NumberStyles.Any,nfi,out rabat);
                     }
-                    if(docel_ind > 0 && te.Length > docel_ind) {
-                        dokument = te[docel_ind].ToUpper();
+                    if(docel_ind > 0 && pola.Length > docel_ind) {
+                        dokument = pola[docel_ind].ToUpper();
                         
                         
                     }
@@ -258,33 +258,33 @@ namespace SelroTro.Sprzedaz {
                         continue;
                     }     
 
-                    string[] ocena = retval[0].Split('|');
-                    int poz = int.Parse(ocena[0]);
+                    string[] dane = retval[0].Split('|');
+                    int poz = int.Parse(dane[0]);
                     decimal dostepne;
-                    decimal.TryParse(ocena[1], NumberStyles.Any, nfi, out dostepne);
-                    int art_id = int.Parse(ocena[2]);
+                    decimal.TryParse(dane[1], NumberStyles.Any, nfi, out dostepne);
+                    int art_id = int.Parse(dane[2]);
 
-                    if(ocena.Length > 3) {
-                        bledy.Add(pref + ";" + ind + ";;;Zastępnik: " + ocena[3] + ocena[4]);
-                        pref = ocena[3];
-                        ind = ocena[4];
+                    if(dane.Length > 3) {
+                        bledy.Add(pref + ";" + ind + ";;;Zastępnik: " + dane[3] + dane[4]);
+                        pref = dane[3];
+                        ind = dane[4];
                     }
 
                     CLArtykulWKoszyku regeneracja = null;
-                    CLArtykulWKoszyku o_nazwa = null;
+                    CLArtykulWKoszyku artk = null;
 					
                     //sprawdzenie lisc w cenniku
                     CLArtykul Artykul = CLArtykul.ZwrocArtykul(art_id, kontr_id, nr_waluty, true, nr_magazynu);
-                    o_nazwa = new CLArtykulWKoszyku(Artykul, dostepne, dokument[0], nazwa, nr_waluty, wyliczanie_ujemnego_rabatu, 0, 0, kraj, DateTime.Now, CLUzytkownik.Uzytkownik.NazwiskoImie, CLUzytkownik.Uzytkownik.Uzyt_id, 0, this.kontr_id,0,0,0);
+                    artk = new CLArtykulWKoszyku(Artykul, dostepne, dokument[0], nazwa, nr_waluty, wyliczanie_ujemnego_rabatu, 0, 0, kraj, DateTime.Now, CLUzytkownik.Uzytkownik.NazwiskoImie, CLUzytkownik.Uzytkownik.Uzyt_id, 0, this.kontr_id,0,0,0);
                     
                     if(cena != 0) {
-                        o_nazwa.Cena = cena;
+                        artk.Cena = cena;
                     }
                     
                     
-                    if(ocena[0][0] != '0') {
-                        o_nazwa.PozId = poz;
-                        lista_dodanych.Add(o_nazwa);
+                    if(dane[0][0] != '0') {
+                        artk.PozId = poz;
+                        lista_dodanych.Add(artk);
 
                         if(dostepne < ilosc) {
                             bledy.Add(pref + ";" + ind + ";" + ilosc.ToString() + ";" + dostepne.ToString() + ";Brak wystarczającej ilości artykułu");
@@ -299,12 +299,12 @@ namespace SelroTro.Sprzedaz {
                     }
 
                     if(retval.Length > 1) {
-                        ocena = retval[1].Split('|');
-                        if(ocena[2] != "0") {
-                            int art_id_reg = int.Parse(ocena[2]);
-                            int poz_id_reg = int.Parse(ocena[0]);
-                            decimal ilosc_reg = decimal.Parse(ocena[1].Replace(',', '.'), nfi);
-                            regeneracja = CLArtykulWKoszyku.DodajRegeneracje(o_nazwa, art_id_reg, poz_id_reg, 0, ilosc_reg, kraj, kontr_id);
+                        dane = retval[1].Split('|');
+                        if(dane[2] != "0") {
+                            int art_id_reg = int.Parse(dane[2]);
+                            int poz_id_reg = int.Parse(dane[0]);
+                            decimal ilosc_reg = decimal.Parse(dane[1].Replace(',', '.'), nfi);
+                            regeneracja = CLArtykulWKoszyku.DodajRegeneracje(artk, art_id_reg, poz_id_reg, 0, ilosc_reg, kraj, kontr_id);
                             lista_dodanych.Add(regeneracja);
 
                             if(dostepne > ilosc_reg) {
@@ -313,18 +313,18 @@ namespace SelroTro.Sprzedaz {
                         }
 
                     // artykul zamowienia oczekujacego
-                        ocena = retval[2].Split('|');
+                        dane = retval[2].Split('|');
 
-                        if(ocena[0]!="0")
+                        if(dane[0]!="0")
                         {
-                            CLArtykulWKoszyku o_wz_12;
+                            CLArtykulWKoszyku artk_ocz;
 
-                            o_wz_12 = new CLArtykulWKoszyku(Artykul, decimal.Parse(ocena[1].Replace(',', '.'), nfi), dokument[0], nazwa, nr_waluty, wyliczanie_ujemnego_rabatu, int.Parse(ocena[0]), 0, kraj, DateTime.Now, string.Empty, 0, 0, this.kontr_id, o_nazwa.StanCalkowity, o_nazwa.StanRezerwacji,o_nazwa.StanWz, null);
+                            artk_ocz = new CLArtykulWKoszyku(Artykul, decimal.Parse(dane[1].Replace(',', '.'), nfi), dokument[0], nazwa, nr_waluty, wyliczanie_ujemnego_rabatu, int.Parse(dane[0]), 0, kraj, DateTime.Now, string.Empty, 0, 0, this.kontr_id, artk.StanCalkowity, artk.StanRezerwacji,artk.StanWz, null);
 
                     
-                            o_wz_12.Cena = o_nazwa.Cena;//223091 - ustawiam cene zg. z ryzyko=1
-                            o_wz_12.ZamowienieOczekujace = true;
-                            lista_dodanych.Add(o_wz_12);
+                            artk_ocz.Cena = artk.Cena;//223091 - ustawiam cene zg. z ryzyko=1
+                            artk_ocz.ZamowienieOczekujace = true;
+                            lista_dodanych.Add(artk_ocz);
                         }   
                     }
                     

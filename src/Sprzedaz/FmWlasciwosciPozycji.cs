@@ -708,7 +708,7 @@ namespace SelroTro.Sprzedaz
                         catch (Exception ex)
                         {
                             FmError errorForm = new FmError(Resources.Message_Error_FailedToAssociateItemWithDelivery, ex, this);
-                            ((Form)errorForm).ShowDialog();
+                            errorForm.ShowDialog();
                         }
                     }
                 }
@@ -739,12 +739,12 @@ namespace SelroTro.Sprzedaz
                             }
                             else
                             {
-                                string[] tw = zws.AktualizujRezerwacjeArtykuluNaMagazynie(Artk.ArtkReg.Artykul.Art_id, Artk.ArtkReg.PozId, Artykul.NrMagazynu, Artk.ArtkReg.Ilosc, nowaIlosc, kontr_id, Artk.ArtkReg.Cena, Artk.ArtkReg.ZwrocCenePLN(), Artk.ArtkReg.Artykul.Prefiks, CLOgolne.UzytkownikSprzedazyId, rez_id, Artk.NrWaluty, 0, 'T', Artk.Docelowo, string.Empty, Uwagi, false, false, filia_id, odblokowanyGotowka, false, cbLada.Checked);
-                                if (tw[0].IndexOf('B') != -1)
+                                string[] wynikRegeneracji = zws.AktualizujRezerwacjeArtykuluNaMagazynie(Artk.ArtkReg.Artykul.Art_id, Artk.ArtkReg.PozId, Artykul.NrMagazynu, Artk.ArtkReg.Ilosc, nowaIlosc, kontr_id, Artk.ArtkReg.Cena, Artk.ArtkReg.ZwrocCenePLN(), Artk.ArtkReg.Artykul.Prefiks, CLOgolne.UzytkownikSprzedazyId, rez_id, Artk.NrWaluty, 0, 'T', Artk.Docelowo, string.Empty, Uwagi, false, false, filia_id, odblokowanyGotowka, false, cbLada.Checked);
+                                if (wynikRegeneracji[0].IndexOf('B') != -1)
                                     wynik[0] = "B|0|0|";
                                 else
                                 {
-                                    string[] daneRegeneracji = tw[0].Split('|');
+                                    string[] daneRegeneracji = wynikRegeneracji[0].Split('|');
                                     Artk.ArtkReg.Ilosc = Decimal.Parse(daneRegeneracji[1].Replace(',', '.'), format);
                                 }
                             }
@@ -755,14 +755,14 @@ namespace SelroTro.Sprzedaz
                             {
                                 Artk_regeneracja = CLArtykulWKoszyku.DodajRegeneracje(Artk, Artykul.Regeneracja_id, 0, 0, 0, kontr_rodzaj_kraj, kontr_id);
                                 CLArtykul artReg = Artk_regeneracja.Artykul;
-                                string[] tw = zws.RezerwacjaArtykuluNaMagazynie(Artykul.Regeneracja_id, Artykul.NrMagazynu, ilosc - Artk.Ilosc, false, false, kontr_id, artReg.CenaDetaliczna, 0, rez_id, Artk.NrWaluty, 0, 'T', CLOgolne.UzytkownikSprzedazyId, Artk.Docelowo, artReg.Nazwa, Uwagi, filia_id, odblokowanyGotowka, false, Artk.CenaBezWyprzedazy, false, this.GetPurchasePrice());
-                                if (tw[0].IndexOf('B') != -1)
+                                string[] wynikRegeneracji = zws.RezerwacjaArtykuluNaMagazynie(Artykul.Regeneracja_id, Artykul.NrMagazynu, ilosc - Artk.Ilosc, false, false, kontr_id, artReg.CenaDetaliczna, 0, rez_id, Artk.NrWaluty, 0, 'T', CLOgolne.UzytkownikSprzedazyId, Artk.Docelowo, artReg.Nazwa, Uwagi, filia_id, odblokowanyGotowka, false, Artk.CenaBezWyprzedazy, false, this.GetPurchasePrice());
+                                if (wynikRegeneracji[0].IndexOf('B') != -1)
                                     wynik[0] = "B|0|0|";
                                 else
                                 {
-                                    string[] tw2 = tw[0].Split('|');
-                                    Artk_regeneracja.PozId = Int32.Parse(tw2[0]);
-                                    Artk_regeneracja.Ilosc = Decimal.Parse(tw2[1].Replace(',', '.'), format);
+                                    string[] daneRegeneracji = wynikRegeneracji[0].Split('|');
+                                    Artk_regeneracja.PozId = Int32.Parse(daneRegeneracji[0]);
+                                    Artk_regeneracja.Ilosc = Decimal.Parse(daneRegeneracji[1].Replace(',', '.'), format);
                                     Artk.PozIdReg = Artk_regeneracja.PozId;
                                     if (!zws.OznaczRegIdNaPozycji(Artk.PozId, Artk_regeneracja.PozId))
                                         wynik[0] = "B|0|0|";
@@ -805,9 +805,9 @@ namespace SelroTro.Sprzedaz
             Artk.Promocja = cbPromocja.Checked;
             Artk.Lada = cbLada.Checked;
 
-            decimal cz = Decimal.Parse(dane[1].Replace(',', '.'), format);
+            decimal zarezerwowanaIlosc = Decimal.Parse(dane[1].Replace(',', '.'), format);
 
-            Artk.Ilosc = cz;
+            Artk.Ilosc = zarezerwowanaIlosc;
             bool dodanieOczekujace = false;
 
             if (wynik.Length > 1)
@@ -853,7 +853,7 @@ namespace SelroTro.Sprzedaz
                 }
             }
 
-            if (_czyWyswietlacKomunikaty && cz == 0 && rbSprzedazUtracona.Checked)
+            if (_czyWyswietlacKomunikaty && zarezerwowanaIlosc == 0 && rbSprzedazUtracona.Checked)
             {
                 Teksty.Uwaga(561); //Brak artykułu! Czy na pewno zapisać?
                 DialogResult = DialogResult.Cancel;
@@ -862,7 +862,7 @@ namespace SelroTro.Sprzedaz
 
                 return;
             }
-            if (_czyWyswietlacKomunikaty && cz == 0 && (dodanieOczekujace && rbZamowienieOczekujace.Checked))
+            if (_czyWyswietlacKomunikaty && zarezerwowanaIlosc == 0 && (dodanieOczekujace && rbZamowienieOczekujace.Checked))
             {
                 Teksty.Uwaga(562); //Brak artykułu! Czy na pewno utworzyć zamówienie oczekujące?
                 DialogResult = DialogResult.Retry;
@@ -871,7 +871,7 @@ namespace SelroTro.Sprzedaz
 
                 return;
             }
-            if (_czyWyswietlacKomunikaty && cz != 0 && cz != ilosc && rbSprzedazUtracona.Checked)
+            if (_czyWyswietlacKomunikaty && zarezerwowanaIlosc != 0 && zarezerwowanaIlosc != ilosc && rbSprzedazUtracona.Checked)
             {
                 Teksty.Uwaga(564);//Nie udało się dodać całości ilości artykułu! 
                 DialogResult = DialogResult.OK;
@@ -881,7 +881,7 @@ namespace SelroTro.Sprzedaz
 
                 return;
             }
-            if (_czyWyswietlacKomunikaty && cz != 0 && cz != ilosc && rbZamowienieOczekujace.Checked)
+            if (_czyWyswietlacKomunikaty && zarezerwowanaIlosc != 0 && zarezerwowanaIlosc != ilosc && rbZamowienieOczekujace.Checked)
             {
                 Teksty.Uwaga(563); //Nie udało się dodać całości ilości artykułu! Utowrzono 
                 DialogResult = DialogResult.Retry;
@@ -891,7 +891,7 @@ namespace SelroTro.Sprzedaz
 
                 return;
             }
-            if (_czyWyswietlacKomunikaty && cz == 0 && rbBezAkcji.Checked)
+            if (_czyWyswietlacKomunikaty && zarezerwowanaIlosc == 0 && rbBezAkcji.Checked)
             {
                 Teksty.Uwaga(565); //Nie można zapisać danych
                 DialogResult = DialogResult.Cancel;
@@ -901,7 +901,7 @@ namespace SelroTro.Sprzedaz
 
                 return;
             }
-            if (_czyWyswietlacKomunikaty && cz != 0 && cz != ilosc && rbBezAkcji.Checked)
+            if (_czyWyswietlacKomunikaty && zarezerwowanaIlosc != 0 && zarezerwowanaIlosc != ilosc && rbBezAkcji.Checked)
             {
                 Teksty.Uwaga(566); //Nie wszystko zostało zapisane! Zostało zapisane{0} z {1}
                 DialogResult = DialogResult.OK;
@@ -1058,13 +1058,13 @@ namespace SelroTro.Sprzedaz
             if (_czyWyswietlacKomunikaty && przypomnienie)
             {
                 FmPytanieCena fm = new FmPytanieCena(anMarzaMin.Enabled | anCenaZak.Enabled, Artk.Artykul.PrefiksIndeks);
-                ((Form)fm).ShowDialog();
-                if (((Form)fm).DialogResult == DialogResult.Cancel)
+                fm.ShowDialog();
+                if (fm.DialogResult == DialogResult.Cancel)
                 {
                     cena_sprawdzona = false;
                     return -1;
                 }
-                if (((Form)fm).DialogResult == DialogResult.Retry)
+                if (fm.DialogResult == DialogResult.Retry)
                 {
                     Artk.Cena = Artk.CenaMarzaMinimalna;
                     return 0;
@@ -1326,18 +1326,18 @@ namespace SelroTro.Sprzedaz
                         break;
                 }
 
-                decimal cena = Artk.CenaZakupuDostawa == 0 ? Artykul.Magazyny[Artykul.NrMagazynu].CenaZakupuFIFO : Artk.CenaZakupuDostawa;
+                decimal cenaZakupu = Artk.CenaZakupuDostawa == 0 ? Artykul.Magazyny[Artykul.NrMagazynu].CenaZakupuFIFO : Artk.CenaZakupuDostawa;
 
-                cena = Math.Round(cena / KursExportowy.ZwrocKursyExportowe()[Artk.NrWaluty], 2, MidpointRounding.AwayFromZero);
+                cenaZakupu = Math.Round(cenaZakupu / KursExportowy.ZwrocKursyExportowe()[Artk.NrWaluty], 2, MidpointRounding.AwayFromZero);
 
                 switch (CLOgolne.MarzaNarzut)
                 {
                     case MarzaNarzut.Margines:
-                        Artk.Cena = Math.Round(cena / (1 - (marza / 100)), 2, MidpointRounding.AwayFromZero);
+                        Artk.Cena = Math.Round(cenaZakupu / (1 - (marza / 100)), 2, MidpointRounding.AwayFromZero);
                         break;
 
                     case MarzaNarzut.Narzut:
-                        Artk.Cena = Math.Round(cena * (1 + (marza / 100)), 2, MidpointRounding.AwayFromZero);
+                        Artk.Cena = Math.Round(cenaZakupu * (1 + (marza / 100)), 2, MidpointRounding.AwayFromZero);
                         break;
                 }
 
@@ -1463,8 +1463,8 @@ namespace SelroTro.Sprzedaz
         private void btHistoria_Click(object sender, EventArgs e)
         {
              CLPozycja pozycja = CLPozycja.ZaladujPozycje(this.Artk.PozId);
-             FmHistoria c = new FmHistoria("POZYCJA", pozycja.PozId, pozycja.ZwrocSlownikPoleWartosc());
-             ((Form)c).ShowDialog();
+             FmHistoria fmHistoria = new FmHistoria("POZYCJA", pozycja.PozId, pozycja.ZwrocSlownikPoleWartosc());
+             fmHistoria.ShowDialog();
         }
 
         public void UstawFocus()
@@ -1532,7 +1532,7 @@ namespace SelroTro.Sprzedaz
                 {
 
                     FmError errorForm = new FmError(Resources.Message_Error_FailedToAssociateItemWithDelivery, ex, this);
-                    ((Form)errorForm).ShowDialog();
+                    errorForm.ShowDialog();
                     return;
                 }
             }
