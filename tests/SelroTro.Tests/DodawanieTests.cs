@@ -143,10 +143,10 @@ namespace SelroTro.Tests
             // regeneracja rezerwowana razem z artykulem
             decimal kaucjePrzed = Stan(5);
             string[] alt = Rezerwuj(rez, 4, 1, false, false);
-            string[] r = alt[1].Split('|');
-            Assert.Equal(new[] { "1", "5" }, new[] { r[1], r[2] });
+            string[] reg = alt[1].Split('|');
+            Assert.Equal(new[] { "1", "5" }, new[] { reg[1], reg[2] });
             Assert.Equal(kaucjePrzed + 1, Stan(5));
-            Assert.Equal(Convert.ToInt32(r[0]), Liczba("SELECT reg_id FROM pozycja WHERE poz_id = " + alt[0].Split('|')[0]));
+            Assert.Equal(Convert.ToInt32(reg[0]), Liczba("SELECT reg_id FROM pozycja WHERE poz_id = " + alt[0].Split('|')[0]));
 
             // zestaw rezerwuje skladniki
             decimal filtryPrzed = Stan(2);

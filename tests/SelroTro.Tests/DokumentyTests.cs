@@ -122,11 +122,11 @@ namespace SelroTro.Tests
             Assert.False(zw.PodepnijPozycjeDokMagDoSp(new[] { wz }, fa.DokId, "G", 0, false, 1));
             Assert.True(zw.PodepnijPozycjeDokMagDoSp(new[] { wz }, pg.DokId, "G", 0, false, 1));
             Assert.True(zw.PodepnijPozycjeDokMagDoSp(new[] { wz }, fa.DokId, "F", 0, false, 1));
-            string rodzaje(int doksp) => string.Join(",", Baza.Tabela("SELECT art_id FROM pozycja WHERE dokmag_id = @p0 AND doksp_id IS NOT DISTINCT FROM @p1 ORDER BY art_id",
+            string artykuly(int doksp) => string.Join(",", Baza.Tabela("SELECT art_id FROM pozycja WHERE dokmag_id = @p0 AND doksp_id IS NOT DISTINCT FROM @p1 ORDER BY art_id",
                 wz, doksp == 0 ? (object)null : doksp).Rows.Cast<System.Data.DataRow>().Select(r => r[0]));
-            Assert.Equal("1,2", rodzaje(fa.DokId));
-            Assert.Equal("3", rodzaje(pg.DokId));
-            Assert.Equal("10", rodzaje(0));
+            Assert.Equal("1,2", artykuly(fa.DokId));
+            Assert.Equal("3", artykuly(pg.DokId));
+            Assert.Equal("10", artykuly(0));
 
             new ZWSlowniki().SetDocumentGTUValues(new[] { new ZWSlowniki().GetDocumentGtuByCode("EE") }, fa.DokId, "F", 1);
             Assert.Equal("EE", Baza.Wartosc("SELECT g.kod FROM dokument_sp_gtu x JOIN kod_gtu g ON g.gtu_id = x.gtu_id WHERE x.doksp_id = @p0", fa.DokId));

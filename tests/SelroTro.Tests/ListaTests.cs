@@ -91,8 +91,8 @@ namespace SelroTro.Tests
         public void SortowanieWedlugTypuKolumnyIPrzelaczanieKierunku()
         {
             ContainerListView lista = Lista("A|10|12.5", "B|2|100", "C|1|9.99");
-            int klikniecia = -1;
-            lista.ColumnClick += (s, e) => klikniecia = lista.SortColumns[0].Index;
+            int kolumnaSortowania = -1;
+            lista.ColumnClick += (s, e) => kolumnaSortowania = lista.SortColumns[0].Index;
 
             lista.Sort(1, true, true);
             Assert.Equal("C,B,A", Kolumna(lista, 0));
@@ -101,7 +101,7 @@ namespace SelroTro.Tests
 
             Pomocnik.Wywolaj(Wewnetrzna(lista), "OnColumnClick", new ColumnClickEventArgs(2));
             Assert.Equal("B,A,C", Kolumna(lista, 0));
-            Assert.Equal(2, klikniecia);
+            Assert.Equal(2, kolumnaSortowania);
 
             lista.Items.Add("D").SubItems[2].Text = "50";
             lista.Sort(false);

@@ -22,7 +22,7 @@ namespace SelroTro.Tests
             int kaucja = Pozycja(rez, 5, 1);
             int alternator = Pozycja(rez, 4, 1);
             Baza.Polecenie("UPDATE pozycja SET reg_id = @p0 WHERE poz_id = @p1", kaucja, alternator);
-            int obcaBezpraw = Pozycja(rez, 3, 4, uzytId: 2);
+            int pozycjaBezpraw = Pozycja(rez, 3, 4, uzytId: 2);
             int oczekujaca = Oczekujaca(rez, 14, "F");
             decimal stan1 = Stan(1), stan3 = Stan(3), stan4 = Stan(4), stan5 = Stan(5);
 
@@ -45,7 +45,7 @@ namespace SelroTro.Tests
             }
             Assert.Equal(new[] { new CLKomunikaty().ZwrocTekst(550), new CLKomunikaty().ZwrocTekst(1752), new CLKomunikaty().ZwrocTekst(1997) }, Pomocnik.Okna);
             Assert.Equal(4, lista.Items.Count);
-            Assert.Null(Baza.Wartosc("SELECT poz_id FROM pozycja WHERE poz_id = @p0", obcaBezpraw));
+            Assert.Null(Baza.Wartosc("SELECT poz_id FROM pozycja WHERE poz_id = @p0", pozycjaBezpraw));
             Assert.Equal(stan3 - 4, Stan(3));
 
             // wkladu regeneracyjnego nie usuwa sie samego
